@@ -1,0 +1,7 @@
+namespace Common.Contracts
+{
+    public interface IOpenerActualizaciones
+    {
+        void ejecutarActualizacion();
+    }
+}

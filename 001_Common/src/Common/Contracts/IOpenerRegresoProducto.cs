@@ -1,0 +1,7 @@
+namespace Common.Contracts
+{
+    public interface IOpenerRegresoProducto
+    {
+        void buscarProducto(string codigoInterno, bool vieneDeRegreso);
+    }
+}

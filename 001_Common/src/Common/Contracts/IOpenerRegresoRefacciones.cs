@@ -1,0 +1,7 @@
+namespace Common.Contracts
+{
+    public interface IOpenerRegresoRefacciones
+    {
+        void asignarRefaccion(long idRefaccion, double cantidad);
+    }
+}

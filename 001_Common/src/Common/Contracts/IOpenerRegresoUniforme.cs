@@ -1,0 +1,9 @@
+using Common.Entities;
+
+namespace Common.Contracts
+{
+    public interface IOpenerRegresoUniforme
+    {
+        void buscarUniforme(Uniforme uniforme);
+    }
+}

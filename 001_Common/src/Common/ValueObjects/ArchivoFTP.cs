@@ -1,0 +1,4 @@
+namespace Common.ValueObjects
+{
+    public enum ArchivoFTP { IMAGEN, ARCHIVO_PLANO }
+}

@@ -1,0 +1,4 @@
+namespace Common.ValueObjects
+{
+    public enum ElementoDevolucion { NINGUNO, TICKET, REMISION, FRENTE, LIBRE}
+}

@@ -1,0 +1,4 @@
+namespace Common.ValueObjects
+{
+    public enum EstatusAdquisicion { TODOS = -1, VIGENTE, PAGADO, CANCELADO }
+}

@@ -1,0 +1,4 @@
+namespace Common.ValueObjects
+{
+    public enum EstatusAhorro { SOLICITUD, APROBADO, VIGENTE, CANCELADO, TERMINADO, OMITIDO }
+}

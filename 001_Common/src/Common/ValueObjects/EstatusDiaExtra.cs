@@ -1,0 +1,4 @@
+namespace Common.ValueObjects
+{
+    public enum EstatusDiaExtra { SOLICITUD, ASISTIDO, NO_ASISTIDO, NOMINA }
+}

@@ -1,0 +1,4 @@
+namespace Common.ValueObjects
+{
+    public enum EstatusEmpleado { INACTIVO, ACTIVO, VACACIONES, INCAPACITADO, SUSPENDIDO }
+}

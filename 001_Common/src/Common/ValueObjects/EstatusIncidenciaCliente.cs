@@ -1,0 +1,4 @@
+namespace Common.ValueObjects
+{
+    public enum EstatusIncidenciaCliente { TODOS = -1, GENERADA, PROCESADA, CANCELADA }
+}

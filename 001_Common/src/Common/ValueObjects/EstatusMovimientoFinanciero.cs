@@ -1,0 +1,4 @@
+namespace Common.ValueObjects
+{
+    public enum EstatusMovimientoFinanciero { EMITIDO, CANJEADO, VENCIDO, CANCELADO }
+}

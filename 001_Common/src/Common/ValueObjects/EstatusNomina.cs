@@ -1,0 +1,4 @@
+namespace Common.ValueObjects
+{
+    public enum EstatusNomina { CREADA, PROCESADA, CERRADA, CANCELADA, MIGRADA, DESCARGADA, TERMINADA }
+}

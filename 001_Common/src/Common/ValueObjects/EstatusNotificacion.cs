@@ -1,0 +1,4 @@
+namespace Common.ValueObjects
+{
+    public enum EstatusNotificacion { TODAS = -1, GENERADA, VISTA, VIGENTE, NO_VIGENTE }
+}

@@ -1,0 +1,4 @@
+namespace Common.ValueObjects
+{
+    public enum EstatusPago { PAGADO, PAGADO_PARCIAL, CANCELADO }
+}

@@ -1,0 +1,4 @@
+namespace Common.ValueObjects
+{
+    public enum EstatusPagoLiquidacion { TODAS = -1, PENDIENTE, PAGADA, CANCELADA }
+}

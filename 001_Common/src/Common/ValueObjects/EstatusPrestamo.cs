@@ -1,0 +1,4 @@
+namespace Common.ValueObjects
+{
+    public enum EstatusPrestamo { SOLICITUD, APROBADO, VIGENTE, PAGADO, CANCELADO, TERMINADO }
+}

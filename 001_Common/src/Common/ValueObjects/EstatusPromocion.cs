@@ -1,0 +1,4 @@
+namespace Common.ValueObjects
+{
+    public enum EstatusPromocion { TODOS = -1, GENERADO, ACTIVO, VENCIDO, CANCELADO }
+}

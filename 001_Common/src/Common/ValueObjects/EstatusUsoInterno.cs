@@ -1,0 +1,4 @@
+namespace Common.ValueObjects
+{
+    public enum EstatusUsoInterno { TODOS = -1, GUARDADO, IMPRESO, CANCELADO }
+}

@@ -1,0 +1,4 @@
+namespace Common.ValueObjects
+{
+    public enum EstatusVacacionesIncapacidades { SOLICITUD, APROBADO, VIGENTE, CANCELADO, REINCORPORADO, TERMINADO }
+}

@@ -1,0 +1,4 @@
+namespace Common.ValueObjects
+{
+    public enum MetodoEntrega { SELECCIONE = -1, ENTREGA_A_DOMICILIO, RECOGEMOS_MATERIAL }
+}

@@ -1,0 +1,4 @@
+namespace Common.ValueObjects
+{
+    public enum ModoConfiguracionMayoreo { TODOS = -1, PORCENTAJE, PRECIO }
+}

@@ -1,0 +1,4 @@
+namespace Common.ValueObjects
+{
+    public enum NumeroCopias { UNA = 1, DOS, TRES, CUATRO, CINCO }
+}

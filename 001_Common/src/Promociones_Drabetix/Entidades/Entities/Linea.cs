@@ -1,0 +1,12 @@
+using Common.ValueObjects;
+
+namespace Common.Entities
+{
+    public class Linea
+    {
+        public int idLinea { get; set; }
+        public string descripcion { get; set; }
+        public EstatusEntidad estatus { get; set; }
+        public MovimientoSucursal movimientoSucursal { get; set; }
+    }
+}

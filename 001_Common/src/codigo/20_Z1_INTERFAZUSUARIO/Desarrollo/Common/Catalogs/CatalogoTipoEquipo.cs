@@ -1,0 +1,11 @@
+using System;
+
+namespace Common.Catalogs
+{
+    public class CatalogoTipoEquipo
+    {
+        public int idTipo { get; set; }
+
+        public String descripcion { get; set; }
+    }
+}

@@ -1,0 +1,37 @@
+using Common.Objetos;
+using System.Text;
+
+namespace Common.Querys
+{
+    public class ConsultaAreas
+    {
+        public StringBuilder catalogoAreas()
+        {
+            StringBuilder strSql = new StringBuilder();
+            
+            strSql.Append("select\tA.idArea, descripcion, concat(C.nombre,' ',C.apellidoPaterno,' ',C.apellidoMaterno) as encargado, A.idEmpleado, A.aplicaRequisicion, A.estatus ");
+            strSql.Append(string.Format("from {0} A ", Tablas.AREA));
+            strSql.Append(string.Format("inner\tjoin {0} B on (A.idEmpleado=B.idEmpleado) ", Tablas.EMPLEADO));
+            strSql.Append(string.Format("inner\tjoin {0} C on (B.idPersona=C.idPersona) ", Tablas.PERSONA));
+
+            strSql.Append("where A.estatus=1 ");
+
+            return strSql;
+        }
+
+        public StringBuilder empleadoAreas()
+        {
+            StringBuilder strSql = new StringBuilder();
+
+            strSql.Append("select\tA.idArea, ");
+            strSql.Append("A.descripcion, ");
+            strSql.Append("(case when B.idEmpleadoArea is null then 0 else 1 end) as seleccionado ");
+            strSql.Append(string.Format("from {0} A ", Tablas.AREA));
+            strSql.Append(string.Format("left join  {0} B on (A.idArea=B.idArea and B.idEmpleado=@idEmpleado) ", Tablas.EMPLEADO_AREA));
+
+            strSql.Append("order by A.descripcion ");
+            
+            return strSql;
+        }
+    }
+}
