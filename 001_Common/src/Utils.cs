@@ -1,7 +1,5 @@
 using Common.Cache;
-using Common.DataAccess;
 using Common.Entities;
-using Common.Forms.Globales;
 using Common.ValueObjects;
 using OfficeOpenXml;
 using OfficeOpenXml.Drawing;
@@ -46,7 +44,6 @@ namespace Common.Utils
                     fileInfo = new FileInfo(nombre);
                 }
 
-                ExcelPackage.LicenseContext = LicenseContext.Commercial;
 
                 ExcelPackage excelPackage = new ExcelPackage();
 

@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 
-using Common.Mensaje;
 using Common.Objetos;
 
 namespace Common.Delegados

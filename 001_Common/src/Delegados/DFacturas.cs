@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Common.Mensaje;
 namespace Common.Delegados
 {
     public class DFacturas

@@ -14,8 +14,6 @@ using OfficeOpenXml.Style;
 using OfficeOpenXml.Style.Dxf;
 using System.Text.RegularExpressions;
 using System.Drawing.Drawing2D;
-using iTextSharp.text;
-using iTextSharp.text.pdf;
 using System.Net.Http;
 
 namespace Common.Utils 
@@ -45,7 +43,6 @@ namespace Common.Utils
                 file.Delete();
                 file = new FileInfo(nombre);
             }
-            ExcelPackage.LicenseContext = LicenseContext.Commercial;
             ExcelPackage package = new ExcelPackage();
             ExcelWorksheet ws = package.Workbook.Worksheets.Add("Productos");
             ws.Row(6).Height = 7;
@@ -153,7 +150,6 @@ namespace Common.Utils
                 file.Delete();
                 file = new FileInfo(nombre);
             }
-            ExcelPackage.LicenseContext = LicenseContext.Commercial;
             ExcelPackage package = new ExcelPackage();
             ExcelWorksheet ws = package.Workbook.Worksheets.Add("CALCULADOR");
             DataTable proveedoresCalendario = tablas.Tables["proveedorCompras"];
@@ -212,7 +208,7 @@ namespace Common.Utils
                 var condition2 = a_temp.ConditionalFormatting.AddContainsText();
                 condition2.Text = "A";
                 condition2.Style.Fill.PatternType = ExcelFillStyle.Solid;
-                condition2.Style.Fill.BackgroundColor.SetColor(Color.DarkSeaGreen);
+                condition2.Style.Fill.BackgroundColor.Color = Color.DarkSeaGreen;
             }
             //autoajustar ancho columnas
             using (ExcelRange fila = ws.Cells[1, 1, row + 3, col])
@@ -313,7 +309,7 @@ namespace Common.Utils
                     var condition2 = a_temp.ConditionalFormatting.AddContainsText();
                     condition2.Text = "A";
                     condition2.Style.Fill.PatternType = ExcelFillStyle.Solid;
-                    condition2.Style.Fill.BackgroundColor.SetColor(Color.DarkSeaGreen);
+                    condition2.Style.Fill.BackgroundColor.Color = Color.DarkSeaGreen;
 
                     //autoajustar ancho columnas
                     using (ExcelRange fila = workSheet.Cells[1, 1, tableDatos.Rows.Count + 1, tableDatos.Columns.Count])
@@ -362,6 +358,30 @@ namespace Common.Utils
     if (string.IsNullOrEmpty(value)) return value;
     return value.Length <= maxLength ? value : value.Substring(0, maxLength); 
 }
+
+        /// <summary>
+        /// Lista de valores permitidos en la columna de decisión del calculador (hoja Validaciones)
+        /// </summary>
+        private static DataTable cargarValidaciones()
+        {
+            DataTable validaciones = new DataTable("Validaciones");
+            validaciones.Columns.Add("decision", typeof(string));
+            validaciones.Rows.Add("SI");
+            validaciones.Rows.Add("NO");
+            return validaciones;
+        }
+
+        /// <summary>
+        /// Encabezado de la hoja opcional de cada proveedor: código, cantidad a pedir y comentarios
+        /// </summary>
+        private static DataTable encabezadoOrden()
+        {
+            DataTable orden = new DataTable("Orden");
+            orden.Columns.Add("codigo", typeof(string));
+            orden.Columns.Add("cantidad", typeof(double));
+            orden.Columns.Add("comentarios", typeof(string));
+            return orden;
+        }
 
 
     }

@@ -56,7 +56,7 @@ namespace Domain.Models
         public void guardaMigradoDescargado(DiaFestivo diaFestivo, TipoMovimiento tipoMovimiento)
         {
 
-            if (tipoMovimiento.Equals(TipoMovimiento.Nuevo))
+            if (tipoMovimiento.Equals(TipoMovimiento.INSERT))
             {
                 //valida si existe en la bd
                 if (!validaExistente((long)diaFestivo.idDiaFestivo))

@@ -47,10 +47,10 @@ namespace Domain.Models
             {
                 switch (codigoFactura.elemento)
                 {
-                    case TipoElemento.Ticket:
+                    case TipoElemento.TICKET:
                         break;
 
-                    case TipoElemento.Remision:
+                    case TipoElemento.REMISION:
 
                         procesarRemision(codigoFactura, programacion);
                         break;

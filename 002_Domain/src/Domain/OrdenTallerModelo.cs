@@ -28,7 +28,7 @@ namespace Domain.Models
 
         }
 
-        public List<OrdenTaller> ordenes(long idOrdenTaller, DateTime fechaInicio, DateTime fechaFin, bool todosNoEntregados,bool incluirRapidos=false, TipoOrdenTaller tipoOrdenTaller= TipoOrdenTaller.Todos)
+        public List<OrdenTaller> ordenes(long idOrdenTaller, DateTime fechaInicio, DateTime fechaFin, bool todosNoEntregados,bool incluirRapidos=false, TipoOrdenTaller tipoOrdenTaller= TipoOrdenTaller.TODOS)
         {
             return this.repositorioOrdenTaller.ordenes(idOrdenTaller, fechaInicio, fechaFin, todosNoEntregados,incluirRapidos, tipoOrdenTaller, this.tipoConexion);
         }

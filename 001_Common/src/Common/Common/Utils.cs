@@ -1,4 +1,3 @@
-using Common.Attributes;
 using Common.Cache;
 using Common.ValueObjects;
 using OfficeOpenXml;
@@ -55,7 +54,6 @@ namespace Common.Utils
                     excelFile = new FileInfo(nombre);
                 }
 
-                ExcelPackage.LicenseContext = OfficeOpenXml.LicenseContext.Commercial;
                 using (ExcelPackage package = new ExcelPackage())
                 {
                     ExcelWorksheet worksheet = package.Workbook.Worksheets.Add(nombreHoja);
@@ -261,7 +259,7 @@ namespace Common.Utils
                         grafica.Title.Text = tituloGrafica;
                         grafica.Title.Font.Size = 7;
                         grafica.Title.Font.Bold = true;
-                        ExcelPieChartSerie serie = grafica.Series.Add(
+                        ExcelPieChartSerie serie = (ExcelPieChartSerie)grafica.Series.Add(
                             hoja.Cells[filaInicial + 2, (columnaInicial + 3), (filaInicial + 5), (columnaInicial + 3)],
                             hoja.Cells[filaInicial + 2, (columnaInicial + 2), (filaInicial + 5), (columnaInicial + 2)]);
                         grafica.DataLabel.ShowPercent = true;
@@ -317,7 +315,7 @@ namespace Common.Utils
                             grafica.Title.Text = tituloGrafica;
                             grafica.Title.Font.Size = 7;
                             grafica.Title.Font.Bold = true;
-                            ExcelPieChartSerie serie = grafica.Series.Add(
+                            ExcelPieChartSerie serie = (ExcelPieChartSerie)grafica.Series.Add(
                                 hoja.Cells[filaInicial + 2, (columnaInicial + 3), (filaInicial + 6), (columnaInicial + 3)],
                                 hoja.Cells[filaInicial + 2, (columnaInicial + 2), (filaInicial + 6), (columnaInicial + 2)]);
                             grafica.DataLabel.ShowPercent = true;
@@ -356,7 +354,7 @@ namespace Common.Utils
                                 grafica.Title.Text = tituloGrafica;
                                 grafica.Title.Font.Size = 7;
                                 grafica.Title.Font.Bold = true;
-                                ExcelPieChartSerie serie = grafica.Series.Add(
+                                ExcelPieChartSerie serie = (ExcelPieChartSerie)grafica.Series.Add(
                                     hoja.Cells[filaInicial + 2, (columnaInicial + 3), (filaInicial + tabla.Rows.Count + 1), (columnaInicial + 3)],
                                     hoja.Cells[filaInicial + 2, (columnaInicial + 2), (filaInicial + tabla.Rows.Count + 1), (columnaInicial + 2)]);
                                 grafica.DataLabel.ShowPercent = true;
@@ -391,7 +389,7 @@ namespace Common.Utils
                                 grafica.Title.Text = tituloGrafica;
                                 grafica.Title.Font.Size = 7;
                                 grafica.Title.Font.Bold = true;
-                                ExcelPieChartSerie serie = grafica.Series.Add(
+                                ExcelPieChartSerie serie = (ExcelPieChartSerie)grafica.Series.Add(
                                     hoja.Cells[filaInicial + 2, (columnaInicial + 3), (filaInicial + 3), (columnaInicial + 3)],
                                     hoja.Cells[filaInicial + 2, (columnaInicial + 2), (filaInicial + 3), (columnaInicial + 2)]);
                                 grafica.DataLabel.ShowPercent = true;

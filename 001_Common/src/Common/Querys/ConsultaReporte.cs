@@ -4,7 +4,7 @@ namespace Common.Querys {
     using System.Linq;
     using System.Text;
 
-    public class ConsultaReporte {
+    public partial class ConsultaReporte {
 
         private static string escaparTexto(string valor) {
             if (valor == null) {

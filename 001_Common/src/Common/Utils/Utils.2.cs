@@ -6,16 +6,11 @@ namespace Common.Utils {
     using System.Drawing;
     using System.Windows.Forms;
     using OfficeOpenXml;
-    using iTextSharp.text.pdf;
-    using iTextSharp.text;
     using System.Diagnostics;
     using System.Linq;
     using OfficeOpenXml.Style;
-    using iTextSharp.text.pdf.draw;
-    using Common.User;
     using Common.Cache;
     using System.Security.Cryptography;
-    using Common.Compartido;
     using System.Net.Http.Headers;
     using System.Linq.Expressions;
     using OfficeOpenXml.DataValidation;
@@ -34,7 +29,6 @@ namespace Common.Utils {
                 existingFile.Delete();
                 existingFile = new FileInfo(nombre);
             }
-            ExcelPackage.LicenseContext = LicenseContext.Commercial;
             ExcelPackage package = new OfficeOpenXml.ExcelPackage();
             //agregamos la hoja de productos
             ExcelWorksheet hojaProducto = package.Workbook.Worksheets.Add("Productos");
@@ -174,7 +168,6 @@ namespace Common.Utils {
                 existingFile.Delete();
                 existingFile = new FileInfo(nombre);
             }
-            ExcelPackage.LicenseContext = LicenseContext.Commercial;
             ExcelPackage package = new OfficeOpenXml.ExcelPackage();
             foreach (DataTable dt in ds.Tables) {
                 iColCount = dt.Columns.Count;
@@ -227,7 +220,6 @@ namespace Common.Utils {
                 existingFile.Delete();
                 existingFile = new FileInfo(nombre);
             }
-            ExcelPackage.LicenseContext = LicenseContext.Commercial;
             ExcelPackage package = new OfficeOpenXml.ExcelPackage();
 
             foreach (DataTable dt in ds.Tables) {
@@ -308,7 +300,6 @@ namespace Common.Utils {
                 existingFile.Delete();
                 existingFile = new FileInfo(nombre);
             }
-            ExcelPackage.LicenseContext = LicenseContext.Commercial;
             ExcelPackage package = new OfficeOpenXml.ExcelPackage();
             foreach (DataTable dt in ds.Tables) {
                 iColCount = dt.Columns.Count;
@@ -350,7 +341,6 @@ namespace Common.Utils {
                 existingFile.Delete();
                 existingFile = new FileInfo(nombre);
             }
-            ExcelPackage.LicenseContext = LicenseContext.Commercial;
             ExcelPackage package = new OfficeOpenXml.ExcelPackage();
             ExcelWorksheet hojaCC = package.Workbook.Worksheets.Add("Productos");
 
@@ -409,7 +399,6 @@ namespace Common.Utils {
                     existingFile.Delete();
                     existingFile = new FileInfo(nombre);
                 }
-                ExcelPackage.LicenseContext = LicenseContext.Commercial;
                 ExcelPackage package = new OfficeOpenXml.ExcelPackage();
                 ExcelWorksheet hojaCC = package.Workbook.Worksheets.Add(nombreHoja);
                 // DataRow API
@@ -453,7 +442,6 @@ namespace Common.Utils {
                     existingFile.Delete();
                     existingFile = new FileInfo(nombre);
                 }
-                ExcelPackage.LicenseContext = LicenseContext.Commercial;
                 ExcelPackage package = new OfficeOpenXml.ExcelPackage();
                 ExcelWorksheet hojaCC = package.Workbook.Worksheets.Add(nombreHoja);
                 // DataRow API

@@ -1,4 +1,4 @@
 namespace Common.ValueObjects
 {
-    public enum EstatusPrestamo { SOLICITUD, APROBADO, VIGENTE, PAGADO, CANCELADO, TERMINADO }
+    public enum EstatusPrestamo { SOLICITUD, APROBADO, VIGENTE, PAGADO, CANCELADO, TERMINADO, EN_PROCESO, PENDIENTE }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using Common.Objetos;
-using Common.src.Entities;
 using Common.ValueObjects;
 using Common.Entities;
 using Common.Catalogs;

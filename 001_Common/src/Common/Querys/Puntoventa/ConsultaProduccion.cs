@@ -1,6 +1,5 @@
 using Common.Entities;
 using Common.Objetos;
-using Common.Tools;
 using Common.ValueObjects;
 using System;
 using System.Collections.Generic;

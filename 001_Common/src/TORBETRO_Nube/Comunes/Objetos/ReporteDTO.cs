@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using Common.Objetos;
-using Common.src.Entities;
 using Common.ValueObjects;
 using Common.Entities;
 using Common.Catalogs;

@@ -4,7 +4,7 @@ namespace Common.Querys
     using System;
     using System.Linq;
     using System.Text;
-    public class ConsultaReporte
+    public partial class ConsultaReporte
     {
         public StringBuilder reporteOrdenesProductos(ReporteDTO reporteDTO)
         {

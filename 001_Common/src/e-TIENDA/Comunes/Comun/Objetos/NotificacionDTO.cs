@@ -1,6 +1,5 @@
 using System;
 using Common.Entities;
-using Common.src.Helpers;
 using Common.ValueObjects;
 
 namespace Common.Objetos {

@@ -1,0 +1,6 @@
+namespace Common.FacturacionCommon
+{
+    public class CfdiTasaCuota
+    {
+    }
+}

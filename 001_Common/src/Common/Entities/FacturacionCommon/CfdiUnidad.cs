@@ -1,0 +1,7 @@
+namespace Common.FacturacionCommon
+{
+    public class CfdiUnidad
+    {
+        public string unidad { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.Entities
+{
+    public class SolicitaOrden
+    {
+        public int idSolicitaOrden { get; set; }
+    }
+}

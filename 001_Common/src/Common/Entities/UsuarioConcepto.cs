@@ -1,0 +1,7 @@
+namespace Common.Entities
+{
+    public class UsuarioConcepto
+    {
+        public string codigoConcepto { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.Entities
+{
+    public class ZonaColonia
+    {
+        public string zona { get; set; }
+    }
+}

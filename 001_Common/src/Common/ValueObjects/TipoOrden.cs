@@ -1,0 +1,4 @@
+namespace Common.ValueObjects
+{
+    public enum TipoOrden { TODAS = -1, ORDEN_COMPRA, ORDEN_PROVEEDOR, ORDEN_TALLER, ORDEN_TRASPASO, ORDEN_TRASPASO_TALLER, ORDEN_UNIFORME }
+}

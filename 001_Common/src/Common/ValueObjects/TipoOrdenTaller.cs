@@ -1,0 +1,4 @@
+namespace Common.ValueObjects
+{
+    public enum TipoOrdenTaller { TODOS = -1, REVISION_RAPIDA }
+}
