@@ -6,6 +6,14 @@ namespace Common.Querys
 {
     public class ConsultaMovimientoSucursal
     {
+        public StringBuilder guardar()
+        {
+            StringBuilder sb_Query = new StringBuilder();
+            sb_Query.Append(String.Format("insert into {0} (idEntidad, descripcion, tipoMovimiento, modoMovimiento, codigoModelo, identificador, idSucursalOrigen, estatus, usuarioCreacion, fechaCreacion, fechaModificacion, usuarioModificacion) ", Tablas.MOVIMIENTO_SUCURSAL));
+            sb_Query.Append("values (@idEntidad, @descripcion, @tipoMovimiento, @modoMovimiento, @codigoModelo, @identificador, @idSucursalOrigen, @estatus, @usuarioCreacion, @fechaCreacion, @fechaModificacion, @usuarioModificacion) ");
+            return sb_Query;
+        }
+
         public StringBuilder listaMigrar(Common.ValueObjects.ModoMovimiento modoMovimiento)
         {
             StringBuilder sb_Query = new StringBuilder();
