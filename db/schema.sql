@@ -27,3 +27,95 @@ CREATE TABLE dia_festivo (
     fechaModificacion DATETIME,
     usuarioModificacion VARCHAR(50)
 );
+
+-- Data-access layer, first models: ExtensionModelo, ErrorModelo, DisponibilidadProductoModelo, EmpleadoModelo
+-- (with PersonaModelo and AreaModelo).
+
+CREATE TABLE extension (
+    idExtension BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    nombre VARCHAR(100),
+    extension VARCHAR(20),
+    horaComidaSemana VARCHAR(20),
+    horaComidaFin VARCHAR(20),
+    aplicaHoraComida TINYINT(1) NOT NULL DEFAULT 0,
+    comiendo TINYINT(1) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE error (
+    idError BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    mensaje TEXT,
+    usuarioCreacion VARCHAR(50),
+    fechaCreacion DATETIME
+);
+
+CREATE TABLE disponibilidad_producto (
+    idDisponibilidadProducto INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    descripcion VARCHAR(100),
+    estatus INT NOT NULL DEFAULT 1
+);
+
+CREATE TABLE sucursal (
+    idSucursal BIGINT NOT NULL PRIMARY KEY,
+    descripcion VARCHAR(100),
+    abreviatura VARCHAR(10)
+);
+
+CREATE TABLE pais (
+    clave VARCHAR(5) NOT NULL PRIMARY KEY,
+    nacionalidad VARCHAR(100)
+);
+
+CREATE TABLE puesto (
+    idPuesto INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    descripcion VARCHAR(100)
+);
+
+CREATE TABLE persona (
+    idPersona BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    nombre VARCHAR(100),
+    apellidoPaterno VARCHAR(100),
+    apellidoMaterno VARCHAR(100),
+    fechaNacimiento DATETIME,
+    curp VARCHAR(20),
+    rfc VARCHAR(15),
+    tipoPersona VARCHAR(1),
+    usuarioCreacion VARCHAR(50),
+    fechaCreacion DATETIME,
+    usuarioModificacion VARCHAR(50),
+    fechaModificacion DATETIME
+);
+
+CREATE TABLE empleado (
+    idEmpleado BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    codigo VARCHAR(20),
+    idPersona BIGINT NOT NULL,
+    idSucursal BIGINT NOT NULL,
+    estatus INT NOT NULL DEFAULT 1,
+    telefono VARCHAR(20),
+    celular VARCHAR(20),
+    idPuesto INT NOT NULL DEFAULT 0,
+    idCategoria INT NOT NULL DEFAULT 0,
+    seguroSocial VARCHAR(20),
+    sueldo DOUBLE NOT NULL DEFAULT 0,
+    fechaIngreso DATETIME,
+    usuarioCreacion VARCHAR(50),
+    fechaCreacion DATETIME,
+    usuarioModificacion VARCHAR(50),
+    fechaModificacion DATETIME,
+    idArea BIGINT NOT NULL DEFAULT 0,
+    ajuste DOUBLE NOT NULL DEFAULT 0,
+    montoFalta DOUBLE NOT NULL DEFAULT 0,
+    montoFaltaJustificada DOUBLE NOT NULL DEFAULT 0,
+    nacionalidad VARCHAR(5),
+    montoInfonavit DOUBLE NOT NULL DEFAULT 0,
+    procesarInfonavit TINYINT(1) NOT NULL DEFAULT 0,
+    clavePersonal VARCHAR(20),
+    atiende VARCHAR(100),
+    realizaEntregas TINYINT(1) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE empleado_area (
+    idEmpleadoArea BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    idEmpleado BIGINT NOT NULL,
+    idArea BIGINT NOT NULL
+);

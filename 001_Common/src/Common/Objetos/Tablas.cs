@@ -50,6 +50,7 @@ namespace Common.Objetos
         public const string DEVOLUCION = "devolucion";
         public const string DIA_EXTRA = "dia_extra";
         public const string DIA_FESTIVO = "dia_festivo";
+        public const string DISPONIBILIDAD_PRODUCTO = "disponibilidad_producto";
         public const string DOMICILIO = "domicilio";
         public const string EMPLEADO = "empleado";
         public const string EMPLEADO_AREA = "empleado_area";
@@ -58,9 +59,11 @@ namespace Common.Objetos
         public const string ENCUESTA_ELEMENTO = "encuesta_elemento";
         public const string ENCUESTA_RESPONDIDA = "encuesta_respondida";
         public const string ENVIO = "envio";
+        public const string ERROR = "error";
         public const string ESTADO = "estado";
         public const string ESTRUCTURA_CARPETAS = "estructura_carpetas";
         public const string ESTRUCTURA_SUCURSAL = "estructura_sucursal";
+        public const string EXTENSION = "extension";
         public const string FACTURA_PORTAL = "factura_portal";
         public const string FALLA_GENERAL_TALLER = "falla_general_taller";
         public const string FALTANTE = "faltante";

@@ -128,7 +128,7 @@ namespace Common.Querys
             query.Append("A.montoFalta,A.montoFaltaJustificada,B.abreviatura,A.nacionalidad,A.montoInfonavit,A.procesarInfonavit, ");
             query.Append("A.clavePersonal,A.atiende,A.realizaEntregas ");
             query.Append(string.Format("from {0} A ", Objetos.Tablas.EMPLEADO));
-            query.Append(string.Format("inner join {0} B on (a.idSucursal=B.idSucursal) ", Objetos.Tablas.SUCURSAL));
+            query.Append(string.Format("inner join {0} B on (A.idSucursal=B.idSucursal) ", Objetos.Tablas.SUCURSAL));
             query.Append("where idEmpleado=@idEmpleado ");
 
             return query;
@@ -138,6 +138,29 @@ namespace Common.Querys
         {
             StringBuilder query = new StringBuilder();
             query.Append(string.Format("select atiende from {0} where trim(clavePersonal)=@clavePersonal and estatus=1", Objetos.Tablas.EMPLEADO));
+            return query;
+        }
+
+        public StringBuilder guardarEmpleado()
+        {
+            StringBuilder query = new StringBuilder();
+            query.Append(string.Format("insert into {0} (idEmpleado,codigo,idPersona,idSucursal,estatus,telefono,celular,idPuesto,idCategoria,seguroSocial,sueldo,fechaIngreso,usuarioCreacion,fechaCreacion,usuarioModificacion,fechaModificacion,idArea,ajuste,montoFalta,montoFaltaJustificada,nacionalidad,montoInfonavit,procesarInfonavit,clavePersonal,atiende,realizaEntregas) ", Objetos.Tablas.EMPLEADO));
+            query.Append("values (@idEmpleado,@codigo,@idPersona,@idSucursal,@estatus,@telefono,@celular,@idPuesto,@idCategoria,@seguroSocial,@sueldo,@fechaIngreso,@usuarioCreacion,@fechaCreacion,@usuarioModificacion,@fechaModificacion,@idArea,@ajuste,@montoFalta,@montoFaltaJustificada,@nacionalidad,@montoInfonavit,@procesarInfonavit,@clavePersonal,@atiende,@realizaEntregas)");
+
+            return query;
+        }
+
+        public StringBuilder cambiarEstatusEmpleado()
+        {
+            StringBuilder query = new StringBuilder();
+            query.Append(string.Format("update {0} set estatus=@estatus where idEmpleado=@idEmpleado", Objetos.Tablas.EMPLEADO));
+            return query;
+        }
+
+        public StringBuilder obtenerCodigoEmpleado()
+        {
+            StringBuilder query = new StringBuilder();
+            query.Append(string.Format("select cast(ifnull(max(cast(trim(codigo) as unsigned)),0)+1 as char) from {0}", Objetos.Tablas.EMPLEADO));
             return query;
         }
     }

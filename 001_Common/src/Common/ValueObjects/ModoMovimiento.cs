@@ -1,4 +1,4 @@
 namespace Common.ValueObjects
 {
-    public enum ModoMovimiento { MIGRAR, DESCARGAR }
+    public enum ModoMovimiento { MIGRAR, DESCARGAR, A }
 }

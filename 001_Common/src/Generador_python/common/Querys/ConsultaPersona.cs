@@ -23,5 +23,22 @@ namespace Common.Querys
             sql.Append("where idPersona=@idPersona");
             return sql;
         }
+
+        public StringBuilder guardarPersona()
+        {
+            StringBuilder sql = new StringBuilder();
+            sql.Append(string.Format("insert into {0} (idPersona,nombre,apellidoPaterno,apellidoMaterno,fechaNacimiento,curp,rfc,tipoPersona,usuarioCreacion,fechaCreacion,usuarioModificacion,fechaModificacion) ", Tablas.PERSONA));
+            sql.Append("values (@idPersona,@nombre,@apellidoPaterno,@apellidoMaterno,@fechaNacimiento,@curp,@rfc,@tipoPersona,@usuarioCreacion,@fechaCreacion,@usuarioModificacion,@fechaModificacion)");
+            return sql;
+        }
+
+        public StringBuilder personaPorId()
+        {
+            StringBuilder sql = new StringBuilder();
+            sql.Append("select idPersona,nombre,apellidoPaterno,apellidoMaterno,fechaNacimiento,curp,rfc,usuarioCreacion,fechaCreacion,usuarioModificacion,fechaModificacion,tipoPersona ");
+            sql.Append(string.Format("from {0} ", Tablas.PERSONA));
+            sql.Append("where idPersona=@idPersona");
+            return sql;
+        }
     }
 }

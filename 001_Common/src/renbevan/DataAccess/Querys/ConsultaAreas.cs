@@ -33,5 +33,28 @@ namespace Common.Querys
             
             return strSql;
         }
+
+        public StringBuilder agregarQuitarArea(bool agregar)
+        {
+            StringBuilder strSql = new StringBuilder();
+
+            if (agregar)
+            {
+                strSql.Append(string.Format("insert into {0} (idEmpleado, idArea) values (@idEmpleado, @idArea) ", Tablas.EMPLEADO_AREA));
+            }
+            else
+            {
+                strSql.Append(string.Format("delete from {0} where idEmpleado=@idEmpleado and idArea=@idArea ", Tablas.EMPLEADO_AREA));
+            }
+
+            return strSql;
+        }
+
+        public StringBuilder existeEmpleadoArea()
+        {
+            StringBuilder strSql = new StringBuilder();
+            strSql.Append(string.Format("select count(0) from {0} where idEmpleado=@idEmpleado and idArea=@idArea ", Tablas.EMPLEADO_AREA));
+            return strSql;
+        }
     }
 }

@@ -1,0 +1,4 @@
+namespace Common.ValueObjects
+{
+    public enum TipoMovimientoHistorico { MIGRADO = 2 }
+}
