@@ -27,3 +27,175 @@ CREATE TABLE dia_festivo (
     fechaModificacion DATETIME,
     usuarioModificacion VARCHAR(50)
 );
+
+-- Data-access layer, first models: EncuestaModelo, SelloModelo, AccesoQrModelo.
+
+CREATE TABLE encuesta (
+    idEncuesta INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    consecutivo INT NOT NULL DEFAULT 0,
+    pregunta VARCHAR(500),
+    tipo INT NOT NULL DEFAULT 0,
+    tipoRespuesta INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE respuesta_encuesta (
+    idRespuestaEncuesta BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    idPreguntaEncuesta BIGINT NOT NULL,
+    idElemento BIGINT NOT NULL,
+    respuesta VARCHAR(100),
+    usuario VARCHAR(50),
+    fecha DATETIME,
+    tipo INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE encuesta_elemento (
+    idEncuestaElemento BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    idElemento BIGINT NOT NULL,
+    tipoEncuesta INT NOT NULL DEFAULT 0,
+    observaciones VARCHAR(500),
+    nombreCliente VARCHAR(200),
+    usuarioCreacion VARCHAR(50),
+    fechaCreacion DATETIME,
+    usuarioModificacion VARCHAR(50),
+    fechaModificacion DATETIME
+);
+
+CREATE TABLE encuesta_respondida (
+    idEncuestaRespondida BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    codigoElemento VARCHAR(20) NOT NULL,
+    tipoEncuesta INT NOT NULL DEFAULT 0,
+    fecha DATETIME,
+    calidadDelProductoRecibido INT NOT NULL DEFAULT -1,
+    rapidezServicio INT NOT NULL DEFAULT -1,
+    relacionCalidadPrecio INT NOT NULL DEFAULT -1,
+    disponibilidadProductos INT NOT NULL DEFAULT -1,
+    amabilidadAtencion INT NOT NULL DEFAULT -1,
+    nosRecomendarian INT NOT NULL DEFAULT 0,
+    imagenNegocio INT NOT NULL DEFAULT -1,
+    precios INT NOT NULL DEFAULT -1,
+    rapidezAtencion INT NOT NULL DEFAULT -1,
+    variedadProductos INT NOT NULL DEFAULT -1,
+    productosEncontrados INT NOT NULL DEFAULT 0,
+    comoConocio VARCHAR(100),
+    comentariosGenerales VARCHAR(500),
+    usuarioCreacion VARCHAR(50),
+    estatus INT NOT NULL DEFAULT 1
+);
+
+CREATE TABLE estructura_carpetas (
+    idEstructuraCarpetas BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    codigo VARCHAR(50) NOT NULL,
+    nombreCarpeta VARCHAR(200),
+    nivel INT NOT NULL DEFAULT 0,
+    porcentaje DOUBLE NOT NULL DEFAULT 0,
+    padre VARCHAR(50),
+    usuarioCreacion VARCHAR(50),
+    fechaCreacion DATETIME,
+    usuarioModificacion VARCHAR(50),
+    fechaModificacion DATETIME,
+    consecutivo INT NOT NULL DEFAULT 0,
+    permiteAgregar TINYINT(1) NOT NULL DEFAULT 0,
+    permiteModificar TINYINT(1) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE estructura_sucursal (
+    idEstructuraSucursal BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    codigo VARCHAR(50) NOT NULL,
+    nombreArchivoCarpeta VARCHAR(300),
+    nivel INT NOT NULL DEFAULT 0,
+    porcentaje DOUBLE NOT NULL DEFAULT 0,
+    padre VARCHAR(50),
+    rutaFisica VARCHAR(500),
+    usuarioCreacion VARCHAR(50),
+    fechaCreacion DATETIME,
+    usuarioModificacion VARCHAR(50),
+    fechaModificacion DATETIME,
+    consecutivo INT NOT NULL DEFAULT 0,
+    tipoArchivo INT NOT NULL DEFAULT 0,
+    permiteAgregar TINYINT(1) NOT NULL DEFAULT 0,
+    codigoPrincipal VARCHAR(50),
+    permiteModificar TINYINT(1) NOT NULL DEFAULT 0,
+    estatus INT NOT NULL DEFAULT 1
+);
+
+CREATE TABLE acceso_qr (
+    idAccesoQr BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    idRemision BIGINT NOT NULL,
+    consecutivo INT NOT NULL DEFAULT 0,
+    numeroViaje INT NOT NULL DEFAULT 0,
+    idSucursal BIGINT NOT NULL DEFAULT 0,
+    usuarioCreacion VARCHAR(50),
+    fechaCreacion DATETIME,
+    usuarioModificacion VARCHAR(50),
+    fechaModificacion DATETIME,
+    estatus INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE remision_sucursal (
+    idRemisionSucursal BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    idRemision BIGINT NOT NULL,
+    consecutivo INT NOT NULL DEFAULT 0,
+    cliente VARCHAR(300),
+    sucursalOrigen BIGINT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE persona (
+    idPersona BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    nombre VARCHAR(100),
+    apellidoPaterno VARCHAR(100),
+    apellidoMaterno VARCHAR(100)
+);
+
+CREATE TABLE cliente (
+    idCliente BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    idPersona BIGINT NOT NULL
+);
+
+CREATE TABLE empleado (
+    idEmpleado BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    idPersona BIGINT NOT NULL
+);
+
+CREATE TABLE remision (
+    idRemision BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    consecutivo INT NOT NULL DEFAULT 0,
+    idCliente BIGINT NOT NULL DEFAULT 0,
+    idSucursal BIGINT NOT NULL DEFAULT 0,
+    estatus INT NOT NULL DEFAULT 0,
+    pagado TINYINT(1) NOT NULL DEFAULT 0,
+    esTransferencia TINYINT(1) NOT NULL DEFAULT 0,
+    transferenciaConfirmada INT NOT NULL DEFAULT -1,
+    usuarioCreacion VARCHAR(50),
+    fechaCreacion DATETIME
+);
+
+CREATE TABLE camion (
+    idCamion BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    codigoInterno VARCHAR(20),
+    nombre VARCHAR(100)
+);
+
+CREATE TABLE falla_general_taller (
+    idFallaGeneralTaller INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    codigoFalla VARCHAR(20) NOT NULL,
+    descripcion VARCHAR(200)
+);
+
+CREATE TABLE reporte_logistica_taller (
+    idReporteLogisticaTaller BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    consecutivo INT NOT NULL DEFAULT 0,
+    idCamion BIGINT NOT NULL,
+    idChofer BIGINT NOT NULL,
+    fallaGeneral VARCHAR(20),
+    posibleFalla VARCHAR(20),
+    comentarios VARCHAR(500),
+    urlMaps VARCHAR(500),
+    cargado TINYINT(1) NOT NULL DEFAULT 0,
+    noOrillado TINYINT(1) NOT NULL DEFAULT 0,
+    telefono VARCHAR(20),
+    lugar VARCHAR(200),
+    estatus INT NOT NULL DEFAULT 0,
+    usuarioCreacion VARCHAR(50),
+    fechaCreacion DATETIME,
+    usuarioModificacion VARCHAR(50)
+);

@@ -37,14 +37,14 @@ namespace Common.Querys {
         
         public StringBuilder guardarEstructuraSucursal() {
             StringBuilder query = new StringBuilder();
-            query.Append("insert into estructurasucursal(idEstructuraSucursal,codigo,nombreArchivoCarpeta,nivel,porcentaje,padre,rutaFisica,usuarioCreacion,fechaCreacion,usuarioModificacion,fechaModificacion,consecutivo,tipoArchivo,permiteAgregar,codigoPrincipal,permiteModificar)values ");
+            query.Append(string.Format("insert into {0}(idEstructuraSucursal,codigo,nombreArchivoCarpeta,nivel,porcentaje,padre,rutaFisica,usuarioCreacion,fechaCreacion,usuarioModificacion,fechaModificacion,consecutivo,tipoArchivo,permiteAgregar,codigoPrincipal,permiteModificar)values ", Tablas.ESTRUCTURA_SUCURSAL));
             query.Append("(@idEstructuraSucursal,@codigo,@nombreArchivoCarpeta,@nivel,@porcentaje,@padre,@rutaFisica,@usuarioCreacion,@fechaCreacion,@usuarioModificacion,@fechaModificacion,@consecutivo,@tipoArchivo,@permiteAgregar,@codigoPrincipal,@permiteModificar) ");
             return query;
         }
         
         public StringBuilder actualizarEstructuraSucursal() {
             StringBuilder query = new StringBuilder();
-            query.Append("update estructurasucursal ");
+            query.Append(string.Format("update {0} ", Tablas.ESTRUCTURA_SUCURSAL));
             query.Append("set nombreArchivoCarpeta = @nombreArchivoCarpeta, ");
             query.Append("usuarioModificacion = @usuarioModificacion, ");
             query.Append("fechaModificacion = now() ");
@@ -55,7 +55,7 @@ namespace Common.Querys {
         
         public StringBuilder actualizarEstructuraAvance() {
             StringBuilder query = new StringBuilder();
-            query.Append("update estructurasucursal ");
+            query.Append(string.Format("update {0} ", Tablas.ESTRUCTURA_SUCURSAL));
             query.Append("set porcentaje = @porcentaje, ");
             query.Append("usuarioModificacion = @usuarioModificacion, ");
             query.Append("fechaModificacion = now() ");
@@ -66,7 +66,7 @@ namespace Common.Querys {
         
         public StringBuilder actualizarEstructuraEliminar() {
             StringBuilder query = new StringBuilder();
-            query.Append("update estructurasucursal ");
+            query.Append(string.Format("update {0} ", Tablas.ESTRUCTURA_SUCURSAL));
             query.Append("set estatus = 0, ");
             query.Append("usuarioModificacion = @usuarioModificacion, ");
             query.Append("fechaModificacion = now() ");

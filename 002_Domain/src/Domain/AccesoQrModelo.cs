@@ -1,5 +1,4 @@
 using Common.Cache;
-using Common.Contpaqi;
 using Common.Entities;
 using Common.Objetos;
 using Common.ValueObjects;

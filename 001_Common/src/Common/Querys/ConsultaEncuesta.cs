@@ -21,6 +21,26 @@ namespace Common.Querys
             return consulta;
         }
 
+        public StringBuilder guardarEncuestaElemento()
+        {
+            StringBuilder consulta = new StringBuilder();
+
+            consulta.Append(string.Format("insert into {0} (idElemento, tipoEncuesta, observaciones, nombreCliente, usuarioCreacion, fechaCreacion, usuarioModificacion, fechaModificacion) values ", Tablas.ENCUESTA_ELEMENTO));
+            consulta.Append("(@idElemento, @tipoEncuesta, @observaciones, @nombreCliente, @usuario, now(), @usuario, now()) ");
+
+            return consulta;
+        }
+
+        public StringBuilder guardarRespuestaEncuesta()
+        {
+            StringBuilder consulta = new StringBuilder();
+
+            consulta.Append(string.Format("insert into {0} (idPreguntaEncuesta, idElemento, respuesta, usuario, fecha, tipo) values ", Tablas.RESPUESTA_ENCUESTA));
+            consulta.Append("(@idPreguntaEncuesta, @idElemento, @respuesta, @usuario, now(), @tipo) ");
+
+            return consulta;
+        }
+
         public StringBuilder elementoEncuesta()
         {
             StringBuilder consulta = new StringBuilder();
@@ -47,8 +67,8 @@ namespace Common.Querys
                 consulta.Append("COALESCE(MAX((case  C.consecutivo when 4 then respuesta end)),0) as 'Descarga con danos', ");
                 consulta.Append("COALESCE(MAX((case  C.consecutivo when 5 then respuesta end)),0) as 'Calificacion general', ");
                 consulta.Append("A.observaciones as Sugerencias ");
-                consulta.Append(string.Format("from \tencuestaelemento A ", Tablas.ENCUESTA_ELEMENTO));
-                consulta.Append(string.Format("inner\tjoin respuestaencuesta B on (A.idElemento=B.idElemento and A.tipoEncuesta = @tipoEncuesta and A.tipoEncuesta=B.tipo) ", Tablas.ENCUESTA_ELEMENTO));
+                consulta.Append(string.Format("from \t{0} A ", Tablas.ENCUESTA_ELEMENTO));
+                consulta.Append(string.Format("inner\tjoin {0} B on (A.idElemento=B.idElemento and A.tipoEncuesta = @tipoEncuesta and A.tipoEncuesta=B.tipo) ", Tablas.RESPUESTA_ENCUESTA));
                 consulta.Append(string.Format("inner\tjoin encuesta C on (B.idPreguntaEncuesta=C.idEncuesta and A.tipoEncuesta=C.tipo) ", Tablas.ENCUESTA_ELEMENTO));
                 consulta.Append("where DATE_FORMAT(A.fechaCreacion,'%Y-%m-%d') between @fechaInicio and @fechaFin ");
                 consulta.Append("group \tby A.nombreCliente,A.fechaCreacion,A.tipoEncuesta ");
@@ -68,8 +88,8 @@ namespace Common.Querys
                 consulta.Append("A.usuarioCreacion as 'Atiende', ");
                 consulta.Append("A.codigoElemento as elemento, ");
                 consulta.Append("A.tipoencuesta ");
-                consulta.Append("from \tencuesta.encuestarespondida A ");
-                consulta.Append("inner \tjoin pv_internet.remisionsucursal B on ( cast(substring(A.codigoElemento,9,7) as UNSIGNED) = B.consecutivo and concat('1000',substring(A.codigoElemento,2,2)) = B.sucursalOrigen) ");
+                consulta.Append(string.Format("from \t{0} A ", Tablas.ENCUESTA_RESPONDIDA));
+                consulta.Append(string.Format("inner \tjoin {0} B on ( cast(substring(A.codigoElemento,9,7) as UNSIGNED) = B.consecutivo and concat('1000',substring(A.codigoElemento,2,2)) = B.sucursalOrigen) ", Tablas.REMISION_SUCURSAL));
                 consulta.Append("where \t1=1  ");
                 consulta.Append("AND \tA.tipoencuesta = 1 ");
                 consulta.Append("and     DATE_FORMAT(A.fecha,'%Y-%m-%d') between @fechaInicio and @fechaFin ");
@@ -94,8 +114,8 @@ namespace Common.Querys
                 consulta.Append("A.usuarioCreacion as 'Atiende', ");
                 consulta.Append("A.codigoElemento as elemento, ");
                 consulta.Append("A.tipoencuesta ");
-                consulta.Append("from \tencuesta.encuestarespondida A ");
-                consulta.Append("inner \tjoin pv_internet.remisionsucursal B on (cast(substring(A.codigoElemento,9,7) as UNSIGNED) = B.consecutivo and concat('1000',substring(A.codigoElemento,2,2)) = B.sucursalOrigen) ");
+                consulta.Append(string.Format("from \t{0} A ", Tablas.ENCUESTA_RESPONDIDA));
+                consulta.Append(string.Format("inner \tjoin {0} B on (cast(substring(A.codigoElemento,9,7) as UNSIGNED) = B.consecutivo and concat('1000',substring(A.codigoElemento,2,2)) = B.sucursalOrigen) ", Tablas.REMISION_SUCURSAL));
                 consulta.Append("where \t1=1  ");
                 consulta.Append("AND \tA.tipoencuesta = 0 ");
                 consulta.Append("and     DATE_FORMAT(A.fecha,'%Y-%m-%d') between @fechaInicio and @fechaFin ");
@@ -114,7 +134,7 @@ namespace Common.Querys
                 consulta.Append("A.usuarioCreacion as 'Atiende', ");
                 consulta.Append("A.codigoElemento as elemento, ");
                 consulta.Append("A.tipoencuesta ");
-                consulta.Append("from \tencuesta.encuestarespondida A ");
+                consulta.Append(string.Format("from \t{0} A ", Tablas.ENCUESTA_RESPONDIDA));
                 consulta.Append("where \t1=1  ");
                 consulta.Append("AND \tA.tipoencuesta = 0 ");
                 consulta.Append("and     DATE_FORMAT(A.fecha,'%Y-%m-%d') between @fechaInicio and @fechaFin ");
