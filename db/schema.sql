@@ -27,3 +27,112 @@ CREATE TABLE dia_festivo (
     fechaModificacion DATETIME,
     usuarioModificacion VARCHAR(50)
 );
+
+-- Warehouse stock movements, employee acquisitions and production
+-- (AjustesAlmacenModelo, AdquisicionEmpleadoModelo, ProduccionModelo).
+
+CREATE TABLE producto (
+    idProducto BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    codigoInterno VARCHAR(50),
+    descripcion VARCHAR(300),
+    cantidadVenta DOUBLE NOT NULL DEFAULT 1,
+    idLinea INT NOT NULL DEFAULT 0,
+    productoReferencia BIGINT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE producto_sucursal (
+    idProducto BIGINT NOT NULL,
+    idSucursal BIGINT NOT NULL,
+    existencia DOUBLE NOT NULL DEFAULT 0,
+    PRIMARY KEY (idProducto, idSucursal)
+);
+
+CREATE TABLE empleado (
+    idEmpleado BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY
+);
+
+CREATE TABLE catalogo_adquisicion (
+    codigo VARCHAR(20) NOT NULL PRIMARY KEY,
+    descripcion VARCHAR(200)
+);
+
+CREATE TABLE adquisicion_empleado (
+    idAdquisicionEmpleado BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    idEmpleado BIGINT NOT NULL,
+    codigoConcepto VARCHAR(20),
+    comentarios VARCHAR(500),
+    monto DOUBLE NOT NULL DEFAULT 0,
+    fecha DATETIME,
+    estatus INT NOT NULL DEFAULT 0,
+    tipo INT NOT NULL DEFAULT 0,
+    periodos INT NOT NULL DEFAULT 0,
+    consecutivo INT NOT NULL DEFAULT 0,
+    idSucursal BIGINT NOT NULL DEFAULT 0,
+    comentariosEstatus VARCHAR(500),
+    fechaCreacion DATETIME,
+    usuarioCreacion VARCHAR(50),
+    fechaModificacion DATETIME,
+    usuarioModificacion VARCHAR(50)
+);
+
+CREATE TABLE producto_adquisicion (
+    idProductoAdquisicion INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    idAdquisicion BIGINT NOT NULL,
+    idProducto BIGINT NOT NULL,
+    cantidad DOUBLE NOT NULL DEFAULT 0,
+    precio DOUBLE NOT NULL DEFAULT 0,
+    importe DOUBLE NOT NULL DEFAULT 0
+);
+
+CREATE TABLE produccion (
+    idProduccion BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    solicita VARCHAR(100),
+    entrega VARCHAR(100),
+    consecutivo INT NOT NULL DEFAULT 0,
+    estatus INT NOT NULL DEFAULT 0,
+    comentarios VARCHAR(500),
+    usuarioCancelacion VARCHAR(50),
+    fechaCancelacion DATETIME,
+    fechaCreacion DATETIME,
+    usuarioCreacion VARCHAR(50),
+    fechaModificacion DATETIME,
+    usuarioModificacion VARCHAR(50),
+    revisa VARCHAR(100),
+    productoBase BIGINT NOT NULL DEFAULT 0,
+    cantidadProductoBase DOUBLE NOT NULL DEFAULT 0
+);
+
+CREATE TABLE producto_produccion (
+    idProductoProduccion BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    idProduccion BIGINT NOT NULL,
+    idProducto BIGINT NOT NULL,
+    cantidadSolicitada DOUBLE NOT NULL DEFAULT 0,
+    cantidadProducida DOUBLE NOT NULL DEFAULT 0,
+    comentarios VARCHAR(500)
+);
+
+CREATE TABLE ajustes_almacen (
+    idAjusteAlmacen INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    idProducto BIGINT NOT NULL,
+    descripcion VARCHAR(300),
+    idSucursal BIGINT NOT NULL,
+    tipo INT NOT NULL DEFAULT 0,
+    fecha DATETIME,
+    origen INT NOT NULL DEFAULT 0,
+    idUsuario BIGINT NOT NULL DEFAULT 0,
+    idOrigen BIGINT NOT NULL DEFAULT 0,
+    numeroOrigen INT NOT NULL DEFAULT 0,
+    cantidad DOUBLE NOT NULL DEFAULT 0,
+    cantidadAnterior DOUBLE NOT NULL DEFAULT 0,
+    cantidadPosterior DOUBLE NOT NULL DEFAULT 0,
+    cantidadVenta DOUBLE NOT NULL DEFAULT 0
+);
+
+CREATE TABLE ajuste_almacen_elemento (
+    id BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    idElemento BIGINT NOT NULL,
+    tipoElemento INT NOT NULL,
+    numeroViaje INT NOT NULL DEFAULT 1,
+    fechaCreacion DATETIME,
+    usuarioCreacion VARCHAR(50)
+);

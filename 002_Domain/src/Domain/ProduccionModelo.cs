@@ -38,12 +38,12 @@ namespace Domain.Models
         public Produccion surtirCancelarProduccion(Produccion produccion)
         {
             int ejecutado = 0;
-            if(produccion.estatus == EstatusOrden.Surtida)
+            if(produccion.estatus == EstatusOrden.SURTIDA)
             {
                 AjustesAlmacenModelo ajustesAlmacen = new AjustesAlmacenModelo();
                 ejecutado = ajustesAlmacen.guardarMovimientosProduccion(produccion);
             }
-            if (ejecutado>0||produccion.estatus == EstatusOrden.Cancelada)
+            if (ejecutado>0||produccion.estatus == EstatusOrden.CANCELADA)
                 return repositorioProduccion.surtirCancelarProduccion(produccion, this.tipoConexion);
             return produccion;
         }

@@ -1,4 +1,4 @@
 namespace Common.ValueObjects
 {
-    public enum TipoAjuste { }
+    public enum TipoAjuste { ENTRADA, SALIDA }
 }

@@ -15,8 +15,42 @@ namespace Common.Querys
             strSql.Append(string.Format("inner join {0} C on (A.codigoConcepto=C.codigo) ", Tablas.CATALOGO_ADQUISICION));
 
             strSql.Append("where A.idEmpleado=@idEmpleado ");
+            strSql.Append("and (@estatus=-1 or A.estatus=@estatus) ");
             strSql.Append("order by A.fechaCreacion desc");
             
+            return strSql;
+        }
+
+        public StringBuilder selectAdquisicionPorId()
+        {
+            StringBuilder strSql = new StringBuilder();
+
+            strSql.Append("select A.idAdquisicionEmpleado,A.idEmpleado,A.codigoConcepto,C.descripcion as descripcionConcepto,A.comentarios,A.monto,A.fecha,A.estatus,A.tipo,A.periodos, ");
+            strSql.Append("A.consecutivo,A.idSucursal as idSucursalAdquisicion,A.comentariosEstatus,A.fechaCreacion,A.usuarioCreacion,A.fechaModificacion,A.usuarioModificacion ");
+            strSql.Append(string.Format("from {0} A ", Tablas.ADQUISICION_EMPLEADO));
+            strSql.Append(string.Format("inner join {0} C on (A.codigoConcepto=C.codigo) ", Tablas.CATALOGO_ADQUISICION));
+            strSql.Append("where A.idAdquisicionEmpleado=@idAdquisicionEmpleado ");
+
+            return strSql;
+        }
+
+        public StringBuilder guardar(bool actualizar = false)
+        {
+            StringBuilder strSql = new StringBuilder();
+
+            if (actualizar)
+            {
+                strSql.Append(string.Format("update {0} set ", Tablas.ADQUISICION_EMPLEADO));
+                strSql.Append("codigoConcepto=@codigoConcepto,comentarios=@comentarios,monto=@monto,fecha=@fecha,estatus=@estatus,tipo=@tipo,periodos=@periodos, ");
+                strSql.Append("comentariosEstatus=@comentariosEstatus,fechaModificacion=@fechaModificacion,usuarioModificacion=@usuarioModificacion ");
+                strSql.Append("where idAdquisicionEmpleado=@idAdquisicionEmpleado ");
+            }
+            else
+            {
+                strSql.Append(string.Format("insert into {0} (idEmpleado,codigoConcepto,comentarios,monto,fecha,estatus,tipo,periodos,consecutivo,idSucursal,comentariosEstatus,fechaCreacion,usuarioCreacion,fechaModificacion,usuarioModificacion) ", Tablas.ADQUISICION_EMPLEADO));
+                strSql.Append("values (@idEmpleado,@codigoConcepto,@comentarios,@monto,@fecha,@estatus,@tipo,@periodos,@consecutivo,@idSucursalAdquisicion,@comentariosEstatus,@fechaCreacion,@usuarioCreacion,@fechaModificacion,@usuarioModificacion) ");
+            }
+
             return strSql;
         }
     }
@@ -34,6 +68,16 @@ namespace Common.Querys
 
             strSql.Append("where 1=1 ");
             strSql.Append("and idAdquisicion=@idAdquisicion ");
+
+            return strSql;
+        }
+
+        public StringBuilder insertarProductos()
+        {
+            StringBuilder strSql = new StringBuilder();
+
+            strSql.Append(string.Format("insert into {0} (idAdquisicion,idProducto,cantidad,precio,importe) ", Tablas.PRODUCTO_ADQUISICION));
+            strSql.Append("values (@idAdquisicion,@idProducto,@cantidad,@precio,@importe) ");
 
             return strSql;
         }

@@ -42,6 +42,22 @@ namespace Common.Querys
             query.Append("(@idElemento,@tipoElemento,@numeroViaje,now(),@usuarioCreacion) ");
             return query;
         }
+
+        public StringBuilder insertarAjusteAlmacen()
+        {
+            StringBuilder query = new StringBuilder();
+            query.Append(string.Format("insert into {0}(idProducto, descripcion, idSucursal, tipo, fecha, origen, idUsuario, idOrigen, numeroOrigen, cantidad, cantidadAnterior, cantidadPosterior, cantidadVenta) values ", Tablas.AJUSTES_ALMACEN));
+            query.Append("(@idProducto,@descripcion,@idSucursal,@tipo,@fecha,@origen,@idUsuario,@idOrigen,@numeroOrigen,@cantidad,@cantidadAnterior,@cantidadPosterior,@cantidadVenta) ");
+            return query;
+        }
+
+        public StringBuilder actualizarExistencia()
+        {
+            StringBuilder query = new StringBuilder();
+            query.Append(string.Format("insert into {0}(idProducto, idSucursal, existencia) values (@idProducto,@idSucursal,@existencia) ", Tablas.PRODUCTO_SUCURSAL));
+            query.Append("on duplicate key update existencia=@existencia ");
+            return query;
+        }
         
         
     }
