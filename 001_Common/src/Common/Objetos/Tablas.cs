@@ -6,6 +6,7 @@ namespace Common.Objetos
         public const string ADQUISICION_EMPLEADO = "adquisicion_empleado";
         public const string AHORRO = "ahorro";
         public const string AJUSTES_ALMACEN = "ajustes_almacen";
+        public const string AJUSTES_TALLER = "ajustes_taller";
         public const string AJUSTE_ALMACEN_ELEMENTO = "ajuste_almacen_elemento";
         public const string AREA = "area";
         public const string AUDITORIA = "auditoria";

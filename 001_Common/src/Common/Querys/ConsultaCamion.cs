@@ -591,6 +591,100 @@ namespace Common.Querys
             return sb;
         }
 
+        public StringBuilder siguienteOrdenTaller()
+        {
+            StringBuilder sb = new StringBuilder();
+            sb.Append(string.Format("select ifnull(max(idOrdenTaller),0)+1 as idOrdenTaller, ifnull(max(consecutivo),0)+1 as consecutivo from {0} ", Tablas.ORDEN_TALLER));
+            return sb;
+        }
+
+        public StringBuilder siguienteReporteLogisticaTaller()
+        {
+            StringBuilder sb = new StringBuilder();
+            sb.Append(string.Format("select ifnull(max(consecutivo),0)+1 as consecutivo from {0} ", Tablas.REPORTE_LOGISTICA_TALLER));
+            return sb;
+        }
+
+        public StringBuilder guardarRefaccion(bool actualizar = false)
+        {
+            StringBuilder sb = new StringBuilder();
+
+            if (actualizar)
+            {
+                sb.Append(string.Format("update {0} set ", Tablas.REFACCION));
+                sb.Append("codigo=@codigo, ");
+                sb.Append("descripcion=@descripcion, ");
+                sb.Append("precio=@precio, ");
+                sb.Append("usos=@usos, ");
+                sb.Append("zona=@zona, ");
+                sb.Append("estatus=@estatus, ");
+                sb.Append("idUnidadCompra=@idUnidadCompra, ");
+                sb.Append("idProveedor=@idProveedor, ");
+                sb.Append("fechaModificacion=@fechaModificacion, ");
+                sb.Append("usuarioModificacion=@usuarioModificacion, ");
+                sb.Append("numeroParte=@numeroParte, ");
+                sb.Append("idCategoriaRefaccion=@idCategoriaRefaccion ");
+                sb.Append("where idRefaccion=@idRefaccion ");
+            }
+            else
+            {
+                sb.Append(string.Format("insert into {0} (codigo,descripcion,precio,usos,existencia,zona,estatus,idUnidadCompra,idProveedor,fechaCreacion,usuarioCreacion,fechaModificacion,usuarioModificacion,numeroParte,idCategoriaRefaccion) ", Tablas.REFACCION));
+                sb.Append("values (@codigo,@descripcion,@precio,@usos,@existencia,@zona,@estatus,@idUnidadCompra,@idProveedor,@fechaCreacion,@usuarioCreacion,@fechaModificacion,@usuarioModificacion,@numeroParte,@idCategoriaRefaccion) ");
+            }
+            return sb;
+        }
+
+        public StringBuilder refacciones(bool porId, bool esCombo = false)
+        {
+            StringBuilder sb = select();
+            sb.Append("where 1=1 ");
+            if (porId)
+            {
+                sb.Append("and A.idRefaccion=@idRefaccion ");
+            }
+            if (esCombo)
+            {
+                sb.Append("and A.estatus=1 ");
+            }
+            sb.Append("order by A.descripcion ");
+            return sb;
+        }
+
+        public StringBuilder validarCodigoExistente()
+        {
+            StringBuilder sb = new StringBuilder();
+            sb.Append(string.Format("select count(*) from {0} where trim(codigo)=@codigo and idRefaccion<>@idRefaccion", Tablas.REFACCION));
+            return sb;
+        }
+
+        public StringBuilder guardarRefaccionServicio()
+        {
+            StringBuilder sb = new StringBuilder();
+            sb.Append(string.Format("insert into {0} (idServicioCamion, idRefaccion, cantidad) values (@idServicioCamion, @idRefaccion, @cantidad) ", Tablas.REFACCION_SERVICIO));
+            return sb;
+        }
+
+        public StringBuilder validarRefaccionServicio()
+        {
+            StringBuilder sb = new StringBuilder();
+            sb.Append(string.Format("select count(*) from {0} where idServicioCamion=@idServicioCamion and idRefaccion=@idRefaccion", Tablas.REFACCION_SERVICIO));
+            return sb;
+        }
+
+        public StringBuilder actualizarCantidadServicioRefaccion()
+        {
+            StringBuilder sb = new StringBuilder();
+            sb.Append(string.Format("update {0} set cantidad=@cantidad where idServicioCamion=@idServicioCamion and idRefaccion=@idRefaccion", Tablas.REFACCION_SERVICIO));
+            return sb;
+        }
+
+        public StringBuilder eliminarServicioRefaccion()
+        {
+            StringBuilder sb = new StringBuilder();
+            sb.Append(string.Format("delete from {0} where idRefaccionServicio=@idRefaccionServicio", Tablas.REFACCION_SERVICIO));
+            return sb;
+        }
+
         private static string escapar(string valor)
         {
             if (valor == null)

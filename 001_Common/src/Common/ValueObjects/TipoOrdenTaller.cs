@@ -1,4 +1,4 @@
 namespace Common.ValueObjects
 {
-    public enum TipoOrdenTaller { TODOS = -1, REVISION_RAPIDA }
+    public enum TipoOrdenTaller { TODOS = -1, REVISION_RAPIDA = 2 }
 }

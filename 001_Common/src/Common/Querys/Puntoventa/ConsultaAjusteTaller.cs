@@ -14,5 +14,14 @@ namespace Common.Querys
             query.Append("where A.idRefaccion=@idRefaccion ");
             return query;
         }
+
+        public StringBuilder guardarMovimiento()
+        {
+            StringBuilder query = new StringBuilder();
+            query.Append(string.Format("insert into {0} (idRefaccion, descripcion, fecha, origen, idUsuario, idOrigen, numeroOrigen, cantidad, cantidadAnterior, cantidadPosterior) values ", Tablas.AJUSTES_TALLER));
+            query.Append("(@idRefaccion, @descripcion, now(), @origen, @idUsuario, @idOrigen, @numeroOrigen, @cantidad, @cantidadAnterior, @cantidadPosterior); ");
+            query.Append(string.Format("update {0} set existencia=@cantidadPosterior where idRefaccion=@idRefaccion ", Tablas.REFACCION));
+            return query;
+        }
     }
 }

@@ -1,4 +1,0 @@
-namespace Common.ValueObjects
-{
-    public enum CategoriaRefaccion { }
-}
