@@ -88,8 +88,8 @@ CREATE TABLE persona (
 CREATE TABLE empleado (
     idEmpleado BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     codigo VARCHAR(20),
-    idPersona BIGINT NOT NULL,
-    idSucursal BIGINT NOT NULL,
+    idPersona BIGINT NOT NULL DEFAULT 0,
+    idSucursal BIGINT NOT NULL DEFAULT 0,
     estatus INT NOT NULL DEFAULT 1,
     telefono VARCHAR(20),
     celular VARCHAR(20),
@@ -118,6 +118,8 @@ CREATE TABLE empleado_area (
     idEmpleadoArea BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     idEmpleado BIGINT NOT NULL,
     idArea BIGINT NOT NULL
+);
+
 -- Warehouse stock movements, employee acquisitions and production
 -- (AjustesAlmacenModelo, AdquisicionEmpleadoModelo, ProduccionModelo).
 
@@ -127,7 +129,8 @@ CREATE TABLE producto (
     descripcion VARCHAR(300),
     cantidadVenta DOUBLE NOT NULL DEFAULT 1,
     idLinea INT NOT NULL DEFAULT 0,
-    productoReferencia BIGINT NOT NULL DEFAULT 0
+    productoReferencia BIGINT NOT NULL DEFAULT 0,
+    peso DOUBLE NOT NULL DEFAULT 0
 );
 
 CREATE TABLE producto_sucursal (
@@ -135,10 +138,6 @@ CREATE TABLE producto_sucursal (
     idSucursal BIGINT NOT NULL,
     existencia DOUBLE NOT NULL DEFAULT 0,
     PRIMARY KEY (idProducto, idSucursal)
-);
-
-CREATE TABLE empleado (
-    idEmpleado BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY
 );
 
 CREATE TABLE catalogo_adquisicion (
@@ -225,4 +224,240 @@ CREATE TABLE ajuste_almacen_elemento (
     numeroViaje INT NOT NULL DEFAULT 1,
     fechaCreacion DATETIME,
     usuarioCreacion VARCHAR(50)
+);
+
+-- Sales notes (RemisionModelo) with their customers' credit, payments, incidences, invoicing codes,
+-- comments and delivery flow (ClienteModelo, CreditoModelo, PagoModelo, CFDIComprobanteModelo, AuditoriaModelo,
+-- DevolucionModelo, SucursalModelo).
+
+CREATE TABLE remision (
+    idRemision BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    numeroCotizacion INT NOT NULL DEFAULT 0,
+    consecutivo INT NOT NULL DEFAULT 0,
+    tipo INT NOT NULL DEFAULT 1,
+    idCliente BIGINT NOT NULL,
+    idDomicilio BIGINT NOT NULL DEFAULT 0,
+    fechaEntrega DATETIME,
+    idSucursal BIGINT NOT NULL,
+    recibe VARCHAR(200),
+    estatus INT NOT NULL DEFAULT 0,
+    descuento DOUBLE NOT NULL DEFAULT 0,
+    monto DOUBLE NOT NULL DEFAULT 0,
+    iva DOUBLE NOT NULL DEFAULT 0,
+    parametro DOUBLE NOT NULL DEFAULT 0,
+    envio DOUBLE NOT NULL DEFAULT 0,
+    envioDomingo DOUBLE NOT NULL DEFAULT 0,
+    total DOUBLE NOT NULL DEFAULT 0,
+    impreso TINYINT(1) NOT NULL DEFAULT 0,
+    atiende VARCHAR(100),
+    entrega DATETIME,
+    fechaPago DATETIME,
+    motivoCancelacion VARCHAR(500),
+    llaveComprobante VARCHAR(100),
+    esFrente TINYINT(1) NOT NULL DEFAULT 0,
+    fleteDomingo TINYINT(1) NOT NULL DEFAULT 0,
+    pagado TINYINT(1) NOT NULL DEFAULT 0,
+    envioExpress TINYINT(1) NOT NULL DEFAULT 0,
+    envioCredito TINYINT(1) NOT NULL DEFAULT 0,
+    mejoravit TINYINT(1) NOT NULL DEFAULT 0,
+    montosCeros TINYINT(1) NOT NULL DEFAULT 0,
+    numeroImpresion INT NOT NULL DEFAULT 0,
+    usuarioCreacion VARCHAR(50),
+    fechaCreacion DATETIME,
+    usuarioCancelacion VARCHAR(50),
+    fechaCancelacion DATETIME,
+    comentarios VARCHAR(1000),
+    usuarioPago VARCHAR(50),
+    sucursalPago BIGINT,
+    esTransferencia TINYINT(1) NOT NULL DEFAULT 0,
+    equipoDeSeguridad TINYINT(1) NOT NULL DEFAULT 0,
+    canal INT NOT NULL DEFAULT -1
+);
+
+CREATE TABLE producto_remision (
+    idProductoRemision INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    idRemision BIGINT NOT NULL,
+    idProducto BIGINT NOT NULL,
+    cantidad DOUBLE NOT NULL DEFAULT 0,
+    cantidadEnviar DOUBLE NOT NULL DEFAULT 0,
+    precio DOUBLE NOT NULL DEFAULT 0,
+    importe DOUBLE NOT NULL DEFAULT 0,
+    iva DOUBLE NOT NULL DEFAULT 0,
+    subtotal DOUBLE NOT NULL DEFAULT 0,
+    descuento DOUBLE NOT NULL DEFAULT 0,
+    total DOUBLE NOT NULL DEFAULT 0,
+    idSucursal BIGINT NOT NULL DEFAULT 0,
+    atipica TINYINT(1) NOT NULL DEFAULT 0,
+    consecutivoPromocion INT NOT NULL DEFAULT 0,
+    idIncidenciaCliente BIGINT NOT NULL DEFAULT 0,
+    precioCompra DOUBLE NOT NULL DEFAULT 0,
+    idProductoPromocion BIGINT NOT NULL DEFAULT 0,
+    descripcion VARCHAR(300)
+);
+
+CREATE TABLE flujo_remision (
+    idRemision BIGINT NOT NULL,
+    numeroViaje INT NOT NULL DEFAULT 1,
+    estatus INT NOT NULL DEFAULT 0,
+    fechaEstatus DATETIME,
+    fechaGuardado DATETIME,
+    fechaImpreso DATETIME,
+    usuarioImpresion VARCHAR(50),
+    maquinaImpresion VARCHAR(100),
+    impresora VARCHAR(200),
+    fechaProceso DATETIME,
+    usuarioProceso VARCHAR(50),
+    fechaCargando DATETIME,
+    usuarioCargando VARCHAR(50),
+    fechaRuta DATETIME,
+    usuarioRuta VARCHAR(50),
+    chofer BIGINT NOT NULL DEFAULT -1,
+    checador BIGINT NOT NULL DEFAULT -1,
+    idCamion BIGINT NOT NULL DEFAULT -1,
+    observacionSalida VARCHAR(500),
+    fechaEntregado DATETIME,
+    usuarioEntregado VARCHAR(50),
+    observacionEntrega VARCHAR(500),
+    fechaCancelado DATETIME,
+    usuarioCancelado VARCHAR(50),
+    motivoCancelacion VARCHAR(500),
+    usuarioClienteLleva VARCHAR(50),
+    fechaClienteLleva DATETIME,
+    maquinaClienteLleva VARCHAR(100),
+    usuarioFrente VARCHAR(50),
+    fechaFrente DATETIME,
+    maquinaFrente VARCHAR(100),
+    idSucursalFrente BIGINT NOT NULL DEFAULT -1,
+    fechaNoEntregado DATETIME,
+    usuarioNoEntregado VARCHAR(50),
+    observacionNoEntregado VARCHAR(500),
+    costoViaje DOUBLE NOT NULL DEFAULT 0,
+    viajeCompleto VARCHAR(2) NOT NULL DEFAULT '1',
+    tipoViaje VARCHAR(20),
+    esFaltante TINYINT(1) NOT NULL DEFAULT 0,
+    abonoOriginal DOUBLE NOT NULL DEFAULT 0,
+    faltanteOriginal DOUBLE NOT NULL DEFAULT 0,
+    montoOriginal DOUBLE NOT NULL DEFAULT 0,
+    pagado TINYINT(1) NOT NULL DEFAULT 0,
+    usuarioAsignado VARCHAR(50),
+    kmInicial DOUBLE NOT NULL DEFAULT 0,
+    kmFinal DOUBLE NOT NULL DEFAULT 0,
+    llegadaCliente TIME,
+    salidaCliente TIME,
+    areaAsignada BIGINT NOT NULL DEFAULT 0,
+    PRIMARY KEY (idRemision, numeroViaje)
+);
+
+CREATE TABLE cliente (
+    idCliente BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    idPersona BIGINT NOT NULL,
+    telefono VARCHAR(20),
+    celular VARCHAR(20),
+    recibe VARCHAR(200),
+    alerta VARCHAR(500),
+    correo VARCHAR(100),
+    estatus INT NOT NULL DEFAULT 1,
+    aplicaCredito TINYINT(1) NOT NULL DEFAULT 0,
+    creditoMaximo DOUBLE NOT NULL DEFAULT 0,
+    usuarioCreacion VARCHAR(50),
+    fechaCreacion DATETIME,
+    usuarioModificacion VARCHAR(50),
+    fechaModificacion DATETIME
+);
+
+CREATE TABLE credito (
+    idCredito BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    idCliente BIGINT NOT NULL,
+    creditoActual DOUBLE NOT NULL DEFAULT 0,
+    fechaCreacion DATETIME,
+    usuarioCreacion VARCHAR(50),
+    fechaModificacion DATETIME,
+    usuarioModificacion VARCHAR(50)
+);
+
+CREATE TABLE movimientos_credito (
+    idMovimientoCredito BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    idCredito BIGINT NOT NULL,
+    tipo INT NOT NULL DEFAULT 0,
+    origen INT NOT NULL DEFAULT 0,
+    fechaOrigen DATETIME,
+    idSucursal BIGINT NOT NULL,
+    folio INT NOT NULL DEFAULT 0,
+    comentarios VARCHAR(500),
+    montoInicial DOUBLE NOT NULL DEFAULT 0,
+    monto DOUBLE NOT NULL DEFAULT 0,
+    montoFinal DOUBLE NOT NULL DEFAULT 0,
+    fechaCreacion DATETIME,
+    usuarioCreacion VARCHAR(50),
+    procesado TINYINT(1) NOT NULL DEFAULT 0,
+    idRemision BIGINT NOT NULL DEFAULT 0,
+    referencia VARCHAR(100),
+    idFormaPago INT NOT NULL DEFAULT -1,
+    idSucursalPago BIGINT,
+    fechaProceso DATETIME
+);
+
+CREATE TABLE pago (
+    idPago INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    elemento INT NOT NULL,
+    idElemento BIGINT NOT NULL,
+    idFormaPago INT NOT NULL DEFAULT 0,
+    monto DOUBLE NOT NULL DEFAULT 0,
+    estatus INT NOT NULL DEFAULT 0,
+    fecha DATETIME,
+    usuario VARCHAR(50)
+);
+
+CREATE TABLE incidencia_cliente (
+    idIncidenciaCliente BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    idCliente BIGINT NOT NULL,
+    estatus INT NOT NULL DEFAULT 0,
+    descripcion VARCHAR(500),
+    fechaModificacion DATETIME,
+    usuarioModificacion VARCHAR(50),
+    comentarioEstatus VARCHAR(500),
+    sucursalEstatus BIGINT
+);
+
+CREATE TABLE codigo_factura (
+    idCodigoFactura BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    elemento INT NOT NULL,
+    idElemento BIGINT NOT NULL,
+    codigoFacturacion VARCHAR(50) NOT NULL,
+    idSucursal BIGINT NOT NULL,
+    estatus INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE comentario_remision (
+    idComentarioRemision INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    consecutivo INT NOT NULL DEFAULT 0,
+    idRemision BIGINT NOT NULL,
+    comentarios VARCHAR(1000),
+    usuarioCreacion VARCHAR(50),
+    fechaCreacion DATETIME,
+    elemento INT NOT NULL DEFAULT 1,
+    esCodigoQR TINYINT(1) NOT NULL DEFAULT 0,
+    tieneEnvio TINYINT(1) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE auditoria (
+    idAuditoria INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    evento VARCHAR(1000),
+    usuarioCreacion VARCHAR(50),
+    fechaCreacion DATETIME,
+    usuarioAutorizacion VARCHAR(50),
+    impresora VARCHAR(200),
+    maquina VARCHAR(100)
+);
+
+CREATE TABLE devolucion (
+    idDevolucion BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    elemento INT NOT NULL,
+    idElemento BIGINT NOT NULL
+);
+
+CREATE TABLE datos_fiscales (
+    idDatosFiscales BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    regimenFiscal VARCHAR(10),
+    usoCfdi VARCHAR(10)
 );

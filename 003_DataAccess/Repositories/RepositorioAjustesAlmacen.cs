@@ -19,12 +19,20 @@ namespace DataAccess.Repositories
         /// </summary>
         public int guardarMovimientos(List<AjustesAlmacen> movimientos, long idElemento, OrigenAjuste tipoElemento, string usuarioCreacion, TipoConexion tipoConexion)
         {
+            return guardarMovimientos(movimientos, idElemento, tipoElemento, 1, true, usuarioCreacion, tipoConexion);
+        }
+
+        /// <summary>
+        /// Como el anterior, para el viaje del elemento; sin validarExistente se guardan aunque el elemento ya tenga movimientos.
+        /// </summary>
+        public int guardarMovimientos(List<AjustesAlmacen> movimientos, long idElemento, OrigenAjuste tipoElemento, int numeroViaje, bool validarExistente, string usuarioCreacion, TipoConexion tipoConexion)
+        {
             using (MySqlConnection conexion = Conexion.obtenerConexion(tipoConexion))
             {
                 conexion.Open();
                 using (MySqlTransaction transaccion = conexion.BeginTransaction())
                 {
-                    if (conexion.QueryFirstOrDefault<object>(consultaAjusteAlmacen.validarAjusteMovimientoExistente().ToString(), new { idElemento, tipoElemento }, transaccion) != null)
+                    if (validarExistente && conexion.QueryFirstOrDefault<object>(consultaAjusteAlmacen.validarAjusteMovimientoExistente().ToString(), new { idElemento, tipoElemento }, transaccion) != null)
                     {
                         return 0;
                     }
@@ -44,7 +52,7 @@ namespace DataAccess.Repositories
                         conexion.Execute(consultaAjusteAlmacen.actualizarExistencia().ToString(),
                             new { movimiento.idProducto, movimiento.idSucursal, existencia = movimiento.cantidadPosterior }, transaccion);
                     }
-                    conexion.Execute(consultaAjusteAlmacen.insertarAjusteMovimiento().ToString(), new { idElemento, tipoElemento, numeroViaje = 1, usuarioCreacion }, transaccion);
+                    conexion.Execute(consultaAjusteAlmacen.insertarAjusteMovimiento().ToString(), new { idElemento, tipoElemento, numeroViaje, usuarioCreacion }, transaccion);
                     transaccion.Commit();
                     return movimientos.Count;
                 }

@@ -53,5 +53,42 @@ namespace Common.Querys {
             sb.Append("order by idMovimientoCredito desc ");
             return sb;
         }
+    
+        public StringBuilder creditoCliente() {
+            StringBuilder sb = new StringBuilder();
+            sb.Append("select idCredito,creditoActual,fechaCreacion,usuarioCreacion,fechaModificacion,usuarioModificacion ");
+            sb.Append(string.Format("from {0} ", Tablas.CREDITO));
+            sb.Append("where idCliente=@idCliente ");
+            return sb;
+        }
+        
+        public StringBuilder guardarCredito(bool actualizar) {
+            StringBuilder sb = new StringBuilder();
+            if (actualizar) {
+                sb.Append(string.Format("update {0} set creditoActual=@creditoActual,fechaModificacion=@fechaModificacion,usuarioModificacion=@usuarioModificacion ", Tablas.CREDITO));
+                sb.Append("where idCredito=@idCredito ");
+            }
+            else {
+                sb.Append(string.Format("insert into {0} (idCliente,creditoActual,fechaCreacion,usuarioCreacion,fechaModificacion,usuarioModificacion) ", Tablas.CREDITO));
+                sb.Append("values (@idCliente,@creditoActual,@fechaCreacion,@usuarioCreacion,@fechaModificacion,@usuarioModificacion) ");
+            }
+            return sb;
+        }
+        
+        public StringBuilder guardarMovimientoCredito() {
+            StringBuilder sb = new StringBuilder();
+            sb.Append(string.Format("insert into {0} (idCredito,tipo,origen,fechaOrigen,idSucursal,folio,comentarios,montoInicial,monto,montoFinal, ", Tablas.MOVIMIENTOS_CREDITO));
+            sb.Append("fechaCreacion,usuarioCreacion,procesado,idRemision,referencia,idFormaPago,idSucursalPago,fechaProceso) ");
+            sb.Append("values (@idCredito,@tipo,@origen,@fechaOrigen,@idSucursal,@folio,@comentarios,@montoInicial,@monto,@montoFinal, ");
+            sb.Append("@fechaCreacion,@usuarioCreacion,@procesado,@idRemision,@referencia,@idFormaPago,(case when @procesado then @idSucursalPago end),(case when @procesado then now() end)) ");
+            return sb;
+        }
+        
+        public StringBuilder procesarMovimientosCredito() {
+            StringBuilder sb = new StringBuilder();
+            sb.Append(string.Format("update {0} set procesado=1,idSucursalPago=@idSucursalPago,fechaProceso=now() ", Tablas.MOVIMIENTOS_CREDITO));
+            sb.Append("where idMovimientoCredito in @creditosProcesar ");
+            return sb;
+        }
     }
 }

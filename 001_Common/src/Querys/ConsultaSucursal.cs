@@ -23,5 +23,14 @@ namespace Common.Querys
             return query;
 
         }
+
+        public StringBuilder sucursalPorId()
+        {
+            StringBuilder query = new StringBuilder();
+            query.Append("select idSucursal, descripcion, abreviatura ");
+            query.Append(string.Format("from {0} ", Objetos.Tablas.SUCURSAL));
+            query.Append("where idSucursal=@idSucursal");
+            return query;
+        }
     }
 }

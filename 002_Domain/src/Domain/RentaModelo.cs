@@ -52,11 +52,11 @@ namespace Domain.Models
                 FlujoRemision flujoUpd = new FlujoRemision();
                 flujoUpd.idRemision = rentaDTO.idRenta;
                 flujoUpd.motivoCancelacion = renta.motivoCancelacion;
-                flujoUpd.estatus = FlujoPedido.Cancelada;
+                flujoUpd.estatus = FlujoPedido.CANCELADO;
                 this.updateFlujoPedido(flujoUpd);
 
                 PagoModelo pagoModelo = new PagoModelo();
-                pagoModelo.desPago(null, renta.idRenta, renta.total, Elemento.Renta, renta.consecutivo, renta.fechaCreacion);
+                pagoModelo.desPago(null, renta.idRenta, renta.total, Elemento.RENTA, renta.consecutivo, renta.fechaCreacion);
             }
             return ejecutado;
         }

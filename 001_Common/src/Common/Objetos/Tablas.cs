@@ -27,8 +27,10 @@ namespace Common.Objetos
         public const string CFDI_UNIDAD = "cfdi_unidad";
         public const string CIUDAD = "ciudad";
         public const string CLIENTE = "cliente";
+        public const string CODIGO_FACTURA = "codigo_factura";
         public const string COLONIA = "colonia";
         public const string COMENTARIO_PRODUCTO = "comentario_producto";
+        public const string COMENTARIO_REMISION = "comentario_remision";
         public const string COMERCIAL_CLIENTE = "comercial_cliente";
         public const string COMERCIAL_CONCEPTO = "comercial_concepto";
         public const string COMERCIAL_DOCUMENTO = "comercial_documento";

@@ -368,5 +368,29 @@ namespace Common.Querys
             
             return sb;
         }
+
+        public StringBuilder guardarCodigoFactura()
+        {
+            StringBuilder sb = new StringBuilder();
+            sb.Append(string.Format("insert into {0} (elemento,idElemento,codigoFacturacion,idSucursal,estatus) ", Tablas.CODIGO_FACTURA));
+            sb.Append("values (@elemento,@idElemento,@codigoFacturacion,@idSucursal,@estatus)");
+            return sb;
+        }
+
+        public StringBuilder buscarCodigoFactura(bool porCodigo)
+        {
+            StringBuilder sb = new StringBuilder();
+            sb.Append("select idCodigoFactura,elemento,idElemento,codigoFacturacion,idSucursal,estatus ");
+            sb.Append(string.Format("from {0} ", Tablas.CODIGO_FACTURA));
+            if (porCodigo)
+            {
+                sb.Append("where codigoFacturacion=@codigoFacturacion ");
+            }
+            else
+            {
+                sb.Append("where elemento=@elemento and idElemento=@idElemento and idSucursal=@idSucursal ");
+            }
+            return sb;
+        }
     }
 }

@@ -27,5 +27,15 @@ namespace Common.Querys
 
             return consulta;
         }
+
+        public StringBuilder existeDevolucion()
+        {
+            StringBuilder consulta = new StringBuilder();
+
+            consulta.Append(string.Format("select count(0) from {0} ", Tablas.DEVOLUCION));
+            consulta.Append("where elemento=@elemento and idElemento=@idElemento ");
+
+            return consulta;
+        }
     }
 }

@@ -37,5 +37,15 @@ namespace Common.Querys
 
             return consulta;
         }
+
+        public StringBuilder desPago()
+        {
+            StringBuilder consulta = new StringBuilder();
+
+            consulta.Append(string.Format("update {0} set estatus=@estatus ", Tablas.PAGO));
+            consulta.Append("where elemento=@elemento and idElemento=@idElemento and estatus<>@estatus ");
+
+            return consulta;
+        }
     }
 }

@@ -1,4 +1,5 @@
 using Common.Objetos;
+using Common.ValueObjects;
 using System.Linq;
 using System.Text;
 
@@ -97,5 +98,224 @@ namespace Common.Querys
             return resultado;
         }
 
+        public StringBuilder siguienteConsecutivo(bool esCotizacion)
+        {
+            StringBuilder resultado = new StringBuilder();
+            resultado.Append(string.Format("select ifnull(max({0}),0)+1 ", esCotizacion ? "numeroCotizacion" : "consecutivo"));
+            resultado.Append(string.Format("from {0} ", Tablas.REMISION));
+            resultado.Append("where idSucursal=@idSucursal ");
+            return resultado;
+        }
+
+        public StringBuilder guardarRemision()
+        {
+            StringBuilder resultado = new StringBuilder();
+            resultado.Append(string.Format("insert into {0} (numeroCotizacion,consecutivo,tipo,idCliente,idDomicilio,fechaEntrega,idSucursal,recibe,estatus,descuento,monto,iva,parametro,envio,envioDomingo,total, ", Tablas.REMISION));
+            resultado.Append("impreso,atiende,entrega,esFrente,fleteDomingo,pagado,envioExpress,envioCredito,mejoravit,montosCeros,numeroImpresion,usuarioCreacion,fechaCreacion,comentarios,esTransferencia,equipoDeSeguridad,canal) ");
+            resultado.Append("values (@numeroCotizacion,@consecutivo,@idTipo,@idCliente,@idDomicilio,@fechaEntrega,@idSucursal,@recibe,@estatus,@descuento,@monto,@iva,@parametro,@envio,@envioDomingo,@total, ");
+            resultado.Append("@impreso,@atiende,@entrega,@esFrente,@fleteDomingo,@pagado,@envioExpress,@envioCredito,@mejoravit,@montosCeros,@numeroImpresion,@usuarioCreacion,@fechaCreacion,@comentarios,@esTransferencia,@equipoDeSeguridad,@canal) ");
+            return resultado;
+        }
+
+        public StringBuilder guardarProductosRemision(bool eliminarProductos)
+        {
+            StringBuilder resultado = new StringBuilder();
+            if (eliminarProductos)
+            {
+                resultado.Append(string.Format("delete from {0} where idRemision=@idRemision ", Tablas.PRODUCTO_REMISION));
+                return resultado;
+            }
+            resultado.Append(string.Format("insert into {0} (idRemision,idProducto,cantidad,cantidadEnviar,precio,importe,iva,subtotal,descuento,total,idSucursal,atipica,consecutivoPromocion,idIncidenciaCliente,precioCompra,idProductoPromocion,descripcion) ", Tablas.PRODUCTO_REMISION));
+            resultado.Append("values (@idRemision,@idProducto,@cantidad,@cantidadEnviar,@precio,@importe,@iva,@subtotal,@descuento,@total,@idSucursal,@atipica,@consecutivoPromocion,@idIncidenciaCliente,@precioCompra,@idProductoPromocion,@descripcionAlternativa) ");
+            return resultado;
+        }
+
+        public StringBuilder buscarRemision(RemisionDTO remisionDTO)
+        {
+            StringBuilder resultado = new StringBuilder();
+            resultado.Append("select A.idRemision,A.numeroCotizacion,A.consecutivo,A.fechaEntrega,A.recibe,A.estatus,A.descuento,A.monto,A.iva,A.parametro,A.envio,A.envioDomingo,A.total, ");
+            resultado.Append("A.impreso,A.atiende,A.entrega,A.fechaPago,A.motivoCancelacion,A.llaveComprobante,A.esFrente,A.fleteDomingo,A.pagado,A.envioExpress,A.mejoravit,A.envioCredito,A.montosCeros, ");
+            resultado.Append("A.numeroImpresion,A.usuarioCreacion,A.fechaCreacion,A.usuarioCancelacion,A.fechaCancelacion,A.comentarios,A.usuarioPago,A.esTransferencia,A.equipoDeSeguridad,A.canal, ");
+            resultado.Append("A.tipo as idTipo,A.idCliente,A.idDomicilio,B.idSucursal,B.descripcion,B.abreviatura,ifnull(A.sucursalPago,-1) as idSucursal ");
+            resultado.Append(string.Format("from {0} A ", Tablas.REMISION));
+            resultado.Append(string.Format("inner join {0} B on (A.idSucursal=B.idSucursal) ", Tablas.SUCURSAL));
+            if (remisionDTO.idRemision == 0)
+            {
+                resultado.Append("where A.idSucursal=@idSucursal ");
+                resultado.Append(remisionDTO.consecutivo > 0 ? "and A.consecutivo=@consecutivo " : "and A.numeroCotizacion=@numeroCotizacion ");
+            }
+            else
+            {
+                resultado.Append("where A.idRemision=@idRemision ");
+            }
+            return resultado;
+        }
+
+        public StringBuilder buscarProductosRemision()
+        {
+            StringBuilder resultado = new StringBuilder();
+            resultado.Append("select A.idProductoRemision,A.idProducto,A.cantidad,A.cantidad as cantidadOriginal,A.cantidadEnviar,A.precio,A.importe,A.iva,A.subtotal,A.descuento,A.total,A.idSucursal, ");
+            resultado.Append("(case length(trim(ifnull(A.descripcion,''))) when 0 then B.descripcion else A.descripcion end) as descripcion,B.codigoInterno,B.productoReferencia,B.cantidadVenta,B.peso, ");
+            resultado.Append("A.atipica,A.consecutivoPromocion,A.idIncidenciaCliente,A.precioCompra,A.idProductoPromocion,A.descripcion as descripcionAlternativa ");
+            resultado.Append(string.Format("from {0} A ", Tablas.PRODUCTO_REMISION));
+            resultado.Append(string.Format("inner join {0} B on (A.idProducto=B.idProducto) ", Tablas.PRODUCTO));
+            resultado.Append("where A.idRemision=@idRemision ");
+            resultado.Append("order by A.idProductoRemision ");
+            return resultado;
+        }
+
+        public StringBuilder generarRemision()
+        {
+            StringBuilder resultado = new StringBuilder();
+            resultado.Append(string.Format("update {0} set consecutivo=@consecutivo,estatus=@estatus,comentarios=@comentarios ", Tablas.REMISION));
+            resultado.Append("where idRemision=@idRemision and consecutivo=0 ");
+            return resultado;
+        }
+
+        public StringBuilder actualizarNumeroImpresion(bool cambiarTipo)
+        {
+            StringBuilder resultado = new StringBuilder();
+            resultado.Append(string.Format("update {0} set numeroImpresion=numeroImpresion+1,impreso=1,estatus=@estatus ", Tablas.REMISION));
+            if (cambiarTipo)
+            {
+                resultado.Append(",tipo=@idTipo ");
+            }
+            resultado.Append("where idRemision=@idRemision; ");
+            resultado.Append(string.Format("update {0} set estatus=@estatusFlujo,fechaEstatus=now(),fechaImpreso=now(),usuarioImpresion=@usuario,maquinaImpresion=@maquina,impresora=@impresora ", Tablas.FLUJO_REMISION));
+            resultado.Append("where idRemision=@idRemision and estatus=@estatusGuardado ");
+            return resultado;
+        }
+
+        public StringBuilder remisionImpresa()
+        {
+            StringBuilder resultado = new StringBuilder();
+            resultado.Append(string.Format("select impreso from {0} where idRemision=@idRemision ", Tablas.REMISION));
+            return resultado;
+        }
+
+        public StringBuilder cancelarRehabilitarRemision(bool rehabilitar)
+        {
+            StringBuilder resultado = new StringBuilder();
+            if (rehabilitar)
+            {
+                resultado.Append(string.Format("update {0} set estatus=@estatus,motivoCancelacion='',usuarioCancelacion=null,fechaCancelacion=null ", Tablas.REMISION));
+                resultado.Append("where idRemision=@idRemision and estatus=@estatusCancelado ");
+            }
+            else
+            {
+                resultado.Append(string.Format("update {0} set estatus=@estatusCancelado,motivoCancelacion=@motivoCancelacion,usuarioCancelacion=@usuarioCancelacion,fechaCancelacion=now() ", Tablas.REMISION));
+                resultado.Append("where idRemision=@idRemision and estatus<>@estatusCancelado ");
+            }
+            return resultado;
+        }
+
+        public StringBuilder pagarRemision()
+        {
+            StringBuilder resultado = new StringBuilder();
+            resultado.Append(string.Format("update {0} set pagado=@pagado,usuarioPago=@usuarioPago,sucursalPago=@sucursalPago,fechaPago=now(),estatus=@estatus ", Tablas.REMISION));
+            resultado.Append("where idRemision=@idRemision ");
+            return resultado;
+        }
+
+        public StringBuilder cambiarDatos(bool cambiarEnvioExpress, bool envioDomingo)
+        {
+            StringBuilder resultado = new StringBuilder();
+            resultado.Append(string.Format("update {0} set ", Tablas.REMISION));
+            if (cambiarEnvioExpress)
+            {
+                resultado.Append("envioExpress=@envioExpress, ");
+            }
+            if (envioDomingo)
+            {
+                resultado.Append("fleteDomingo=@fleteDomingo,envioDomingo=@envioDomingo, ");
+            }
+            resultado.Append("tipo=@idTipo,idCliente=@idCliente,idDomicilio=@idDomicilio,fechaEntrega=@fechaEntrega,recibe=@recibe,descuento=@descuento,monto=@monto,iva=@iva, ");
+            resultado.Append("parametro=@parametro,envio=@envio,total=@total,atiende=@atiende,comentarios=@comentarios ");
+            resultado.Append("where idRemision=@idRemision ");
+            return resultado;
+        }
+
+        public StringBuilder comentariosRemision(AccionesEntidad accion)
+        {
+            StringBuilder resultado = new StringBuilder();
+            switch (accion)
+            {
+                case AccionesEntidad.Add:
+                    resultado.Append(string.Format("insert into {0} (consecutivo,idRemision,comentarios,usuarioCreacion,fechaCreacion,elemento,esCodigoQR,tieneEnvio) ", Tablas.COMENTARIO_REMISION));
+                    resultado.Append("values (@consecutivo,@idRemision,@comentarios,@usuarioCreacion,now(),@elemento,@esCodigoQR,@tieneEnvio) ");
+                    break;
+                case AccionesEntidad.List:
+                    resultado.Append("select idComentarioRemision,consecutivo,idRemision,comentarios,usuarioCreacion,fechaCreacion,elemento,esCodigoQR,tieneEnvio ");
+                    resultado.Append(string.Format("from {0} where idRemision=@idRemision and elemento=@elemento order by idComentarioRemision ", Tablas.COMENTARIO_REMISION));
+                    break;
+                default:
+                    resultado.Append(string.Format("delete from {0} where idComentarioRemision=@idComentarioRemision ", Tablas.COMENTARIO_REMISION));
+                    break;
+            }
+            return resultado;
+        }
+
+        public StringBuilder estatusRemision(bool informacionPago)
+        {
+            StringBuilder resultado = new StringBuilder();
+            resultado.Append(informacionPago ? "select estatus,pagado,ifnull(cast(sucursalPago as char),'') as sucursalPago " : "select estatus ");
+            resultado.Append(string.Format("from {0} ", Tablas.REMISION));
+            resultado.Append("where idRemision=@idRemision and idSucursal=@idSucursal ");
+            return resultado;
+        }
+
+        public StringBuilder actualizarFlujoRemision(FlujoPedido estatus)
+        {
+            StringBuilder resultado = new StringBuilder();
+            resultado.Append(string.Format("update {0} set estatus=@estatus,fechaEstatus=now() ", Tablas.FLUJO_REMISION));
+            switch (estatus)
+            {
+                case FlujoPedido.PROCESO:
+                    resultado.Append(",fechaProceso=now(),usuarioProceso=@usuario ");
+                    break;
+                case FlujoPedido.CARGANDO:
+                    resultado.Append(",fechaCargando=now(),usuarioCargando=@usuario,chofer=@chofer,checador=@checador,idCamion=@idCamion,costoViaje=@costoViaje ");
+                    break;
+                case FlujoPedido.EN_RUTA:
+                    resultado.Append(",fechaRuta=now(),usuarioRuta=@usuario,observacionSalida=@observacionSalida,kmInicial=@kmInicial ");
+                    break;
+                case FlujoPedido.ENTREGADO:
+                    resultado.Append(",fechaEntregado=now(),usuarioEntregado=@usuario,observacionEntrega=@observacionEntrega,kmFinal=@kmFinal,llegadaCliente=@llegadaCliente,salidaCliente=@salidaCliente ");
+                    break;
+                case FlujoPedido.CANCELADO:
+                    resultado.Append(",fechaCancelado=now(),usuarioCancelado=@usuario,motivoCancelacion=@motivoCancelacion ");
+                    break;
+                case FlujoPedido.CLIENTE:
+                    resultado.Append(",fechaClienteLleva=now(),usuarioClienteLleva=@usuario,maquinaClienteLleva=@maquina ");
+                    break;
+                case FlujoPedido.FRENTE:
+                    resultado.Append(",fechaFrente=now(),usuarioFrente=@usuario,maquinaFrente=@maquina,idSucursalFrente=@idSucursalFrente ");
+                    break;
+                case FlujoPedido.NO_ENTREGADO:
+                    resultado.Append(",fechaNoEntregado=now(),usuarioNoEntregado=@usuario,observacionNoEntregado=@observacionNoEntregado ");
+                    break;
+            }
+            resultado.Append("where idRemision=@idRemision and (@numeroViaje=0 or numeroViaje=@numeroViaje) ");
+            return resultado;
+        }
+
+        public StringBuilder obtenerFlujoRemision(bool porSucursal)
+        {
+            StringBuilder resultado = new StringBuilder();
+            resultado.Append("select A.idRemision,A.numeroViaje,A.estatus,A.fechaEstatus,A.fechaGuardado,A.fechaImpreso,A.usuarioImpresion,A.maquinaImpresion,A.impresora,A.fechaProceso,A.usuarioProceso, ");
+            resultado.Append("A.fechaCargando,A.usuarioCargando,A.fechaRuta,A.usuarioRuta,A.observacionSalida,A.fechaEntregado,A.usuarioEntregado,A.observacionEntrega, ");
+            resultado.Append("A.fechaCancelado,A.usuarioCancelado,A.motivoCancelacion,A.usuarioClienteLleva,A.fechaClienteLleva,A.maquinaClienteLleva,A.usuarioFrente,A.fechaFrente,A.maquinaFrente, ");
+            resultado.Append("A.idSucursalFrente,A.fechaNoEntregado,A.usuarioNoEntregado,A.observacionNoEntregado,A.costoViaje,A.viajeCompleto,A.tipoViaje,A.esFaltante, ");
+            resultado.Append("A.abonoOriginal,A.faltanteOriginal,A.montoOriginal,A.pagado,A.usuarioAsignado,A.kmInicial,A.kmFinal,A.llegadaCliente,A.salidaCliente,A.areaAsignada, ");
+            resultado.Append("A.chofer as idEmpleado,A.checador as idEmpleado,A.idCamion ");
+            resultado.Append(string.Format("from {0} A ", Tablas.FLUJO_REMISION));
+            if (porSucursal)
+            {
+                resultado.Append(string.Format("inner join {0} B on (A.idRemision=B.idRemision and B.idSucursal=@idSucursal) ", Tablas.REMISION));
+            }
+            resultado.Append("where A.idRemision=@idRemision and (@numeroViaje=0 or A.numeroViaje=@numeroViaje) ");
+            resultado.Append("order by A.numeroViaje ");
+            return resultado;
+        }
     }
 }

@@ -1,5 +1,7 @@
 using Common.Cache;
+using Common.Catalogs;
 using Common.Entities;
+using Common.Objetos;
 using Common.ValueObjects;
 using DataAccess.Contracts;
 using DataAccess.Repositories;
@@ -38,6 +40,51 @@ namespace Domain.Models
                 .Select(producto => movimiento(producto.producto.idProducto, producto.cantidadProducida, TipoAjuste.ENTRADA, OrigenAjuste.PRODUCCION,
                     produccion.idProduccion, produccion.consecutivo, UsuarioLoginCache.sucursalActual.idSucursal)).ToList();
             return repositorioAjustesAlmacen.guardarMovimientos(movimientos, produccion.idProduccion, OrigenAjuste.PRODUCCION, UsuarioLoginCache.username, this.tipoConexion);
+        }
+
+        /// <summary>
+        /// Movimientos de los productos de la remisión: salida al guardarla, generarla o rehabilitarla y entrada al cancelarla;
+        /// con descuentoInventarioFísico (cambio de datos), sólo la diferencia de cada producto con su cantidad original.
+        /// </summary>
+        public int guardarMovimientosRemision(RemisionDTO remisionDTO, IEnumerable<ProductoRemision> productosRemision, bool descuentoInventarioFísico)
+        {
+            bool esCancelacion = remisionDTO.estatus == EstatusVentas.CANCELADO;
+            OrigenAjuste origen = esCancelacion ? OrigenAjuste.CANCELACION : origenRemision(remisionDTO.tipoRemision);
+            List<AjustesAlmacen> movimientos = new List<AjustesAlmacen>();
+            foreach (ProductoRemision producto in productosRemision)
+            {
+                double cantidad = descuentoInventarioFísico ? producto.cantidad - producto.cantidadOriginal : producto.cantidad;
+                if (cantidad != 0)
+                {
+                    movimientos.Add(movimiento(producto.idProducto, Math.Abs(cantidad), (esCancelacion || cantidad < 0) ? TipoAjuste.ENTRADA : TipoAjuste.SALIDA, origen,
+                        remisionDTO.idRemision, remisionDTO.consecutivo, UsuarioLoginCache.sucursalActual.idSucursal));
+                }
+            }
+            return repositorioAjustesAlmacen.guardarMovimientos(movimientos, remisionDTO.idRemision, origen, remisionDTO.numeroViaje,
+                !(remisionDTO.vieneDeRehabilitar || descuentoInventarioFísico), UsuarioLoginCache.username, this.tipoConexion);
+        }
+
+        /// <summary>
+        /// Movimientos de los productos de un viaje de la remisión que no se entregaron: regresan al almacén (o, sin regresarInventario, salen).
+        /// </summary>
+        public int guardarMovimientosRemisionNoEntregado(RemisionDTO remisionDTO, List<ProductoEnvio> productosViaje, bool regresarInventario)
+        {
+            OrigenAjuste origen = origenRemision(remisionDTO.tipoRemision);
+            List<AjustesAlmacen> movimientos = productosViaje
+                .Select(producto => movimiento(producto.idProducto, producto.cantidadEnviar, regresarInventario ? TipoAjuste.ENTRADA : TipoAjuste.SALIDA, origen,
+                    remisionDTO.idRemision, remisionDTO.consecutivo, UsuarioLoginCache.sucursalActual.idSucursal)).ToList();
+            return repositorioAjustesAlmacen.guardarMovimientos(movimientos, remisionDTO.idRemision, origen, remisionDTO.numeroViaje, false, UsuarioLoginCache.username, this.tipoConexion);
+        }
+
+        private static OrigenAjuste origenRemision(CatalogoTipoRemision tipoRemision)
+        {
+            switch (tipoRemision?.idTipo)
+            {
+                case 2: return OrigenAjuste.CREDITO;
+                case 3: return OrigenAjuste.NOTA_SIN_ENVIO;
+                case 4: return OrigenAjuste.CLIENTE_SE_LO_LLEVA;
+                default: return OrigenAjuste.PEDIDO;
+            }
         }
 
         private AjustesAlmacen movimiento(long idProducto, double cantidad, TipoAjuste tipo, OrigenAjuste origen, long idOrigen, int numeroOrigen, long idSucursal)

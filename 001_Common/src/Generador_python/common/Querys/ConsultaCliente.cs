@@ -95,6 +95,16 @@ namespace Common.Querys
             return sql;
         }
 
+        public StringBuilder clientePorId()
+        {
+            StringBuilder sql = new StringBuilder();
+            sql.Append("select idCliente, telefono, celular, recibe, alerta, correo, estatus, aplicaCredito, creditoMaximo, ");
+            sql.Append("usuarioCreacion, fechaCreacion, usuarioModificacion, fechaModificacion, idPersona ");
+            sql.Append(string.Format("from {0} ", Tablas.CLIENTE));
+            sql.Append("where idCliente=@idCliente");
+            return sql;
+        }
+
         public StringBuilder guardarIncidencia()
         {
             StringBuilder sql = new StringBuilder();

@@ -1,7 +1,6 @@
 using Common;
 using Common.Cache;
 using Common.Catalogs;
-using Common.Constants;
 using Common.Controles;
 using Common.Entities;
 using Common.Facturacion40;
@@ -40,7 +39,7 @@ namespace Domain.Models
             RemisionDTO remisionDTO = repositorioRemision.guardar(remision, tipoConexion);
             if (remisionDTO != null)
             {
-                if (remision.accion == AccionesRemision.Guardado && tipoConexion != TipoConexion.Libre)
+                if (remision.accion == AccionesRemision.GUARDAR && tipoConexion != TipoConexion.Libre)
                 {
                     AjustesAlmacenModelo ajustesAlmacenModelo = new AjustesAlmacenModelo();
                     ajustesAlmacenModelo.guardarMovimientosRemision(remisionDTO, remision.productosRemision, descuentoInventarioFísico: false);
@@ -71,7 +70,7 @@ namespace Domain.Models
                 codigo.Append("-" + Guid.NewGuid().ToString().Substring(9, 4));
                 codigoFactura.codigoFacturacion = codigo.ToString();
                 codigoFactura.idSucursal = remision.sucursal.idSucursal;
-                codigoFactura.estatus = EstatusCfdi.Pendiente;
+                codigoFactura.estatus = EstatusCfdi.PENDIENTE;
                 CFDIComprobanteModelo cFDIComprobanteModelo = new CFDIComprobanteModelo();
                 codigoFactura = cFDIComprobanteModelo.guardarCodigoFactura(codigoFactura);
             }
@@ -87,7 +86,7 @@ namespace Domain.Models
                 {
                     IncidenciaCliente incidenciaCliente = new IncidenciaCliente();
                     incidenciaCliente.idIncidenciaCliente = productoRemision.idIncidenciaCliente;
-                    incidenciaCliente.estatus = EstatusIncidenciaCliente.Cerrada;
+                    incidenciaCliente.estatus = EstatusIncidenciaCliente.PROCESADA;
                     incidenciaCliente.fechaModificacion = DateTime.Now;
                     incidenciaCliente.usuarioModificacion = UsuarioLoginCache.username;
                     incidenciaCliente.comentarioEstatus = String.Format("Procesada con la remisión {0:00000}", remision.consecutivo);
@@ -131,7 +130,7 @@ namespace Domain.Models
             credito.cliente = new Cliente { idCliente = remision.cliente.idCliente };
             MovimientosCredito movimientosCredito = new MovimientosCredito();
             movimientosCredito.tipo = tipoMovimientoFinanciero;
-            movimientosCredito.origen = (vieneDeCambioDatos) ? OrigenMovimientoFinanciero.ACTUALIZADO : OrigenMovimientoFinanciero.INTERNO;
+            movimientosCredito.origen = (vieneDeCambioDatos) ? OrigenMovimientoFinanciero.AJUSTE : OrigenMovimientoFinanciero.REMISION;
             movimientosCredito.fechaOrigen = remision.fechaCreacion;
             movimientosCredito.sucursal = new Sucursal { idSucursal = remision.sucursal.idSucursal };
             movimientosCredito.sucursalProceso = UsuarioLoginCache.sucursalActual;
@@ -235,7 +234,7 @@ namespace Domain.Models
                 FlujoRemision flujoRemision = new FlujoRemision();
                 flujoRemision.idRemision = remisionDTO.idRemision;
                 flujoRemision.motivoCancelacion = remision.motivoCancelacion;
-                flujoRemision.estatus = FlujoPedido.Cancelada;
+                flujoRemision.estatus = FlujoPedido.CANCELADO;
                 updateFlujoPedido(flujoRemision);
                 AjustesAlmacenModelo ajustesAlmacenModelo = new AjustesAlmacenModelo();
                 ajustesAlmacenModelo.guardarMovimientosRemision(remisionDTO, remision.productosRemision, descuentoInventarioFísico: false);
@@ -254,7 +253,7 @@ namespace Domain.Models
         public bool pagar(long idRemision, string usuarioPago, long sucursalPago, EstatusVentas estatus, Elemento elemento, TipoElemento tipoElemento, bool vieneDeCreditos = false)
         {
             bool respuesta = repositorioRemision.pagar(idRemision, usuarioPago, sucursalPago, estatus, tipoConexion);
-            if (respuesta && (elemento == Elemento.REMISION || elemento == Elemento.TRASPASO || elemento == Elemento.PLANTILLA) && tipoElemento == TipoElemento.TRASPASO && estatus == EstatusVentas.PAGADA && !vieneDeCreditos)
+            if (respuesta && (elemento == Elemento.REMISION || elemento == Elemento.TRASPASO || elemento == Elemento.PLANTILLA) && tipoElemento == TipoElemento.TRASPASO && estatus == EstatusVentas.PAGADO && !vieneDeCreditos)
             {
 
                 Remision remision = buscar(new RemisionDTO { idRemision = idRemision });
@@ -275,13 +274,13 @@ namespace Domain.Models
         public FlujoRemision updateFlujoPedido(FlujoRemision flujoRemision, int consecutivo = 0, CatalogoTipoRemision tipoRemision = null)
         {
             FlujoRemision flujoPedidoData = repositorioRemision.updateFlujoPedido(flujoRemision, tipoConexion);
-            if (flujoRemision.estatus == FlujoPedido.Incompleto)
+            if (flujoRemision.estatus == FlujoPedido.NO_ENTREGADO)
             {
                 AjustesAlmacenModelo ajustesAlmacenModeloIncompleto = new AjustesAlmacenModelo();
                 ajustesAlmacenModeloIncompleto.guardarMovimientosRemisionNoEntregado(new RemisionDTO
                 {
                     idRemision = flujoRemision.idRemision,
-                    estatus = EstatusVentas.REGISTRADA,
+                    estatus = EstatusVentas.GUARDADO,
                     consecutivo = consecutivo,
                     tipoRemision = tipoRemision
                 }, flujoRemision.productosViaje, true);
@@ -327,7 +326,7 @@ namespace Domain.Models
                 AuditoriaModelo auditoriaModelo = new AuditoriaModelo();
                 auditoriaModelo.guardar(null, "Cambio de datos de remisión AJUSTES:" + cambiosRealizados + ".", "");
                 AjustesAlmacenModelo ajustesAlmacenModelo = new AjustesAlmacenModelo();
-                ajustesAlmacenModelo.guardarMovimientosRemision(new RemisionDTO { idRemision = remision.idRemision, estatus = EstatusVentas.REGISTRADA, consecutivo = remision.consecutivo, tipoRemision = remision.tipo }, remision.productosRemision, descuentoInventarioFísico: true);
+                ajustesAlmacenModelo.guardarMovimientosRemision(new RemisionDTO { idRemision = remision.idRemision, estatus = EstatusVentas.GUARDADO, consecutivo = remision.consecutivo, tipoRemision = remision.tipo }, remision.productosRemision, descuentoInventarioFísico: true);
                 double totalActual = totalAnterior - remision.total;
                 if (remision.tipo.idTipo == 2 && (totalAnterior != remision.total && totalActual != 0))
                 {
