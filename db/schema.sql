@@ -587,3 +587,157 @@ CREATE TABLE datos_fiscales (
     regimenFiscal VARCHAR(10),
     usoCfdi VARCHAR(10)
 );
+
+-- Electronic invoicing: FacturaService on the CONTPAQi SDK stand-in and the invoice portal
+-- (CFDIComprobanteModelo's Contpaqi documents, ReporteSqlModelo, FacturaPortalModelo).
+CREATE TABLE contpaqi_configuracion (
+    idConfiguracionContpaq INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    SdkRutaEjecutables VARCHAR(300),
+    SdkSistema VARCHAR(50),
+    SdkUsuario VARCHAR(50),
+    SdkClave VARCHAR(50),
+    SdkRutaEmpresa VARCHAR(300),
+    SdkRutaReporte VARCHAR(300),
+    SdkRutaComprobantes VARCHAR(300),
+    sistemaOrigen INT NOT NULL DEFAULT 0,
+    codigoConcepto VARCHAR(30),
+    serie VARCHAR(20),
+    passwordEmisor VARCHAR(100),
+    maquina VARCHAR(100),
+    idSucursal BIGINT NOT NULL,
+    tipo VARCHAR(30),
+    sistema VARCHAR(30),
+    url VARCHAR(300),
+    estatus TINYINT(1) NOT NULL DEFAULT 1,
+    idEmpresaContpaq INT NOT NULL DEFAULT 0
+);
+CREATE TABLE contpaqi_folio (
+    idSucursal BIGINT NOT NULL,
+    serie VARCHAR(20) NOT NULL,
+    idEmpresaContpaq INT NOT NULL,
+    codigoConcepto VARCHAR(30) NOT NULL,
+    folio INT NOT NULL DEFAULT 0,
+    PRIMARY KEY (idSucursal, serie, idEmpresaContpaq, codigoConcepto)
+);
+CREATE TABLE contpaqi_documento (
+    idDocumentoContpaqi BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    elemento INT NOT NULL DEFAULT 0,
+    idElemento BIGINT NOT NULL DEFAULT 0,
+    serie VARCHAR(20),
+    folio INT NOT NULL DEFAULT 0,
+    codigoConcepto VARCHAR(30),
+    idSucursal BIGINT NOT NULL DEFAULT 0,
+    idDocumento INT NOT NULL DEFAULT 0,
+    fechaCreacion DATETIME,
+    usuarioCreacion VARCHAR(50),
+    fechaModificacion DATETIME,
+    usuarioModificacion VARCHAR(50),
+    timbrado TINYINT(1) NOT NULL DEFAULT 0,
+    fechaTimbrado DATETIME,
+    usuarioTimbrado VARCHAR(50),
+    moneda INT NOT NULL DEFAULT 0,
+    formaPago VARCHAR(10),
+    metodoPago VARCHAR(10),
+    regimenFiscal VARCHAR(10),
+    usoCfdi VARCHAR(10),
+    documentosGenerados TINYINT(1) NOT NULL DEFAULT 0,
+    idEmpresaContpaq INT NOT NULL DEFAULT 0,
+    rutaDocumentos VARCHAR(300),
+    idDatosFiscales BIGINT NOT NULL DEFAULT 0,
+    consecutivoElemento INT NOT NULL DEFAULT 0,
+    razonSocialGenerica VARCHAR(300),
+    correoGenerico VARCHAR(300),
+    mensaje VARCHAR(1000),
+    observaciones VARCHAR(1000),
+    seccionada TINYINT(1) NOT NULL DEFAULT 0,
+    numeroSeccion INT NOT NULL DEFAULT 0,
+    idSeccionFactura BIGINT NOT NULL DEFAULT 0,
+    monto DOUBLE NOT NULL DEFAULT 0,
+    sucursalElemento BIGINT NOT NULL DEFAULT 0,
+    fechaElemento DATETIME,
+    seccionadaLibre TINYINT(1) NOT NULL DEFAULT 0,
+    nuevoProceso TINYINT(1) NOT NULL DEFAULT 0
+);
+CREATE TABLE cfdi_seccion_factura (
+    idSeccionFactura BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    elemento INT NOT NULL DEFAULT 0,
+    idElemento BIGINT NOT NULL DEFAULT 0,
+    numeroSeccion INT NOT NULL DEFAULT 0,
+    serie VARCHAR(20),
+    folio VARCHAR(20),
+    monto DOUBLE NOT NULL DEFAULT 0,
+    idDocumentoContpaq BIGINT NOT NULL DEFAULT 0,
+    timbrado INT NOT NULL DEFAULT 0,
+    fechaCreacion DATETIME,
+    usuarioCreacion VARCHAR(50)
+);
+CREATE TABLE cfdi_producto_seccion_factura (
+    idProductoSeccionFactura INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    idSeccionFactura BIGINT NOT NULL,
+    idProducto BIGINT NOT NULL,
+    cantidad DOUBLE NOT NULL DEFAULT 0,
+    precio DOUBLE NOT NULL DEFAULT 0,
+    iva DOUBLE NOT NULL DEFAULT 0,
+    total DOUBLE NOT NULL DEFAULT 0,
+    numeroSeccion INT NOT NULL DEFAULT 0,
+    idElemento BIGINT NOT NULL DEFAULT 0
+);
+-- Tables of the CONTPAQi Comercial company that ConsultaReporteSql reads (written by CONTPAQi itself).
+CREATE TABLE comercial_productos (
+    CIDPRODUCTO INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    CCODIGOPRODUCTO VARCHAR(30) NOT NULL,
+    CSTATUSPRODUCTO INT NOT NULL DEFAULT 1
+);
+CREATE TABLE comercial_documento (
+    CIDDOCUMENTO INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    CSERIEDOCUMENTO VARCHAR(20),
+    CFOLIO DOUBLE NOT NULL DEFAULT 0,
+    CTOTAL DOUBLE NOT NULL DEFAULT 0
+);
+CREATE TABLE comercial_movimientos (
+    CIDMOVIMIENTO INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    CIDDOCUMENTO INT NOT NULL,
+    CIDPRODUCTO INT NOT NULL,
+    CTOTAL DOUBLE NOT NULL DEFAULT 0
+);
+CREATE TABLE portal_facturas (
+    idFacturaPortal BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    codigoFacturacion VARCHAR(50) NOT NULL,
+    idDatosFiscales BIGINT NOT NULL DEFAULT 0,
+    idSucursal BIGINT NOT NULL DEFAULT 0,
+    serie VARCHAR(20),
+    folio INT,
+    total DOUBLE NOT NULL DEFAULT 0,
+    comentarios VARCHAR(1000),
+    estatus INT NOT NULL DEFAULT 0,
+    estatusElemento INT,
+    usuarioCreacion VARCHAR(50),
+    fechaCreacion DATETIME,
+    usuarioModificacion VARCHAR(50),
+    fechaModificacion DATETIME,
+    idDocumento INT NOT NULL DEFAULT 0,
+    formaPago VARCHAR(10),
+    regimenFiscal VARCHAR(10),
+    usoCfdi VARCHAR(10),
+    fechaElemento DATETIME,
+    consecutivoElemento INT,
+    tipoElemento INT NOT NULL DEFAULT 0,
+    idElemento BIGINT NOT NULL DEFAULT 0,
+    intentos INT NOT NULL DEFAULT 0,
+    contacto VARCHAR(300)
+);
+CREATE TABLE producto_contpaqi (
+    idProductoContpaqi BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    idFacturaPortal BIGINT NOT NULL,
+    idProducto BIGINT NOT NULL,
+    codigoProducto VARCHAR(30),
+    codigoUnidadBase VARCHAR(30),
+    controlExistencia INT NOT NULL DEFAULT 0,
+    tipoProducto INT NOT NULL DEFAULT 0,
+    fechaAltaProducto DATE,
+    codigoAlmacen VARCHAR(10),
+    unidades DOUBLE NOT NULL DEFAULT 0,
+    precio DOUBLE NOT NULL DEFAULT 0,
+    usuarioCreacion VARCHAR(50),
+    fechaCreacion DATETIME
+);

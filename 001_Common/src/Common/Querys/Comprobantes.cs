@@ -316,6 +316,39 @@ namespace Common.Querys
             return sb;
         }
 
+        public StringBuilder obtenerDocumentoContpaqi()
+        {
+            StringBuilder sb = new StringBuilder();
+            sb.Append("select idDocumentoContpaqi, serie, folio, idDocumento, timbrado, documentosGenerados ");
+            sb.Append(string.Format("from {0} ", Tablas.CONTPAQI_DOCUMENTO));
+            sb.Append("where elemento=@elemento and idElemento=@idElemento and numeroSeccion=@numeroSeccion ");
+            return sb;
+        }
+
+        public StringBuilder actualizarDatosGenericosContpaqi()
+        {
+            StringBuilder sb = new StringBuilder();
+            sb.Append(string.Format("update {0} set razonSocialGenerica=@razonSocialGenerica, correoGenerico=@correoGenerico ", Tablas.CONTPAQI_DOCUMENTO));
+            sb.Append("where idDocumentoContpaqi=@idDocumentoContpaqi ");
+            return sb;
+        }
+
+        public StringBuilder actualizarGeneracionDocumentosContpaqi()
+        {
+            StringBuilder sb = new StringBuilder();
+            sb.Append(string.Format("update {0} set documentosGenerados=@documentosGenerados ", Tablas.CONTPAQI_DOCUMENTO));
+            sb.Append("where idDocumentoContpaqi=@idDocumentoContpaqi ");
+            return sb;
+        }
+
+        public StringBuilder actualizarMensajeDocumentoContpaqi()
+        {
+            StringBuilder sb = new StringBuilder();
+            sb.Append(string.Format("update {0} set mensaje=@mensaje, fechaModificacion=now(), usuarioModificacion=@usuarioModificacion ", Tablas.CONTPAQI_DOCUMENTO));
+            sb.Append("where idDocumentoContpaqi=@idDocumentoContpaqi ");
+            return sb;
+        }
+
         public StringBuilder obtenerDocumentoPrincipal(TipoElemento tipoElemento)
         {
             StringBuilder sb = new StringBuilder();

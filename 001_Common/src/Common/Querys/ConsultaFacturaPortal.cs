@@ -99,7 +99,7 @@ namespace Common.Querys
 
             consulta.Append(string.Join(",", valores)).Append(";");
 
-            consulta.Insert(0, string.Format("update {0} set estatus=@estatus,estatusElemento=@estatusElemento,consecutivoElemento=@consecutivoElemento,fechaElemento=@fechaElemento,idElemento=@idElemento where idFacturaPortal=@idFacturaPortal; ", Tablas.FACTURA_PORTAL));
+            consulta.Insert(0, string.Format("update {0} set estatus=@estatus,estatusElemento=@estatusElemento,consecutivoElemento=@consecutivoElemento,fechaElemento=@fechaElemento,idElemento=@idElemento where idFacturaPortal=@idFacturaPortal; ", Tablas.PORTAL_FACTURAS));
             consulta.Insert(0, string.Format("delete from {0} where idFacturaPortal=@idFacturaPortal; ", Tablas.PRODUCTO_CONTPAQI));
 
             return consulta;

@@ -42,7 +42,7 @@ namespace Common.Querys
             StringBuilder resultado = new StringBuilder();
 
             resultado.Append("select	CIDPRODUCTO,CCODIGOPRODUCTO ");
-            resultado.Append(string.Format("from {0} with(nolock) ", Tablas.COMERCIAL_PRODUCTOS));
+            resultado.Append(string.Format("from {0} ", Tablas.COMERCIAL_PRODUCTOS));
             resultado.Append("where CSTATUSPRODUCTO = 1 ");
             resultado.Append("and CCODIGOPRODUCTO IN (" + codigos + ") ");
 
@@ -56,9 +56,9 @@ namespace Common.Querys
             resultado.Append("select	COUNT(0) as cuantosProductos, ");
             resultado.Append("sum(A.CTOTAL) as totalMovimientos, ");
             resultado.Append("min(C.CTOTAL) as totalDocumento ");
-            resultado.Append(string.Format("from admMovimientos A with(nolock) ", Tablas.COMERCIAL_MOVIMIENTOS));
-            resultado.Append(string.Format("inner join admDocumentos C with(nolock) on (C.CIDDOCUMENTO=A.CIDDOCUMENTO and C.CSERIEDOCUMENTO=@serie AND C.CFOLIO=@folio) ", Tablas.COMERCIAL_DOCUMENTO));
-            resultado.Append(string.Format("inner join admProductos B with(nolock) on (A.CIDPRODUCTO=B.CIDPRODUCTO) ", Tablas.COMERCIAL_PRODUCTOS));
+            resultado.Append(string.Format("from {0} A ", Tablas.COMERCIAL_MOVIMIENTOS));
+            resultado.Append(string.Format("inner join {0} C on (C.CIDDOCUMENTO=A.CIDDOCUMENTO and C.CSERIEDOCUMENTO=@serie AND C.CFOLIO=@folio) ", Tablas.COMERCIAL_DOCUMENTO));
+            resultado.Append(string.Format("inner join {0} B on (A.CIDPRODUCTO=B.CIDPRODUCTO) ", Tablas.COMERCIAL_PRODUCTOS));
 
             return resultado;
         }

@@ -1,4 +1,4 @@
 namespace Common.ValueObjects
 {
-    public enum EstatusCfdi { TODAS = -1, PENDIENTE, PROGRAMADO, PROCESAR, TIMBRADO, CANCELADO, ERROR }
+    public enum EstatusCfdi { TODAS = -1, PENDIENTE, PROGRAMADO, PROCESAR, TIMBRADO, CANCELADO, ERROR, Procesado }
 }

@@ -1,0 +1,4 @@
+namespace Common.ValueObjects
+{
+    public enum ProcesoControlFactura { Timbrado, Generacion_PDF_XML }
+}

@@ -1,0 +1,9 @@
+namespace Domain.Models
+{
+    /// <summary>
+    /// Tickets de venta; FacturaPortalModelo lo tiene para los elementos de tipo TICKET.
+    /// </summary>
+    public class TicketModelo : ModoConexion
+    {
+    }
+}
