@@ -226,7 +226,19 @@ CREATE TABLE remision_sucursal (
 );
 CREATE TABLE cliente (
     idCliente BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-    idPersona BIGINT NOT NULL
+    idPersona BIGINT NOT NULL,
+    telefono VARCHAR(20),
+    celular VARCHAR(20),
+    recibe VARCHAR(200),
+    alerta VARCHAR(500),
+    correo VARCHAR(100),
+    estatus INT NOT NULL DEFAULT 1,
+    aplicaCredito TINYINT(1) NOT NULL DEFAULT 0,
+    creditoMaximo DOUBLE NOT NULL DEFAULT 0,
+    usuarioCreacion VARCHAR(50),
+    fechaCreacion DATETIME,
+    usuarioModificacion VARCHAR(50),
+    fechaModificacion DATETIME
 );
 CREATE TABLE remision (
     idRemision BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
@@ -238,7 +250,39 @@ CREATE TABLE remision (
     esTransferencia TINYINT(1) NOT NULL DEFAULT 0,
     transferenciaConfirmada INT NOT NULL DEFAULT -1,
     usuarioCreacion VARCHAR(50),
-    fechaCreacion DATETIME
+    fechaCreacion DATETIME,
+    numeroCotizacion INT NOT NULL DEFAULT 0,
+    tipo INT NOT NULL DEFAULT 1,
+    idDomicilio BIGINT NOT NULL DEFAULT 0,
+    fechaEntrega DATETIME,
+    recibe VARCHAR(200),
+    descuento DOUBLE NOT NULL DEFAULT 0,
+    monto DOUBLE NOT NULL DEFAULT 0,
+    iva DOUBLE NOT NULL DEFAULT 0,
+    parametro DOUBLE NOT NULL DEFAULT 0,
+    envio DOUBLE NOT NULL DEFAULT 0,
+    envioDomingo DOUBLE NOT NULL DEFAULT 0,
+    total DOUBLE NOT NULL DEFAULT 0,
+    impreso TINYINT(1) NOT NULL DEFAULT 0,
+    atiende VARCHAR(100),
+    entrega DATETIME,
+    fechaPago DATETIME,
+    motivoCancelacion VARCHAR(500),
+    llaveComprobante VARCHAR(100),
+    esFrente TINYINT(1) NOT NULL DEFAULT 0,
+    fleteDomingo TINYINT(1) NOT NULL DEFAULT 0,
+    envioExpress TINYINT(1) NOT NULL DEFAULT 0,
+    envioCredito TINYINT(1) NOT NULL DEFAULT 0,
+    mejoravit TINYINT(1) NOT NULL DEFAULT 0,
+    montosCeros TINYINT(1) NOT NULL DEFAULT 0,
+    numeroImpresion INT NOT NULL DEFAULT 0,
+    usuarioCancelacion VARCHAR(50),
+    fechaCancelacion DATETIME,
+    comentarios VARCHAR(1000),
+    usuarioPago VARCHAR(50),
+    sucursalPago BIGINT,
+    equipoDeSeguridad TINYINT(1) NOT NULL DEFAULT 0,
+    canal INT NOT NULL DEFAULT -1
 );
 CREATE TABLE camion (
     idCamion BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
@@ -287,7 +331,8 @@ CREATE TABLE producto (
     descripcion VARCHAR(300),
     cantidadVenta DOUBLE NOT NULL DEFAULT 1,
     idLinea INT NOT NULL DEFAULT 0,
-    productoReferencia BIGINT NOT NULL DEFAULT 0
+    productoReferencia BIGINT NOT NULL DEFAULT 0,
+    peso DOUBLE NOT NULL DEFAULT 0
 );
 CREATE TABLE producto_sucursal (
     idProducto BIGINT NOT NULL,
@@ -526,4 +571,323 @@ CREATE TABLE ajustes_taller (
     cantidad DOUBLE NOT NULL DEFAULT 0,
     cantidadAnterior DOUBLE NOT NULL DEFAULT 0,
     cantidadPosterior DOUBLE NOT NULL DEFAULT 0
+);
+
+-- Sales notes (RemisionModelo) with their customers' credit, payments, incidences, invoicing codes,
+-- comments and delivery flow (ClienteModelo, CreditoModelo, PagoModelo, CFDIComprobanteModelo, AuditoriaModelo,
+-- DevolucionModelo, SucursalModelo).
+
+CREATE TABLE producto_remision (
+    idProductoRemision INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    idRemision BIGINT NOT NULL,
+    idProducto BIGINT NOT NULL,
+    cantidad DOUBLE NOT NULL DEFAULT 0,
+    cantidadEnviar DOUBLE NOT NULL DEFAULT 0,
+    precio DOUBLE NOT NULL DEFAULT 0,
+    importe DOUBLE NOT NULL DEFAULT 0,
+    iva DOUBLE NOT NULL DEFAULT 0,
+    subtotal DOUBLE NOT NULL DEFAULT 0,
+    descuento DOUBLE NOT NULL DEFAULT 0,
+    total DOUBLE NOT NULL DEFAULT 0,
+    idSucursal BIGINT NOT NULL DEFAULT 0,
+    atipica TINYINT(1) NOT NULL DEFAULT 0,
+    consecutivoPromocion INT NOT NULL DEFAULT 0,
+    idIncidenciaCliente BIGINT NOT NULL DEFAULT 0,
+    precioCompra DOUBLE NOT NULL DEFAULT 0,
+    idProductoPromocion BIGINT NOT NULL DEFAULT 0,
+    descripcion VARCHAR(300)
+);
+CREATE TABLE flujo_remision (
+    idRemision BIGINT NOT NULL,
+    numeroViaje INT NOT NULL DEFAULT 1,
+    estatus INT NOT NULL DEFAULT 0,
+    fechaEstatus DATETIME,
+    fechaGuardado DATETIME,
+    fechaImpreso DATETIME,
+    usuarioImpresion VARCHAR(50),
+    maquinaImpresion VARCHAR(100),
+    impresora VARCHAR(200),
+    fechaProceso DATETIME,
+    usuarioProceso VARCHAR(50),
+    fechaCargando DATETIME,
+    usuarioCargando VARCHAR(50),
+    fechaRuta DATETIME,
+    usuarioRuta VARCHAR(50),
+    chofer BIGINT NOT NULL DEFAULT -1,
+    checador BIGINT NOT NULL DEFAULT -1,
+    idCamion BIGINT NOT NULL DEFAULT -1,
+    observacionSalida VARCHAR(500),
+    fechaEntregado DATETIME,
+    usuarioEntregado VARCHAR(50),
+    observacionEntrega VARCHAR(500),
+    fechaCancelado DATETIME,
+    usuarioCancelado VARCHAR(50),
+    motivoCancelacion VARCHAR(500),
+    usuarioClienteLleva VARCHAR(50),
+    fechaClienteLleva DATETIME,
+    maquinaClienteLleva VARCHAR(100),
+    usuarioFrente VARCHAR(50),
+    fechaFrente DATETIME,
+    maquinaFrente VARCHAR(100),
+    idSucursalFrente BIGINT NOT NULL DEFAULT -1,
+    fechaNoEntregado DATETIME,
+    usuarioNoEntregado VARCHAR(50),
+    observacionNoEntregado VARCHAR(500),
+    costoViaje DOUBLE NOT NULL DEFAULT 0,
+    viajeCompleto VARCHAR(2) NOT NULL DEFAULT '1',
+    tipoViaje VARCHAR(20),
+    esFaltante TINYINT(1) NOT NULL DEFAULT 0,
+    abonoOriginal DOUBLE NOT NULL DEFAULT 0,
+    faltanteOriginal DOUBLE NOT NULL DEFAULT 0,
+    montoOriginal DOUBLE NOT NULL DEFAULT 0,
+    pagado TINYINT(1) NOT NULL DEFAULT 0,
+    usuarioAsignado VARCHAR(50),
+    kmInicial DOUBLE NOT NULL DEFAULT 0,
+    kmFinal DOUBLE NOT NULL DEFAULT 0,
+    llegadaCliente TIME,
+    salidaCliente TIME,
+    areaAsignada BIGINT NOT NULL DEFAULT 0,
+    PRIMARY KEY (idRemision, numeroViaje)
+);
+CREATE TABLE credito (
+    idCredito BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    idCliente BIGINT NOT NULL,
+    creditoActual DOUBLE NOT NULL DEFAULT 0,
+    fechaCreacion DATETIME,
+    usuarioCreacion VARCHAR(50),
+    fechaModificacion DATETIME,
+    usuarioModificacion VARCHAR(50)
+);
+CREATE TABLE movimientos_credito (
+    idMovimientoCredito BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    idCredito BIGINT NOT NULL,
+    tipo INT NOT NULL DEFAULT 0,
+    origen INT NOT NULL DEFAULT 0,
+    fechaOrigen DATETIME,
+    idSucursal BIGINT NOT NULL,
+    folio INT NOT NULL DEFAULT 0,
+    comentarios VARCHAR(500),
+    montoInicial DOUBLE NOT NULL DEFAULT 0,
+    monto DOUBLE NOT NULL DEFAULT 0,
+    montoFinal DOUBLE NOT NULL DEFAULT 0,
+    fechaCreacion DATETIME,
+    usuarioCreacion VARCHAR(50),
+    procesado TINYINT(1) NOT NULL DEFAULT 0,
+    idRemision BIGINT NOT NULL DEFAULT 0,
+    referencia VARCHAR(100),
+    idFormaPago INT NOT NULL DEFAULT -1,
+    idSucursalPago BIGINT,
+    fechaProceso DATETIME
+);
+CREATE TABLE pago (
+    idPago INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    elemento INT NOT NULL,
+    idElemento BIGINT NOT NULL,
+    idFormaPago INT NOT NULL DEFAULT 0,
+    monto DOUBLE NOT NULL DEFAULT 0,
+    estatus INT NOT NULL DEFAULT 0,
+    fecha DATETIME,
+    usuario VARCHAR(50)
+);
+CREATE TABLE incidencia_cliente (
+    idIncidenciaCliente BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    idCliente BIGINT NOT NULL,
+    estatus INT NOT NULL DEFAULT 0,
+    descripcion VARCHAR(500),
+    fechaModificacion DATETIME,
+    usuarioModificacion VARCHAR(50),
+    comentarioEstatus VARCHAR(500),
+    sucursalEstatus BIGINT
+);
+CREATE TABLE codigo_factura (
+    idCodigoFactura BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    elemento INT NOT NULL,
+    idElemento BIGINT NOT NULL,
+    codigoFacturacion VARCHAR(50) NOT NULL,
+    idSucursal BIGINT NOT NULL,
+    estatus INT NOT NULL DEFAULT 0
+);
+CREATE TABLE comentario_remision (
+    idComentarioRemision INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    consecutivo INT NOT NULL DEFAULT 0,
+    idRemision BIGINT NOT NULL,
+    comentarios VARCHAR(1000),
+    usuarioCreacion VARCHAR(50),
+    fechaCreacion DATETIME,
+    elemento INT NOT NULL DEFAULT 1,
+    esCodigoQR TINYINT(1) NOT NULL DEFAULT 0,
+    tieneEnvio TINYINT(1) NOT NULL DEFAULT 0
+);
+CREATE TABLE auditoria (
+    idAuditoria INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    evento VARCHAR(1000),
+    usuarioCreacion VARCHAR(50),
+    fechaCreacion DATETIME,
+    usuarioAutorizacion VARCHAR(50),
+    impresora VARCHAR(200),
+    maquina VARCHAR(100)
+);
+CREATE TABLE devolucion (
+    idDevolucion BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    elemento INT NOT NULL,
+    idElemento BIGINT NOT NULL
+);
+CREATE TABLE datos_fiscales (
+    idDatosFiscales BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    regimenFiscal VARCHAR(10),
+    usoCfdi VARCHAR(10)
+);
+
+-- Electronic invoicing: FacturaService on the CONTPAQi SDK stand-in and the invoice portal
+-- (CFDIComprobanteModelo's Contpaqi documents, ReporteSqlModelo, FacturaPortalModelo).
+CREATE TABLE contpaqi_configuracion (
+    idConfiguracionContpaq INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    SdkRutaEjecutables VARCHAR(300),
+    SdkSistema VARCHAR(50),
+    SdkUsuario VARCHAR(50),
+    SdkClave VARCHAR(50),
+    SdkRutaEmpresa VARCHAR(300),
+    SdkRutaReporte VARCHAR(300),
+    SdkRutaComprobantes VARCHAR(300),
+    sistemaOrigen INT NOT NULL DEFAULT 0,
+    codigoConcepto VARCHAR(30),
+    serie VARCHAR(20),
+    passwordEmisor VARCHAR(100),
+    maquina VARCHAR(100),
+    idSucursal BIGINT NOT NULL,
+    tipo VARCHAR(30),
+    sistema VARCHAR(30),
+    url VARCHAR(300),
+    estatus TINYINT(1) NOT NULL DEFAULT 1,
+    idEmpresaContpaq INT NOT NULL DEFAULT 0
+);
+CREATE TABLE contpaqi_folio (
+    idSucursal BIGINT NOT NULL,
+    serie VARCHAR(20) NOT NULL,
+    idEmpresaContpaq INT NOT NULL,
+    codigoConcepto VARCHAR(30) NOT NULL,
+    folio INT NOT NULL DEFAULT 0,
+    PRIMARY KEY (idSucursal, serie, idEmpresaContpaq, codigoConcepto)
+);
+CREATE TABLE contpaqi_documento (
+    idDocumentoContpaqi BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    elemento INT NOT NULL DEFAULT 0,
+    idElemento BIGINT NOT NULL DEFAULT 0,
+    serie VARCHAR(20),
+    folio INT NOT NULL DEFAULT 0,
+    codigoConcepto VARCHAR(30),
+    idSucursal BIGINT NOT NULL DEFAULT 0,
+    idDocumento INT NOT NULL DEFAULT 0,
+    fechaCreacion DATETIME,
+    usuarioCreacion VARCHAR(50),
+    fechaModificacion DATETIME,
+    usuarioModificacion VARCHAR(50),
+    timbrado TINYINT(1) NOT NULL DEFAULT 0,
+    fechaTimbrado DATETIME,
+    usuarioTimbrado VARCHAR(50),
+    moneda INT NOT NULL DEFAULT 0,
+    formaPago VARCHAR(10),
+    metodoPago VARCHAR(10),
+    regimenFiscal VARCHAR(10),
+    usoCfdi VARCHAR(10),
+    documentosGenerados TINYINT(1) NOT NULL DEFAULT 0,
+    idEmpresaContpaq INT NOT NULL DEFAULT 0,
+    rutaDocumentos VARCHAR(300),
+    idDatosFiscales BIGINT NOT NULL DEFAULT 0,
+    consecutivoElemento INT NOT NULL DEFAULT 0,
+    razonSocialGenerica VARCHAR(300),
+    correoGenerico VARCHAR(300),
+    mensaje VARCHAR(1000),
+    observaciones VARCHAR(1000),
+    seccionada TINYINT(1) NOT NULL DEFAULT 0,
+    numeroSeccion INT NOT NULL DEFAULT 0,
+    idSeccionFactura BIGINT NOT NULL DEFAULT 0,
+    monto DOUBLE NOT NULL DEFAULT 0,
+    sucursalElemento BIGINT NOT NULL DEFAULT 0,
+    fechaElemento DATETIME,
+    seccionadaLibre TINYINT(1) NOT NULL DEFAULT 0,
+    nuevoProceso TINYINT(1) NOT NULL DEFAULT 0
+);
+CREATE TABLE cfdi_seccion_factura (
+    idSeccionFactura BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    elemento INT NOT NULL DEFAULT 0,
+    idElemento BIGINT NOT NULL DEFAULT 0,
+    numeroSeccion INT NOT NULL DEFAULT 0,
+    serie VARCHAR(20),
+    folio VARCHAR(20),
+    monto DOUBLE NOT NULL DEFAULT 0,
+    idDocumentoContpaq BIGINT NOT NULL DEFAULT 0,
+    timbrado INT NOT NULL DEFAULT 0,
+    fechaCreacion DATETIME,
+    usuarioCreacion VARCHAR(50)
+);
+CREATE TABLE cfdi_producto_seccion_factura (
+    idProductoSeccionFactura INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    idSeccionFactura BIGINT NOT NULL,
+    idProducto BIGINT NOT NULL,
+    cantidad DOUBLE NOT NULL DEFAULT 0,
+    precio DOUBLE NOT NULL DEFAULT 0,
+    iva DOUBLE NOT NULL DEFAULT 0,
+    total DOUBLE NOT NULL DEFAULT 0,
+    numeroSeccion INT NOT NULL DEFAULT 0,
+    idElemento BIGINT NOT NULL DEFAULT 0
+);
+-- Tables of the CONTPAQi Comercial company that ConsultaReporteSql reads (written by CONTPAQi itself).
+CREATE TABLE comercial_productos (
+    CIDPRODUCTO INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    CCODIGOPRODUCTO VARCHAR(30) NOT NULL,
+    CSTATUSPRODUCTO INT NOT NULL DEFAULT 1
+);
+CREATE TABLE comercial_documento (
+    CIDDOCUMENTO INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    CSERIEDOCUMENTO VARCHAR(20),
+    CFOLIO DOUBLE NOT NULL DEFAULT 0,
+    CTOTAL DOUBLE NOT NULL DEFAULT 0
+);
+CREATE TABLE comercial_movimientos (
+    CIDMOVIMIENTO INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    CIDDOCUMENTO INT NOT NULL,
+    CIDPRODUCTO INT NOT NULL,
+    CTOTAL DOUBLE NOT NULL DEFAULT 0
+);
+CREATE TABLE portal_facturas (
+    idFacturaPortal BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    codigoFacturacion VARCHAR(50) NOT NULL,
+    idDatosFiscales BIGINT NOT NULL DEFAULT 0,
+    idSucursal BIGINT NOT NULL DEFAULT 0,
+    serie VARCHAR(20),
+    folio INT,
+    total DOUBLE NOT NULL DEFAULT 0,
+    comentarios VARCHAR(1000),
+    estatus INT NOT NULL DEFAULT 0,
+    estatusElemento INT,
+    usuarioCreacion VARCHAR(50),
+    fechaCreacion DATETIME,
+    usuarioModificacion VARCHAR(50),
+    fechaModificacion DATETIME,
+    idDocumento INT NOT NULL DEFAULT 0,
+    formaPago VARCHAR(10),
+    regimenFiscal VARCHAR(10),
+    usoCfdi VARCHAR(10),
+    fechaElemento DATETIME,
+    consecutivoElemento INT,
+    tipoElemento INT NOT NULL DEFAULT 0,
+    idElemento BIGINT NOT NULL DEFAULT 0,
+    intentos INT NOT NULL DEFAULT 0,
+    contacto VARCHAR(300)
+);
+CREATE TABLE producto_contpaqi (
+    idProductoContpaqi BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    idFacturaPortal BIGINT NOT NULL,
+    idProducto BIGINT NOT NULL,
+    codigoProducto VARCHAR(30),
+    codigoUnidadBase VARCHAR(30),
+    controlExistencia INT NOT NULL DEFAULT 0,
+    tipoProducto INT NOT NULL DEFAULT 0,
+    fechaAltaProducto DATE,
+    codigoAlmacen VARCHAR(10),
+    unidades DOUBLE NOT NULL DEFAULT 0,
+    precio DOUBLE NOT NULL DEFAULT 0,
+    usuarioCreacion VARCHAR(50),
+    fechaCreacion DATETIME
 );

@@ -316,6 +316,39 @@ namespace Common.Querys
             return sb;
         }
 
+        public StringBuilder obtenerDocumentoContpaqi()
+        {
+            StringBuilder sb = new StringBuilder();
+            sb.Append("select idDocumentoContpaqi, serie, folio, idDocumento, timbrado, documentosGenerados ");
+            sb.Append(string.Format("from {0} ", Tablas.CONTPAQI_DOCUMENTO));
+            sb.Append("where elemento=@elemento and idElemento=@idElemento and numeroSeccion=@numeroSeccion ");
+            return sb;
+        }
+
+        public StringBuilder actualizarDatosGenericosContpaqi()
+        {
+            StringBuilder sb = new StringBuilder();
+            sb.Append(string.Format("update {0} set razonSocialGenerica=@razonSocialGenerica, correoGenerico=@correoGenerico ", Tablas.CONTPAQI_DOCUMENTO));
+            sb.Append("where idDocumentoContpaqi=@idDocumentoContpaqi ");
+            return sb;
+        }
+
+        public StringBuilder actualizarGeneracionDocumentosContpaqi()
+        {
+            StringBuilder sb = new StringBuilder();
+            sb.Append(string.Format("update {0} set documentosGenerados=@documentosGenerados ", Tablas.CONTPAQI_DOCUMENTO));
+            sb.Append("where idDocumentoContpaqi=@idDocumentoContpaqi ");
+            return sb;
+        }
+
+        public StringBuilder actualizarMensajeDocumentoContpaqi()
+        {
+            StringBuilder sb = new StringBuilder();
+            sb.Append(string.Format("update {0} set mensaje=@mensaje, fechaModificacion=now(), usuarioModificacion=@usuarioModificacion ", Tablas.CONTPAQI_DOCUMENTO));
+            sb.Append("where idDocumentoContpaqi=@idDocumentoContpaqi ");
+            return sb;
+        }
+
         public StringBuilder obtenerDocumentoPrincipal(TipoElemento tipoElemento)
         {
             StringBuilder sb = new StringBuilder();
@@ -366,6 +399,30 @@ namespace Common.Querys
                 sb.Append("and idDocumentoContpaq=@idDocumentoContpaqi; ");
             }
             
+            return sb;
+        }
+
+        public StringBuilder guardarCodigoFactura()
+        {
+            StringBuilder sb = new StringBuilder();
+            sb.Append(string.Format("insert into {0} (elemento,idElemento,codigoFacturacion,idSucursal,estatus) ", Tablas.CODIGO_FACTURA));
+            sb.Append("values (@elemento,@idElemento,@codigoFacturacion,@idSucursal,@estatus)");
+            return sb;
+        }
+
+        public StringBuilder buscarCodigoFactura(bool porCodigo)
+        {
+            StringBuilder sb = new StringBuilder();
+            sb.Append("select idCodigoFactura,elemento,idElemento,codigoFacturacion,idSucursal,estatus ");
+            sb.Append(string.Format("from {0} ", Tablas.CODIGO_FACTURA));
+            if (porCodigo)
+            {
+                sb.Append("where codigoFacturacion=@codigoFacturacion ");
+            }
+            else
+            {
+                sb.Append("where elemento=@elemento and idElemento=@idElemento and idSucursal=@idSucursal ");
+            }
             return sb;
         }
     }
