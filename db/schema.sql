@@ -130,7 +130,9 @@ CREATE TABLE producto (
     cantidadVenta DOUBLE NOT NULL DEFAULT 1,
     idLinea INT NOT NULL DEFAULT 0,
     productoReferencia BIGINT NOT NULL DEFAULT 0,
-    peso DOUBLE NOT NULL DEFAULT 0
+    peso DOUBLE NOT NULL DEFAULT 0,
+    claveProdServ VARCHAR(10),
+    claveUnidad VARCHAR(5)
 );
 
 CREATE TABLE producto_sucursal (
@@ -460,4 +462,108 @@ CREATE TABLE datos_fiscales (
     idDatosFiscales BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     regimenFiscal VARCHAR(10),
     usoCfdi VARCHAR(10)
+);
+
+CREATE TABLE producto_envio (
+    idProductoEnvio INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    idRemisionEnvio BIGINT NOT NULL,
+    tipoElemento INT NOT NULL DEFAULT 0,
+    numeroViaje INT NOT NULL DEFAULT 1,
+    idProductoRemision INT NOT NULL DEFAULT 0,
+    idProducto BIGINT NOT NULL,
+    cantidad DOUBLE NOT NULL DEFAULT 0,
+    cantidadEnviar DOUBLE NOT NULL DEFAULT 0,
+    precio DOUBLE NOT NULL DEFAULT 0,
+    importe DOUBLE NOT NULL DEFAULT 0,
+    iva DOUBLE NOT NULL DEFAULT 0,
+    subtotal DOUBLE NOT NULL DEFAULT 0,
+    descuento DOUBLE NOT NULL DEFAULT 0,
+    total DOUBLE NOT NULL DEFAULT 0,
+    idSucursal BIGINT NOT NULL DEFAULT 0,
+    precioCompra DOUBLE NOT NULL DEFAULT 0,
+    idProductoPromocion BIGINT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE traspaso (
+    idTraspaso BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    consecutivo INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE flujo_traspaso (
+    idTraspaso BIGINT NOT NULL,
+    numeroViaje INT NOT NULL DEFAULT 1,
+    estatus INT NOT NULL DEFAULT 0,
+    fechaEstatus DATETIME,
+    chofer BIGINT NOT NULL DEFAULT -1,
+    usuarioAsignado VARCHAR(50),
+    pagado TINYINT(1) NOT NULL DEFAULT 0,
+    viajeCompleto VARCHAR(2) NOT NULL DEFAULT '1',
+    abonoOriginal DOUBLE NOT NULL DEFAULT 0,
+    faltanteOriginal DOUBLE NOT NULL DEFAULT 0,
+    montoOriginal DOUBLE NOT NULL DEFAULT 0,
+    PRIMARY KEY (idTraspaso, numeroViaje)
+);
+
+-- Rentals (RentaModelo).
+
+CREATE TABLE renta (
+    idRenta BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    consecutivo INT NOT NULL DEFAULT 0,
+    dias INT NOT NULL DEFAULT 0,
+    secciones INT NOT NULL DEFAULT 0,
+    tipo INT NOT NULL DEFAULT 1,
+    idCliente BIGINT NOT NULL,
+    idDomicilio BIGINT NOT NULL DEFAULT 0,
+    fechaInicio DATETIME,
+    fechaFin DATETIME,
+    idSucursal BIGINT NOT NULL,
+    recibe VARCHAR(200),
+    estatus INT NOT NULL DEFAULT 0,
+    monto DOUBLE NOT NULL DEFAULT 0,
+    iva DOUBLE NOT NULL DEFAULT 0,
+    total DOUBLE NOT NULL DEFAULT 0,
+    impreso TINYINT(1) NOT NULL DEFAULT 0,
+    atiende VARCHAR(100),
+    fechaPago DATETIME,
+    motivoCancelacion VARCHAR(500),
+    llaveComprobante VARCHAR(100),
+    fleteDomingo TINYINT(1) NOT NULL DEFAULT 0,
+    pagado TINYINT(1) NOT NULL DEFAULT 0,
+    envioExpress TINYINT(1) NOT NULL DEFAULT 0,
+    numeroImpresion INT NOT NULL DEFAULT 0,
+    usuarioCreacion VARCHAR(50),
+    fechaCreacion DATETIME,
+    usuarioCancelacion VARCHAR(50),
+    fechaCancelacion DATETIME,
+    comentarios VARCHAR(1000),
+    usuarioPago VARCHAR(50),
+    sucursalPago BIGINT,
+    esTransferencia TINYINT(1) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE producto_renta (
+    idProductoRenta INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    idRenta BIGINT NOT NULL,
+    idProducto BIGINT NOT NULL,
+    cantidad DOUBLE NOT NULL DEFAULT 0,
+    precio DOUBLE NOT NULL DEFAULT 0,
+    importe DOUBLE NOT NULL DEFAULT 0,
+    iva DOUBLE NOT NULL DEFAULT 0,
+    subtotal DOUBLE NOT NULL DEFAULT 0,
+    descuento DOUBLE NOT NULL DEFAULT 0,
+    total DOUBLE NOT NULL DEFAULT 0,
+    idIncidenciaCliente BIGINT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE flujo_renta (
+    idRenta BIGINT NOT NULL,
+    numeroViaje INT NOT NULL DEFAULT 1,
+    estatus INT NOT NULL DEFAULT 0,
+    fechaGuardado DATETIME,
+    fechaEstatus DATETIME,
+    impresora VARCHAR(200),
+    fechaCancelado DATETIME,
+    usuarioCancelado VARCHAR(50),
+    motivoCancelacion VARCHAR(500),
+    PRIMARY KEY (idRenta, numeroViaje)
 );

@@ -259,25 +259,231 @@ namespace DataAccess.Repositories
             }
         }
 
-        public IEnumerable<ListadoPresupuestoRemision> listaPresupuestosRemisiones(RemisionDTO remisionDTO, TipoConexion tipoConexion) { throw new NotImplementedException(); }
-        public FlujoRemision obtenerFlujoRemision(long idRemision, int numeroViaje, TipoConexion tipoConexion, bool soloLectura) { throw new NotImplementedException(); }
-        public FlujoRemision registrarFlujo(Remision remision, bool esEnvio, TipoConexion tipoConexion) { throw new NotImplementedException(); }
-        public IEnumerable<ComprobanteConcepto40> conceptosFacturarRemision(long idRemision, TipoConexion tipoConexion) { throw new NotImplementedException(); }
-        public FlujoRemision replicarFlujo(FlujoRemision flujoRemision, TipoConexion tipoConexion) { throw new NotImplementedException(); }
-        public int numeroViajesActual(long idRemision, TipoConexion tipoConexion) { throw new NotImplementedException(); }
-        public int regresarFlujoRemisiones(long idRemision, FlujoPedido estatus, int numeroViaje, TipoConexion tipoConexion) { throw new NotImplementedException(); }
-        public List<FlujoRemision> obtenerFlujosRemision(long idRemision, long idSucursal, TipoConexion tipoConexion) { throw new NotImplementedException(); }
-        public int guardarProductosEnvioRemision(long idRemision, int numeroViaje, List<ProductoEnvio> productosViaje, TipoElemento tipoElemento, double montoDivision, double abono, double restante, TipoConexion tipoConexion) { throw new NotImplementedException(); }
-        public int guardarProductosEnvioRemision(long idRemision, int numeroViaje, List<ProductoEnvio> productosViaje) { throw new NotImplementedException(); }
-        public List<ProductoEnvio> productosEnvioTotales(long idRemision, int numeroViaje, TipoConexion tipoConexion) { throw new NotImplementedException(); }
-        public int eliminarFlujoEnvio(long idRemision, int numeroViaje, TipoElemento tipoElemento, TipoConexion tipoConexion) { throw new NotImplementedException(); }
-        public int marcarIncompletoFlujoEnvio(long idRemision, int numeroViaje, TipoElemento tipoElemento, TipoConexion tipoConexion) { throw new NotImplementedException(); }
-        public int eliminarTodoFlujoEnvio(long idRemisionTraspaso, TipoElemento tipoElemento, TipoConexion tipoConexion) { throw new NotImplementedException(); }
-        public FlujoPedido obtenerFlujoRemision(long idRemision, TipoConexion tipoConexion) { throw new NotImplementedException(); }
-        public List<CotizacionesVigentesDTO> buscarCotizacionesVigentes(long idCliente, TipoConexion tipoConexion) { throw new NotImplementedException(); }
-        public int pagarNoPagarViaje(long idRemisionTraspaso, int numeroViaje, TipoElemento tipoElemento, bool pagado, TipoConexion tipoConexion) { throw new NotImplementedException(); }
-        public int asignarElemento(TipoElemento tipoElemento, long idElemento, int numeroViaje, string usuario, TipoConexion tipoConexion) { throw new NotImplementedException(); }
-        public string validarAsignacion(TipoElemento tipoElemento, long idElemento, int numeroViaje, TipoConexion tipoConexion) { throw new NotImplementedException(); }
-        public List<CardControlSimple> asignacionesUsuario(string usuario) { throw new NotImplementedException(); }
+        /// <summary>
+        /// Primer viaje de la remisión: guardado para enviarse o, si no es envío, ya con el cliente que se la lleva.
+        /// </summary>
+        public FlujoRemision registrarFlujo(Remision remision, bool esEnvio, TipoConexion tipoConexion)
+        {
+            using (MySqlConnection conexion = Conexion.obtenerConexion(tipoConexion))
+            {
+                conexion.Execute(consultaRemision.registrarFlujo().ToString(),
+                    new { remision.idRemision, estatus = FlujoPedido.GUARDADO, tipoViaje = esEnvio ? "ENVIO" : "CLIENTE", montoOriginal = remision.total });
+            }
+            if (!esEnvio)
+            {
+                return updateFlujoPedido(new FlujoRemision { idRemision = remision.idRemision, numeroViaje = 1, estatus = FlujoPedido.CLIENTE }, tipoConexion);
+            }
+            return flujos(remision.idRemision, 1, 0, tipoConexion).FirstOrDefault();
+        }
+
+        public FlujoRemision obtenerFlujoRemision(long idRemision, int numeroViaje, TipoConexion tipoConexion, bool soloLectura)
+        {
+            FlujoRemision flujo = flujos(idRemision, numeroViaje, 0, soloLectura ? TipoConexion.Libre : tipoConexion).FirstOrDefault();
+            if (flujo != null)
+            {
+                using (MySqlConnection conexion = Conexion.obtenerConexion(soloLectura ? TipoConexion.Libre : tipoConexion))
+                {
+                    flujo.productosViaje = conexion.Query<ProductoEnvio>(consultaRemision.productosViaje(AccionesEntidad.List, false).ToString(),
+                        new { idElemento = idRemision, tipoElemento = TipoElemento.REMISION, flujo.numeroViaje }).ToList();
+                }
+            }
+            return flujo;
+        }
+
+        public FlujoPedido obtenerFlujoRemision(long idRemision, TipoConexion tipoConexion)
+        {
+            using (MySqlConnection conexion = Conexion.obtenerConexion(tipoConexion))
+            {
+                return conexion.QueryFirstOrDefault<FlujoPedido?>(consultaRemision.estatusFlujo(false).ToString(), new { idRemision }) ?? FlujoPedido.NINGUNO;
+            }
+        }
+
+        public List<FlujoRemision> obtenerFlujosRemision(long idRemision, long idSucursal, TipoConexion tipoConexion)
+        {
+            return flujos(idRemision, 0, idSucursal, tipoConexion);
+        }
+
+        /// <summary>
+        /// Nuevo viaje de la remisión (flujoRemision.numeroViaje), como el primero y guardado.
+        /// </summary>
+        public FlujoRemision replicarFlujo(FlujoRemision flujoRemision, TipoConexion tipoConexion)
+        {
+            using (MySqlConnection conexion = Conexion.obtenerConexion(tipoConexion))
+            {
+                conexion.Execute(consultaRemision.replicarFlujo().ToString(),
+                    new { flujoRemision.idRemision, flujoRemision.numeroViaje, estatus = FlujoPedido.GUARDADO, flujoRemision.esFaltante });
+            }
+            return flujos(flujoRemision.idRemision, flujoRemision.numeroViaje, 0, tipoConexion).FirstOrDefault();
+        }
+
+        public int numeroViajesActual(long idRemision, TipoConexion tipoConexion)
+        {
+            using (MySqlConnection conexion = Conexion.obtenerConexion(tipoConexion))
+            {
+                return conexion.ExecuteScalar<int>(consultaRemision.estatusFlujo(true).ToString(), new { idRemision });
+            }
+        }
+
+        public int regresarFlujoRemisiones(long idRemision, FlujoPedido estatus, int numeroViaje, TipoConexion tipoConexion)
+        {
+            using (MySqlConnection conexion = Conexion.obtenerConexion(tipoConexion))
+            {
+                return conexion.Execute(consultaRemision.regresarFlujo().ToString(), new { idRemision, estatus, numeroViaje });
+            }
+        }
+
+        /// <summary>
+        /// Deja los productos del viaje (los que tenía se reemplazan) y lo que al viaje le toca del monto, lo abonado y lo que resta.
+        /// </summary>
+        public int guardarProductosEnvioRemision(long idRemision, int numeroViaje, List<ProductoEnvio> productosViaje, TipoElemento tipoElemento, double montoDivision, double abono, double restante, TipoConexion tipoConexion)
+        {
+            using (MySqlConnection conexion = Conexion.obtenerConexion(tipoConexion))
+            {
+                conexion.Open();
+                using (MySqlTransaction transaccion = conexion.BeginTransaction())
+                {
+                    int guardados = guardarProductosViaje(conexion, transaccion, idRemision, numeroViaje, productosViaje, tipoElemento);
+                    conexion.Execute(consultaRemision.montosViaje(tipoElemento).ToString(), new { idElemento = idRemision, numeroViaje, montoDivision, abono, restante }, transaccion);
+                    transaccion.Commit();
+                    return guardados;
+                }
+            }
+        }
+
+        public int guardarProductosEnvioRemision(long idRemision, int numeroViaje, List<ProductoEnvio> productosViaje)
+        {
+            using (MySqlConnection conexion = Conexion.obtenerConexion(TipoConexion.Local))
+            {
+                conexion.Open();
+                using (MySqlTransaction transaccion = conexion.BeginTransaction())
+                {
+                    int guardados = guardarProductosViaje(conexion, transaccion, idRemision, numeroViaje, productosViaje, TipoElemento.REMISION);
+                    transaccion.Commit();
+                    return guardados;
+                }
+            }
+        }
+
+        private int guardarProductosViaje(MySqlConnection conexion, MySqlTransaction transaccion, long idElemento, int numeroViaje, List<ProductoEnvio> productosViaje, TipoElemento tipoElemento)
+        {
+            conexion.Execute(consultaRemision.productosViaje(AccionesEntidad.Remove, false).ToString(), new { idElemento, tipoElemento, numeroViaje }, transaccion);
+            foreach (ProductoEnvio productoEnvio in productosViaje)
+            {
+                DynamicParameters parametrosProducto = new DynamicParameters(productoEnvio);
+                parametrosProducto.AddDynamicParams(new { idElemento, tipoElemento, numeroViaje });
+                conexion.Execute(consultaRemision.productosViaje(AccionesEntidad.Add, false).ToString(), parametrosProducto, transaccion);
+            }
+            return productosViaje.Count;
+        }
+
+        public List<ProductoEnvio> productosEnvioTotales(long idRemision, int numeroViaje, TipoConexion tipoConexion)
+        {
+            using (MySqlConnection conexion = Conexion.obtenerConexion(tipoConexion))
+            {
+                return conexion.Query<ProductoEnvio>(consultaRemision.productosEnvioTotales().ToString(), new { idElemento = idRemision, tipoElemento = TipoElemento.REMISION, numeroViaje }).ToList();
+            }
+        }
+
+        public int eliminarFlujoEnvio(long idRemision, int numeroViaje, TipoElemento tipoElemento, TipoConexion tipoConexion)
+        {
+            return eliminarViajes(idRemision, numeroViaje, tipoElemento, false, tipoConexion);
+        }
+
+        public int eliminarTodoFlujoEnvio(long idRemisionTraspaso, TipoElemento tipoElemento, TipoConexion tipoConexion)
+        {
+            return eliminarViajes(idRemisionTraspaso, 0, tipoElemento, true, tipoConexion);
+        }
+
+        private int eliminarViajes(long idElemento, int numeroViaje, TipoElemento tipoElemento, bool todosLosViajes, TipoConexion tipoConexion)
+        {
+            using (MySqlConnection conexion = Conexion.obtenerConexion(tipoConexion))
+            {
+                conexion.Open();
+                using (MySqlTransaction transaccion = conexion.BeginTransaction())
+                {
+                    conexion.Execute(consultaRemision.productosViaje(AccionesEntidad.Remove, todosLosViajes).ToString(), new { idElemento, tipoElemento, numeroViaje }, transaccion);
+                    int eliminados = conexion.Execute(consultaRemision.eliminarViajes(tipoElemento, todosLosViajes).ToString(), new { idElemento, numeroViaje }, transaccion);
+                    transaccion.Commit();
+                    return eliminados;
+                }
+            }
+        }
+
+        public int marcarIncompletoFlujoEnvio(long idRemision, int numeroViaje, TipoElemento tipoElemento, TipoConexion tipoConexion)
+        {
+            using (MySqlConnection conexion = Conexion.obtenerConexion(tipoConexion))
+            {
+                return conexion.Execute(consultaRemision.viajeIncompleto(tipoElemento).ToString(), new { idElemento = idRemision, numeroViaje });
+            }
+        }
+
+        public int pagarNoPagarViaje(long idRemisionTraspaso, int numeroViaje, TipoElemento tipoElemento, bool pagado, TipoConexion tipoConexion)
+        {
+            using (MySqlConnection conexion = Conexion.obtenerConexion(tipoConexion))
+            {
+                return conexion.Execute(consultaRemision.pagarViaje(tipoElemento).ToString(), new { idElemento = idRemisionTraspaso, numeroViaje, pagado });
+            }
+        }
+
+        public int asignarElemento(TipoElemento tipoElemento, long idElemento, int numeroViaje, string usuario, TipoConexion tipoConexion)
+        {
+            using (MySqlConnection conexion = Conexion.obtenerConexion(tipoConexion))
+            {
+                return conexion.Execute(consultaRemision.asignacionViaje(tipoElemento, true).ToString(), new { idElemento, numeroViaje, usuario });
+            }
+        }
+
+        /// <summary>
+        /// Usuario al que está asignado el viaje ("" sin asignar; null si no existe el viaje).
+        /// </summary>
+        public string validarAsignacion(TipoElemento tipoElemento, long idElemento, int numeroViaje, TipoConexion tipoConexion)
+        {
+            using (MySqlConnection conexion = Conexion.obtenerConexion(tipoConexion))
+            {
+                return conexion.ExecuteScalar<string>(consultaRemision.asignacionViaje(tipoElemento, false).ToString(), new { idElemento, numeroViaje });
+            }
+        }
+
+        /// <summary>
+        /// Una tarjeta por viaje (de remisión o de traspaso) asignado al usuario que aún no se entrega ni se cancela.
+        /// </summary>
+        public List<CardControlSimple> asignacionesUsuario(string usuario)
+        {
+            using (MySqlConnection conexion = Conexion.obtenerConexion(TipoConexion.Local))
+            {
+                return conexion.Query(consultaRemision.asignacionesUsuario().ToString(), new { usuario, entregado = FlujoPedido.ENTREGADO, cancelado = FlujoPedido.CANCELADO })
+                    .Cast<IDictionary<string, object>>()
+                    .Select(fila => new CardControlSimple((string)fila["consecutivo"], ((FlujoPedido)Convert.ToInt32(fila["estatus"])).ToString(), (string)fila["chofer"], (DateTime)fila["fecha"]))
+                    .ToList();
+            }
+        }
+
+        public IEnumerable<ListadoPresupuestoRemision> listaPresupuestosRemisiones(RemisionDTO remisionDTO, TipoConexion tipoConexion)
+        {
+            using (MySqlConnection conexion = Conexion.obtenerConexion(tipoConexion))
+            {
+                return conexion.Query<ListadoPresupuestoRemision>(consultaRemision.presupuestosRemisiones().ToString(), new
+                {
+                    UsuarioLoginCache.sucursalActual.idSucursal, fechaInicio = remisionDTO.fechaInicio.ToString("yyyy-MM-dd"), fechaFin = remisionDTO.fechaFin.ToString("yyyy-MM-dd")
+                }).ToList();
+            }
+        }
+
+        public List<CotizacionesVigentesDTO> buscarCotizacionesVigentes(long idCliente, TipoConexion tipoConexion)
+        {
+            using (MySqlConnection conexion = Conexion.obtenerConexion(tipoConexion))
+            {
+                return conexion.Query<CotizacionesVigentesDTO>(consultaRemision.cotizacionesVigentes().ToString(),
+                    new { idCliente, UsuarioLoginCache.sucursalActual.idSucursal, cancelado = EstatusVentas.CANCELADO }).ToList();
+            }
+        }
+
+        public IEnumerable<ComprobanteConcepto40> conceptosFacturarRemision(long idRemision, TipoConexion tipoConexion)
+        {
+            using (MySqlConnection conexion = Conexion.obtenerConexion(tipoConexion))
+            {
+                return conexion.Query<ComprobanteConcepto40>(consultaRemision.conceptosFacturarRemision().ToString(), new { idRemision }).ToList();
+            }
+        }
     }
 }

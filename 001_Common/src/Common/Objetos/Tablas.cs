@@ -72,6 +72,7 @@ namespace Common.Objetos
         public const string FLUJO_ORDEN_TALLER = "flujo_orden_taller";
         public const string FLUJO_REMISION = "flujo_remision";
         public const string FLUJO_REMISION_LECTURA = "flujo_remision_lectura";
+        public const string FLUJO_RENTA = "flujo_renta";
         public const string FLUJO_TRASPASO = "flujo_traspaso";
         public const string FOLIO_ROJO = "folio_rojo";
         public const string FORMA_PAGO = "forma_pago";

@@ -317,5 +317,170 @@ namespace Common.Querys
             resultado.Append("order by A.numeroViaje ");
             return resultado;
         }
+
+        public StringBuilder registrarFlujo()
+        {
+            StringBuilder resultado = new StringBuilder();
+            resultado.Append(string.Format("insert ignore into {0} (idRemision,numeroViaje,estatus,fechaEstatus,fechaGuardado,tipoViaje,montoOriginal) ", Tablas.FLUJO_REMISION));
+            resultado.Append("values (@idRemision,1,@estatus,now(),now(),@tipoViaje,@montoOriginal) ");
+            return resultado;
+        }
+
+        public StringBuilder replicarFlujo()
+        {
+            StringBuilder resultado = new StringBuilder();
+            resultado.Append(string.Format("insert into {0} (idRemision,numeroViaje,estatus,fechaEstatus,fechaGuardado,idSucursalFrente,tipoViaje,esFaltante,montoOriginal) ", Tablas.FLUJO_REMISION));
+            resultado.Append("select idRemision,@numeroViaje,@estatus,now(),now(),idSucursalFrente,tipoViaje,@esFaltante,montoOriginal ");
+            resultado.Append(string.Format("from {0} where idRemision=@idRemision and numeroViaje=1 ", Tablas.FLUJO_REMISION));
+            return resultado;
+        }
+
+        public StringBuilder estatusFlujo(bool numeroViajes)
+        {
+            StringBuilder resultado = new StringBuilder();
+            resultado.Append(numeroViajes ? "select ifnull(max(numeroViaje),0) " : "select estatus ");
+            resultado.Append(string.Format("from {0} where idRemision=@idRemision ", Tablas.FLUJO_REMISION));
+            if (!numeroViajes)
+            {
+                resultado.Append("order by numeroViaje desc limit 1 ");
+            }
+            return resultado;
+        }
+
+        public StringBuilder regresarFlujo()
+        {
+            StringBuilder resultado = new StringBuilder();
+            resultado.Append(string.Format("update {0} set estatus=@estatus,fechaEstatus=now() where idRemision=@idRemision and numeroViaje=@numeroViaje ", Tablas.FLUJO_REMISION));
+            return resultado;
+        }
+
+        public StringBuilder productosViaje(AccionesEntidad accion, bool todosLosViajes)
+        {
+            StringBuilder resultado = new StringBuilder();
+            switch (accion)
+            {
+                case AccionesEntidad.Add:
+                    resultado.Append(string.Format("insert into {0} (idRemisionEnvio,tipoElemento,numeroViaje,idProductoRemision,idProducto,cantidad,cantidadEnviar,precio,importe,iva,subtotal,descuento,total,idSucursal,precioCompra,idProductoPromocion) ", Tablas.PRODUCTO_ENVIO));
+                    resultado.Append("values (@idElemento,@tipoElemento,@numeroViaje,@idProductoRemision,@idProducto,@cantidad,@cantidadEnviar,@precio,@importe,@iva,@subtotal,@descuento,@total,@idSucursal,@precioCompra,@idProductoPromocion) ");
+                    return resultado;
+                case AccionesEntidad.List:
+                    resultado.Append("select A.idProductoEnvio,A.idRemisionEnvio,A.numeroViaje,A.idProductoRemision,A.idProducto,A.cantidad,A.cantidadEnviar,A.precio,A.importe,A.iva,A.subtotal,A.descuento,A.total, ");
+                    resultado.Append("A.idSucursal,A.precioCompra,A.idProductoPromocion,B.descripcion,B.codigoInterno,B.productoReferencia,B.cantidadVenta,B.peso ");
+                    resultado.Append(string.Format("from {0} A inner join {1} B on (A.idProducto=B.idProducto) ", Tablas.PRODUCTO_ENVIO, Tablas.PRODUCTO));
+                    resultado.Append("where A.idRemisionEnvio=@idElemento and A.tipoElemento=@tipoElemento and A.numeroViaje=@numeroViaje order by A.idProductoEnvio ");
+                    return resultado;
+                default:
+                    resultado.Append(string.Format("delete from {0} where idRemisionEnvio=@idElemento and tipoElemento=@tipoElemento ", Tablas.PRODUCTO_ENVIO));
+                    if (!todosLosViajes)
+                    {
+                        resultado.Append("and numeroViaje=@numeroViaje ");
+                    }
+                    return resultado;
+            }
+        }
+
+        public StringBuilder productosEnvioTotales()
+        {
+            StringBuilder resultado = new StringBuilder();
+            resultado.Append("select A.idProducto,B.codigoInterno,B.descripcion,sum(A.cantidadEnviar) as cantidadEnviar,max(A.cantidad) as cantidad ");
+            resultado.Append(string.Format("from {0} A inner join {1} B on (A.idProducto=B.idProducto) ", Tablas.PRODUCTO_ENVIO, Tablas.PRODUCTO));
+            resultado.Append("where A.idRemisionEnvio=@idElemento and A.tipoElemento=@tipoElemento and A.numeroViaje<=@numeroViaje ");
+            resultado.Append("group by A.idProducto,B.codigoInterno,B.descripcion order by A.idProducto ");
+            return resultado;
+        }
+
+        /// <summary>
+        /// Sentencia sobre el viaje (o todos los viajes) de la remisión o del traspaso en su tabla de flujo.
+        /// </summary>
+        private static StringBuilder viaje(TipoElemento tipoElemento, string sentencia, bool todosLosViajes = false)
+        {
+            StringBuilder resultado = new StringBuilder();
+            bool esTraspaso = tipoElemento == TipoElemento.TRASPASO;
+            resultado.Append(string.Format(sentencia, esTraspaso ? Tablas.FLUJO_TRASPASO : Tablas.FLUJO_REMISION));
+            resultado.Append(esTraspaso ? "where idTraspaso=@idElemento " : "where idRemision=@idElemento ");
+            if (!todosLosViajes)
+            {
+                resultado.Append("and numeroViaje=@numeroViaje ");
+            }
+            return resultado;
+        }
+
+        public StringBuilder montosViaje(TipoElemento tipoElemento)
+        {
+            return viaje(tipoElemento, "update {0} set montoOriginal=@montoDivision,abonoOriginal=@abono,faltanteOriginal=@restante ");
+        }
+
+        public StringBuilder pagarViaje(TipoElemento tipoElemento)
+        {
+            return viaje(tipoElemento, "update {0} set pagado=@pagado ");
+        }
+
+        public StringBuilder viajeIncompleto(TipoElemento tipoElemento)
+        {
+            return viaje(tipoElemento, "update {0} set viajeCompleto='0',fechaEstatus=now() ");
+        }
+
+        public StringBuilder eliminarViajes(TipoElemento tipoElemento, bool todosLosViajes)
+        {
+            return viaje(tipoElemento, "delete from {0} ", todosLosViajes);
+        }
+
+        public StringBuilder asignacionViaje(TipoElemento tipoElemento, bool asignar)
+        {
+            return viaje(tipoElemento, asignar ? "update {0} set usuarioAsignado=@usuario " : "select ifnull(usuarioAsignado,'') from {0} ");
+        }
+
+        public StringBuilder asignacionesUsuario()
+        {
+            StringBuilder resultado = new StringBuilder();
+            resultado.Append("select concat(C.abreviatura,'-',LPAD(B.consecutivo,5,'0'),'-',A.numeroViaje) as consecutivo,A.estatus, ");
+            resultado.Append("trim(concat(ifnull(E.nombre,''),' ',ifnull(E.apellidoPaterno,''))) as chofer,ifnull(A.fechaEstatus,A.fechaGuardado) as fecha ");
+            resultado.Append(string.Format("from {0} A inner join {1} B on (A.idRemision=B.idRemision) ", Tablas.FLUJO_REMISION, Tablas.REMISION));
+            resultado.Append(string.Format("inner join {0} C on (B.idSucursal=C.idSucursal) ", Tablas.SUCURSAL));
+            resultado.Append(string.Format("left join {0} D on (A.chofer=D.idEmpleado) left join {1} E on (D.idPersona=E.idPersona) ", Tablas.EMPLEADO, Tablas.PERSONA));
+            resultado.Append("where A.usuarioAsignado=@usuario and A.estatus not in (@entregado,@cancelado) ");
+            resultado.Append("union all ");
+            resultado.Append("select concat('T-',LPAD(B.consecutivo,5,'0'),'-',A.numeroViaje) as consecutivo,A.estatus, ");
+            resultado.Append("trim(concat(ifnull(E.nombre,''),' ',ifnull(E.apellidoPaterno,''))) as chofer,A.fechaEstatus as fecha ");
+            resultado.Append(string.Format("from {0} A inner join {1} B on (A.idTraspaso=B.idTraspaso) ", Tablas.FLUJO_TRASPASO, Tablas.TRASPASO));
+            resultado.Append(string.Format("left join {0} D on (A.chofer=D.idEmpleado) left join {1} E on (D.idPersona=E.idPersona) ", Tablas.EMPLEADO, Tablas.PERSONA));
+            resultado.Append("where A.usuarioAsignado=@usuario and A.estatus not in (@entregado,@cancelado) ");
+            resultado.Append("order by fecha ");
+            return resultado;
+        }
+
+        public StringBuilder presupuestosRemisiones()
+        {
+            StringBuilder resultado = new StringBuilder();
+            resultado.Append("select A.idRemision,A.numeroCotizacion,A.consecutivo,A.fechaCreacion,A.total,A.atiende,A.estatus, ");
+            resultado.Append("trim(concat(C.nombre,' ',ifnull(C.apellidoPaterno,''),' ',ifnull(C.apellidoMaterno,''))) as cliente ");
+            resultado.Append(string.Format("from {0} A inner join {1} B on (A.idCliente=B.idCliente) ", Tablas.REMISION, Tablas.CLIENTE));
+            resultado.Append(string.Format("inner join {0} C on (B.idPersona=C.idPersona) ", Tablas.PERSONA));
+            resultado.Append("where A.idSucursal=@idSucursal and A.numeroCotizacion>0 ");
+            resultado.Append("and DATE_FORMAT(A.fechaCreacion,'%Y-%m-%d') between @fechaInicio and @fechaFin ");
+            resultado.Append("order by A.numeroCotizacion ");
+            return resultado;
+        }
+
+        public StringBuilder cotizacionesVigentes()
+        {
+            StringBuilder resultado = new StringBuilder();
+            resultado.Append("select numeroCotizacion,fechaCreacion,atiende,DATEDIFF(now(),fechaCreacion) as dias ");
+            resultado.Append(string.Format("from {0} ", Tablas.REMISION));
+            resultado.Append("where idCliente=@idCliente and idSucursal=@idSucursal and consecutivo=0 and estatus<>@cancelado ");
+            resultado.Append("order by fechaCreacion desc ");
+            return resultado;
+        }
+
+        public StringBuilder conceptosFacturarRemision()
+        {
+            StringBuilder resultado = new StringBuilder();
+            resultado.Append("select B.claveProdServ,B.codigoInterno as noIdentificacion,A.cantidad,B.claveUnidad, ");
+            resultado.Append("(case length(trim(ifnull(A.descripcion,''))) when 0 then B.descripcion else A.descripcion end) as descripcion, ");
+            resultado.Append("A.precio as valorUnitario,A.importe,A.descuento ");
+            resultado.Append(string.Format("from {0} A inner join {1} B on (A.idProducto=B.idProducto) ", Tablas.PRODUCTO_REMISION, Tablas.PRODUCTO));
+            resultado.Append("where A.idRemision=@idRemision order by A.idProductoRemision ");
+            return resultado;
+        }
     }
 }
