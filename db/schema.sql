@@ -120,7 +120,6 @@ CREATE TABLE empleado_area (
     idArea BIGINT NOT NULL
 );
 
-
 -- Data-access layer, first models: EncuestaModelo, SelloModelo, AccesoQrModelo.
 
 CREATE TABLE encuesta (
@@ -130,6 +129,7 @@ CREATE TABLE encuesta (
     tipo INT NOT NULL DEFAULT 0,
     tipoRespuesta INT NOT NULL DEFAULT 0
 );
+
 CREATE TABLE respuesta_encuesta (
     idRespuestaEncuesta BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     idPreguntaEncuesta BIGINT NOT NULL,
@@ -139,6 +139,7 @@ CREATE TABLE respuesta_encuesta (
     fecha DATETIME,
     tipo INT NOT NULL DEFAULT 0
 );
+
 CREATE TABLE encuesta_elemento (
     idEncuestaElemento BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     idElemento BIGINT NOT NULL,
@@ -150,6 +151,7 @@ CREATE TABLE encuesta_elemento (
     usuarioModificacion VARCHAR(50),
     fechaModificacion DATETIME
 );
+
 CREATE TABLE encuesta_respondida (
     idEncuestaRespondida BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     codigoElemento VARCHAR(20) NOT NULL,
@@ -171,6 +173,7 @@ CREATE TABLE encuesta_respondida (
     usuarioCreacion VARCHAR(50),
     estatus INT NOT NULL DEFAULT 1
 );
+
 CREATE TABLE estructura_carpetas (
     idEstructuraCarpetas BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     codigo VARCHAR(50) NOT NULL,
@@ -186,6 +189,7 @@ CREATE TABLE estructura_carpetas (
     permiteAgregar TINYINT(1) NOT NULL DEFAULT 0,
     permiteModificar TINYINT(1) NOT NULL DEFAULT 0
 );
+
 CREATE TABLE estructura_sucursal (
     idEstructuraSucursal BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     codigo VARCHAR(50) NOT NULL,
@@ -205,6 +209,7 @@ CREATE TABLE estructura_sucursal (
     permiteModificar TINYINT(1) NOT NULL DEFAULT 0,
     estatus INT NOT NULL DEFAULT 1
 );
+
 CREATE TABLE acceso_qr (
     idAccesoQr BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     idRemision BIGINT NOT NULL,
@@ -217,6 +222,7 @@ CREATE TABLE acceso_qr (
     fechaModificacion DATETIME,
     estatus INT NOT NULL DEFAULT 0
 );
+
 CREATE TABLE remision_sucursal (
     idRemisionSucursal BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     idRemision BIGINT NOT NULL,
@@ -224,6 +230,7 @@ CREATE TABLE remision_sucursal (
     cliente VARCHAR(300),
     sucursalOrigen BIGINT NOT NULL DEFAULT 0
 );
+
 CREATE TABLE cliente (
     idCliente BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     idPersona BIGINT NOT NULL,
@@ -240,6 +247,7 @@ CREATE TABLE cliente (
     usuarioModificacion VARCHAR(50),
     fechaModificacion DATETIME
 );
+
 CREATE TABLE remision (
     idRemision BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     consecutivo INT NOT NULL DEFAULT 0,
@@ -284,12 +292,14 @@ CREATE TABLE remision (
     equipoDeSeguridad TINYINT(1) NOT NULL DEFAULT 0,
     canal INT NOT NULL DEFAULT -1
 );
+
 CREATE TABLE camion (
     idCamion BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     codigoInterno VARCHAR(20),
     nombre VARCHAR(100),
     descripcion VARCHAR(200)
 );
+
 CREATE TABLE falla_general_taller (
     idFallaGeneralTaller INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     codigoFalla VARCHAR(20) NOT NULL,
@@ -301,6 +311,7 @@ CREATE TABLE falla_general_taller (
     usuarioModificacion VARCHAR(50),
     fechaModificacion DATETIME
 );
+
 CREATE TABLE reporte_logistica_taller (
     idReporteLogisticaTaller BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     consecutivo INT NOT NULL DEFAULT 0,
@@ -336,16 +347,19 @@ CREATE TABLE producto (
     claveProdServ VARCHAR(10),
     claveUnidad VARCHAR(5)
 );
+
 CREATE TABLE producto_sucursal (
     idProducto BIGINT NOT NULL,
     idSucursal BIGINT NOT NULL,
     existencia DOUBLE NOT NULL DEFAULT 0,
     PRIMARY KEY (idProducto, idSucursal)
 );
+
 CREATE TABLE catalogo_adquisicion (
     codigo VARCHAR(20) NOT NULL PRIMARY KEY,
     descripcion VARCHAR(200)
 );
+
 CREATE TABLE adquisicion_empleado (
     idAdquisicionEmpleado BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     idEmpleado BIGINT NOT NULL,
@@ -364,6 +378,7 @@ CREATE TABLE adquisicion_empleado (
     fechaModificacion DATETIME,
     usuarioModificacion VARCHAR(50)
 );
+
 CREATE TABLE producto_adquisicion (
     idProductoAdquisicion INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     idAdquisicion BIGINT NOT NULL,
@@ -372,6 +387,7 @@ CREATE TABLE producto_adquisicion (
     precio DOUBLE NOT NULL DEFAULT 0,
     importe DOUBLE NOT NULL DEFAULT 0
 );
+
 CREATE TABLE produccion (
     idProduccion BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     solicita VARCHAR(100),
@@ -389,6 +405,7 @@ CREATE TABLE produccion (
     productoBase BIGINT NOT NULL DEFAULT 0,
     cantidadProductoBase DOUBLE NOT NULL DEFAULT 0
 );
+
 CREATE TABLE producto_produccion (
     idProductoProduccion BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     idProduccion BIGINT NOT NULL,
@@ -397,6 +414,7 @@ CREATE TABLE producto_produccion (
     cantidadProducida DOUBLE NOT NULL DEFAULT 0,
     comentarios VARCHAR(500)
 );
+
 CREATE TABLE ajustes_almacen (
     idAjusteAlmacen INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     idProducto BIGINT NOT NULL,
@@ -413,6 +431,7 @@ CREATE TABLE ajustes_almacen (
     cantidadPosterior DOUBLE NOT NULL DEFAULT 0,
     cantidadVenta DOUBLE NOT NULL DEFAULT 0
 );
+
 CREATE TABLE ajuste_almacen_elemento (
     id BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     idElemento BIGINT NOT NULL,
@@ -423,7 +442,7 @@ CREATE TABLE ajuste_almacen_elemento (
 );
 
 -- Workshop: orders, spare parts and workshop stock adjustments (OrdenTallerModelo, RefaccionModelo,
--- AjustesTallerModelo). camion, empleado and persona hold only the columns that these queries join on.
+-- AjustesTallerModelo).
 CREATE TABLE orden_taller (
     idOrdenTaller BIGINT NOT NULL PRIMARY KEY,
     idCamion BIGINT NOT NULL,
@@ -445,6 +464,7 @@ CREATE TABLE orden_taller (
     clasificacion INT NOT NULL DEFAULT 0,
     diagnosticoRapido VARCHAR(1000)
 );
+
 CREATE TABLE flujo_orden_taller (
     idFlujoOrdenTaller INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     idOrdenTaller BIGINT NOT NULL,
@@ -474,6 +494,7 @@ CREATE TABLE flujo_orden_taller (
     fechaCancelado DATETIME,
     maquinaCancelado VARCHAR(100)
 );
+
 CREATE TABLE orden_taller_revision (
     idOrdenTallerRevision INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     idOrdenTaller BIGINT NOT NULL,
@@ -487,6 +508,7 @@ CREATE TABLE orden_taller_revision (
     comentarios VARCHAR(1000),
     seUsaronRefacciones TINYINT(1) NOT NULL DEFAULT 0
 );
+
 CREATE TABLE orden_taller_en_taller (
     idOrdenTallerEnTaller INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     idOrdenTaller BIGINT NOT NULL,
@@ -496,6 +518,7 @@ CREATE TABLE orden_taller_en_taller (
     usuarioModificacion VARCHAR(50),
     fechaModificacion DATETIME
 );
+
 CREATE TABLE orden_taller_finalizado (
     idOrdenTallerFinalizado INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     idOrdenTaller BIGINT NOT NULL,
@@ -509,6 +532,7 @@ CREATE TABLE orden_taller_finalizado (
     fechaModificacion DATETIME,
     montoTotal DOUBLE NOT NULL DEFAULT 0
 );
+
 CREATE TABLE orden_taller_entregado (
     idOrdenTallerEntregado INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     idOrdenTaller BIGINT NOT NULL,
@@ -519,6 +543,7 @@ CREATE TABLE orden_taller_entregado (
     usuarioModificacion VARCHAR(50),
     fechaModificacion DATETIME
 );
+
 CREATE TABLE orden_taller_falla (
     idOrdenTallerFalla INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     idOrdenTaller BIGINT NOT NULL,
@@ -526,11 +551,13 @@ CREATE TABLE orden_taller_falla (
     origen INT NOT NULL DEFAULT 0,
     comentarios VARCHAR(500)
 );
+
 CREATE TABLE categoria_refaccion (
     idCategoriaRefaccion INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     descripcion VARCHAR(100),
     estatus INT NOT NULL DEFAULT 1
 );
+
 CREATE TABLE refaccion (
     idRefaccion BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     codigo VARCHAR(50) NOT NULL,
@@ -549,18 +576,21 @@ CREATE TABLE refaccion (
     numeroParte VARCHAR(50),
     idCategoriaRefaccion INT NOT NULL DEFAULT 0
 );
+
 CREATE TABLE refaccion_servicio (
     idRefaccionServicio INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     idServicioCamion BIGINT NOT NULL,
     idRefaccion BIGINT NOT NULL,
     cantidad DOUBLE NOT NULL DEFAULT 0
 );
+
 CREATE TABLE refaccion_en_taller (
     idRefaccionEnTaller INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     idOrdenTaller BIGINT NOT NULL,
     idRefaccion BIGINT NOT NULL,
     cantidad DOUBLE NOT NULL DEFAULT 0
 );
+
 CREATE TABLE ajustes_taller (
     idAjusteTaller BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     idRefaccion BIGINT NOT NULL,
@@ -599,6 +629,7 @@ CREATE TABLE producto_remision (
     idProductoPromocion BIGINT NOT NULL DEFAULT 0,
     descripcion VARCHAR(300)
 );
+
 CREATE TABLE flujo_remision (
     idRemision BIGINT NOT NULL,
     numeroViaje INT NOT NULL DEFAULT 1,
@@ -651,6 +682,7 @@ CREATE TABLE flujo_remision (
     areaAsignada BIGINT NOT NULL DEFAULT 0,
     PRIMARY KEY (idRemision, numeroViaje)
 );
+
 CREATE TABLE credito (
     idCredito BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     idCliente BIGINT NOT NULL,
@@ -660,6 +692,7 @@ CREATE TABLE credito (
     fechaModificacion DATETIME,
     usuarioModificacion VARCHAR(50)
 );
+
 CREATE TABLE movimientos_credito (
     idMovimientoCredito BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     idCredito BIGINT NOT NULL,
@@ -681,6 +714,7 @@ CREATE TABLE movimientos_credito (
     idSucursalPago BIGINT,
     fechaProceso DATETIME
 );
+
 CREATE TABLE pago (
     idPago INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     elemento INT NOT NULL,
@@ -691,6 +725,7 @@ CREATE TABLE pago (
     fecha DATETIME,
     usuario VARCHAR(50)
 );
+
 CREATE TABLE incidencia_cliente (
     idIncidenciaCliente BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     idCliente BIGINT NOT NULL,
@@ -701,6 +736,7 @@ CREATE TABLE incidencia_cliente (
     comentarioEstatus VARCHAR(500),
     sucursalEstatus BIGINT
 );
+
 CREATE TABLE codigo_factura (
     idCodigoFactura BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     elemento INT NOT NULL,
@@ -709,6 +745,7 @@ CREATE TABLE codigo_factura (
     idSucursal BIGINT NOT NULL,
     estatus INT NOT NULL DEFAULT 0
 );
+
 CREATE TABLE comentario_remision (
     idComentarioRemision INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     consecutivo INT NOT NULL DEFAULT 0,
@@ -720,6 +757,7 @@ CREATE TABLE comentario_remision (
     esCodigoQR TINYINT(1) NOT NULL DEFAULT 0,
     tieneEnvio TINYINT(1) NOT NULL DEFAULT 0
 );
+
 CREATE TABLE auditoria (
     idAuditoria INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     evento VARCHAR(1000),
@@ -729,11 +767,13 @@ CREATE TABLE auditoria (
     impresora VARCHAR(200),
     maquina VARCHAR(100)
 );
+
 CREATE TABLE devolucion (
     idDevolucion BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     elemento INT NOT NULL,
     idElemento BIGINT NOT NULL
 );
+
 CREATE TABLE datos_fiscales (
     idDatosFiscales BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     regimenFiscal VARCHAR(10),
@@ -763,6 +803,7 @@ CREATE TABLE contpaqi_configuracion (
     estatus TINYINT(1) NOT NULL DEFAULT 1,
     idEmpresaContpaq INT NOT NULL DEFAULT 0
 );
+
 CREATE TABLE contpaqi_folio (
     idSucursal BIGINT NOT NULL,
     serie VARCHAR(20) NOT NULL,
@@ -771,6 +812,7 @@ CREATE TABLE contpaqi_folio (
     folio INT NOT NULL DEFAULT 0,
     PRIMARY KEY (idSucursal, serie, idEmpresaContpaq, codigoConcepto)
 );
+
 CREATE TABLE contpaqi_documento (
     idDocumentoContpaqi BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     elemento INT NOT NULL DEFAULT 0,
@@ -810,6 +852,7 @@ CREATE TABLE contpaqi_documento (
     seccionadaLibre TINYINT(1) NOT NULL DEFAULT 0,
     nuevoProceso TINYINT(1) NOT NULL DEFAULT 0
 );
+
 CREATE TABLE cfdi_seccion_factura (
     idSeccionFactura BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     elemento INT NOT NULL DEFAULT 0,
@@ -823,6 +866,7 @@ CREATE TABLE cfdi_seccion_factura (
     fechaCreacion DATETIME,
     usuarioCreacion VARCHAR(50)
 );
+
 CREATE TABLE cfdi_producto_seccion_factura (
     idProductoSeccionFactura INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     idSeccionFactura BIGINT NOT NULL,
@@ -834,24 +878,28 @@ CREATE TABLE cfdi_producto_seccion_factura (
     numeroSeccion INT NOT NULL DEFAULT 0,
     idElemento BIGINT NOT NULL DEFAULT 0
 );
+
 -- Tables of the CONTPAQi Comercial company that ConsultaReporteSql reads (written by CONTPAQi itself).
 CREATE TABLE comercial_productos (
     CIDPRODUCTO INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     CCODIGOPRODUCTO VARCHAR(30) NOT NULL,
     CSTATUSPRODUCTO INT NOT NULL DEFAULT 1
 );
+
 CREATE TABLE comercial_documento (
     CIDDOCUMENTO INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     CSERIEDOCUMENTO VARCHAR(20),
     CFOLIO DOUBLE NOT NULL DEFAULT 0,
     CTOTAL DOUBLE NOT NULL DEFAULT 0
 );
+
 CREATE TABLE comercial_movimientos (
     CIDMOVIMIENTO INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     CIDDOCUMENTO INT NOT NULL,
     CIDPRODUCTO INT NOT NULL,
     CTOTAL DOUBLE NOT NULL DEFAULT 0
 );
+
 CREATE TABLE portal_facturas (
     idFacturaPortal BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     codigoFacturacion VARCHAR(50) NOT NULL,
@@ -878,6 +926,7 @@ CREATE TABLE portal_facturas (
     intentos INT NOT NULL DEFAULT 0,
     contacto VARCHAR(300)
 );
+
 CREATE TABLE producto_contpaqi (
     idProductoContpaqi BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     idFacturaPortal BIGINT NOT NULL,
@@ -893,6 +942,7 @@ CREATE TABLE producto_contpaqi (
     usuarioCreacion VARCHAR(50),
     fechaCreacion DATETIME
 );
+
 CREATE TABLE producto_envio (
     idProductoEnvio INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     idRemisionEnvio BIGINT NOT NULL,
@@ -912,10 +962,12 @@ CREATE TABLE producto_envio (
     precioCompra DOUBLE NOT NULL DEFAULT 0,
     idProductoPromocion BIGINT NOT NULL DEFAULT 0
 );
+
 CREATE TABLE traspaso (
     idTraspaso BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     consecutivo INT NOT NULL DEFAULT 0
 );
+
 CREATE TABLE flujo_traspaso (
     idTraspaso BIGINT NOT NULL,
     numeroViaje INT NOT NULL DEFAULT 1,
@@ -967,6 +1019,7 @@ CREATE TABLE renta (
     sucursalPago BIGINT,
     esTransferencia TINYINT(1) NOT NULL DEFAULT 0
 );
+
 CREATE TABLE producto_renta (
     idProductoRenta INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     idRenta BIGINT NOT NULL,
@@ -980,6 +1033,7 @@ CREATE TABLE producto_renta (
     total DOUBLE NOT NULL DEFAULT 0,
     idIncidenciaCliente BIGINT NOT NULL DEFAULT 0
 );
+
 CREATE TABLE flujo_renta (
     idRenta BIGINT NOT NULL,
     numeroViaje INT NOT NULL DEFAULT 1,
