@@ -1,4 +1,4 @@
 namespace Common.ValueObjects
 {
-    public enum TipoEnvio { PARA_COBRO }
+    public enum TipoEnvio { PARA_COBRO = 1 }
 }

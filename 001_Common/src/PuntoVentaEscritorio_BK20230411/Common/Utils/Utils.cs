@@ -10,7 +10,7 @@ namespace Common.Utils
     {
         public static readonly string ambiente = ConfigurationManager.AppSettings["ambiente"].ToString();
         
-        private static readonly string ftpServer = "ftp://203.0.113.10/";
+        private static readonly string ftpServer = ConfigurationManager.AppSettings["ftpServer"] ?? "ftp://203.0.113.10/";
         private static readonly string servidorLocal = ConfigurationManager.AppSettings["servidorLocal"].ToString();
         public static readonly string urlApi = ConfigurationManager.AppSettings["urlApi"].ToString();
         public static readonly string urlHubs = ConfigurationManager.AppSettings["urlHubs"].ToString();

@@ -214,7 +214,7 @@ namespace Common.Utils
 
                 dataTableProductoTraspaso.Rows.Add(
                     pt.idUniformeTraspaso,
-                    pt.idUniforme,
+                    pt.idTraspasoUniforme,
                     pt.idUniforme,
                     pt.cantidad,
                     pt.precio,
