@@ -1,6 +1,8 @@
 using Common.ValueObjects;
+using Dapper;
 using MySqlConnector;
 using System.Configuration;
+using System.Data;
 
 namespace DataAccess.Repositories
 {
@@ -18,6 +20,14 @@ namespace DataAccess.Repositories
                 throw new ConfigurationErrorsException(string.Format("No existe la cadena de conexión '{0}' en el archivo de configuración.", tipoConexion));
             }
             return new MySqlConnection(cadena.ConnectionString);
+        }
+
+        /// <summary>
+        /// Identificador que generó el último insert de la sesión (la conexión debe seguir abierta desde el insert).
+        /// </summary>
+        public static T ultimoId<T>(this MySqlConnection conexion, IDbTransaction transaccion = null)
+        {
+            return conexion.ExecuteScalar<T>("select LAST_INSERT_ID()", transaction: transaccion);
         }
     }
 }

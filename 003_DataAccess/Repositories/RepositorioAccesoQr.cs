@@ -18,7 +18,7 @@ namespace DataAccess.Repositories
             {
                 conexion.Open();
                 conexion.Execute(consultaAccesoQr.guardar().ToString(), acceso);
-                acceso.idAccesoQr = conexion.ExecuteScalar<long>("select LAST_INSERT_ID()");
+                acceso.idAccesoQr = conexion.ultimoId<long>();
                 return acceso;
             }
         }

@@ -21,7 +21,7 @@ namespace DataAccess.Repositories
                 using (MySqlTransaction transaccion = conexion.BeginTransaction())
                 {
                     long ejecutado = conexion.Execute(consultaAdquisiciones.guardar().ToString(), adquisicionEmpleado, transaccion);
-                    adquisicionEmpleado.idAdquisicionEmpleado = conexion.ExecuteScalar<long>("select LAST_INSERT_ID()", null, transaccion);
+                    adquisicionEmpleado.idAdquisicionEmpleado = conexion.ultimoId<long>(transaccion);
                     foreach (ProductoAdquisicion producto in adquisicionEmpleado.productosAdquisicion ?? new List<ProductoAdquisicion>())
                     {
                         producto.idAdquisicion = adquisicionEmpleado.idAdquisicionEmpleado;

@@ -19,7 +19,7 @@ namespace DataAccess.Repositories
                 long ejecutado = conexion.Execute(consultaAuditoria.guardar().ToString(), auditoria);
                 if (ejecutado > 0)
                 {
-                    auditoria.idAuditoria = conexion.ExecuteScalar<int>("select LAST_INSERT_ID()");
+                    auditoria.idAuditoria = conexion.ultimoId<int>();
                 }
                 return ejecutado;
             }

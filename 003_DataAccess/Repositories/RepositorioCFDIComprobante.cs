@@ -21,7 +21,7 @@ namespace DataAccess.Repositories
                 conexion.Open();
                 if (conexion.Execute(consultaComprobantes.guardarCodigoFactura().ToString(), codigoFactura) > 0)
                 {
-                    codigoFactura.idCodigoFactura = conexion.ExecuteScalar<long>("select LAST_INSERT_ID()");
+                    codigoFactura.idCodigoFactura = conexion.ultimoId<long>();
                 }
                 return codigoFactura;
             }
@@ -85,7 +85,7 @@ namespace DataAccess.Repositories
                     DynamicParameters parametros = new DynamicParameters(documento);
                     parametros.Add("idDatosFiscales", documento.datosFiscales.idDatosFiscales);
                     conexion.Execute(consultaComprobantes.insertarDocumentoContpaqi().ToString(), parametros, transaccion);
-                    documento.idDocumentoContpaqi = conexion.ExecuteScalar<long>("select LAST_INSERT_ID()", null, transaccion);
+                    documento.idDocumentoContpaqi = conexion.ultimoId<long>(transaccion);
                     transaccion.Commit();
                     return documento;
                 }
@@ -151,7 +151,7 @@ namespace DataAccess.Repositories
                     if (nueva)
                     {
                         conexion.Execute(consultaComprobantes.guardarSeccionFactura().ToString(), seccionFactura, transaccion);
-                        seccionFactura.idSeccionFactura = conexion.ExecuteScalar<long>("select LAST_INSERT_ID()", null, transaccion);
+                        seccionFactura.idSeccionFactura = conexion.ultimoId<long>(transaccion);
                     }
                     else if (conexion.Execute(consultaComprobantes.actualizarSeccionFactura().ToString(), seccionFactura, transaccion) == 0)
                     {

@@ -41,7 +41,7 @@ namespace DataAccess.Repositories
                     conexion.Execute(consultaCredito.guardarCredito(credito.idCredito > 0).ToString(), parametros, transaccion);
                     if (credito.idCredito == 0)
                     {
-                        credito.idCredito = conexion.ExecuteScalar<long>("select LAST_INSERT_ID()", transaction: transaccion);
+                        credito.idCredito = conexion.ultimoId<long>(transaccion);
                     }
                     foreach (MovimientosCredito movimiento in credito.movimientos)
                     {
@@ -52,7 +52,7 @@ namespace DataAccess.Repositories
                             movimiento.comentarios, movimiento.montoInicial, movimiento.monto, movimiento.montoFinal, movimiento.fechaCreacion, movimiento.usuarioCreacion,
                             procesado = esCancelarRemision, movimiento.idRemision, movimiento.referencia, movimiento.idFormaPago, idSucursalPago = movimiento.sucursalProceso.idSucursal
                         }, transaccion);
-                        movimiento.idMovimientoCredito = conexion.ExecuteScalar<long>("select LAST_INSERT_ID()", transaction: transaccion);
+                        movimiento.idMovimientoCredito = conexion.ultimoId<long>(transaccion);
                     }
                     if (credito.creditosProcesar != null && credito.creditosProcesar.Count > 0)
                     {

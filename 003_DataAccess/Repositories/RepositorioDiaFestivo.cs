@@ -22,7 +22,7 @@ namespace DataAccess.Repositories
                 long ejecutado = conexion.Execute(consultaDiaFestivo.guardar().ToString(), diaFestivo);
                 if (ejecutado > 0 && diaFestivo.idDiaFestivo == 0)
                 {
-                    diaFestivo.idDiaFestivo = conexion.ExecuteScalar<int>("select LAST_INSERT_ID()");
+                    diaFestivo.idDiaFestivo = conexion.ultimoId<int>();
                 }
                 return ejecutado;
             }

@@ -42,7 +42,7 @@ namespace DataAccess.Repositories
                 long ejecutado = conexion.Execute(consultaDisponibilidadProducto.guardar().ToString(), disponibilidadProducto);
                 if (ejecutado > 0)
                 {
-                    disponibilidadProducto.idDisponibilidadProducto = conexion.ExecuteScalar<int>("select LAST_INSERT_ID()");
+                    disponibilidadProducto.idDisponibilidadProducto = conexion.ultimoId<int>();
                 }
                 return ejecutado;
             }

@@ -25,7 +25,7 @@ namespace DataAccess.Repositories
                 {
                     return 0;
                 }
-                return empleado.idEmpleado > 0 ? empleado.idEmpleado : conexion.ExecuteScalar<long>("select LAST_INSERT_ID()");
+                return empleado.idEmpleado > 0 ? empleado.idEmpleado : conexion.ultimoId<long>();
             }
         }
 

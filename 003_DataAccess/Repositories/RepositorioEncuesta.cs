@@ -31,7 +31,7 @@ namespace DataAccess.Repositories
                 {
                     conexion.Execute(consultaEncuesta.guardarEncuestaElemento().ToString(),
                         new { encuestaElemento.idElemento, encuestaElemento.tipoEncuesta, encuestaElemento.observaciones, encuestaElemento.nombreCliente, usuario }, transaccion);
-                    encuestaElemento.idEncuestaElemento = conexion.ExecuteScalar<long>("select LAST_INSERT_ID()", null, transaccion);
+                    encuestaElemento.idEncuestaElemento = conexion.ultimoId<long>(transaccion);
                     foreach (RespuestaEncuesta pregunta in encuestaElemento.preguntas)
                     {
                         conexion.Execute(consultaEncuesta.guardarRespuestaEncuesta().ToString(),

@@ -19,7 +19,7 @@ namespace DataAccess.Repositories
                 long ejecutado = conexion.Execute(consultaErrores.guardar().ToString(), error);
                 if (ejecutado > 0)
                 {
-                    error.idError = conexion.ExecuteScalar<long>("select LAST_INSERT_ID()");
+                    error.idError = conexion.ultimoId<long>();
                 }
                 return ejecutado;
             }

@@ -29,7 +29,7 @@ namespace DataAccess.Repositories
                 long ejecutado = conexion.Execute(consultaExtension.guardar().ToString(), extension);
                 if (ejecutado > 0)
                 {
-                    extension.idExtension = conexion.ExecuteScalar<long>("select LAST_INSERT_ID()");
+                    extension.idExtension = conexion.ultimoId<long>();
                 }
                 return ejecutado;
             }

@@ -19,7 +19,7 @@ namespace DataAccess.Repositories
                 long ejecutado = conexion.Execute(consultaMovimientoSucursal.guardar().ToString(), movimientoSucursal);
                 if (ejecutado > 0)
                 {
-                    movimientoSucursal.idMovimientoSucursal = conexion.ExecuteScalar<long>("select LAST_INSERT_ID()");
+                    movimientoSucursal.idMovimientoSucursal = conexion.ultimoId<long>();
                 }
                 return ejecutado;
             }

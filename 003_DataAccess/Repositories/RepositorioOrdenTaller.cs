@@ -94,7 +94,7 @@ namespace DataAccess.Repositories
             {
                 conexion.Open();
                 int ejecutado = conexion.Execute(consultaCamion.guardarTallerRevision().ToString(), ordenTallerRevision);
-                ordenTallerRevision.idOrdenTallerRevision = conexion.ExecuteScalar<int>("select LAST_INSERT_ID()");
+                ordenTallerRevision.idOrdenTallerRevision = conexion.ultimoId<int>();
                 guardarRefacciones(conexion, ordenTallerRevision.idOrdenTaller, ordenTallerRevision.refacciones);
                 return ejecutado;
             }
@@ -131,7 +131,7 @@ namespace DataAccess.Repositories
             {
                 conexion.Open();
                 int ejecutado = conexion.Execute(consultaCamion.guardarTallerEnTaller().ToString(), ordenTallerEnTaller);
-                ordenTallerEnTaller.idOrdenTallerEnTaller = conexion.ExecuteScalar<int>("select LAST_INSERT_ID()");
+                ordenTallerEnTaller.idOrdenTallerEnTaller = conexion.ultimoId<int>();
                 guardarFallas(conexion, ordenTallerEnTaller.idOrdenTaller, ordenTallerEnTaller.fallas, OrigenFallaOrdenTaller.FLUJO_EN_TALLER);
                 guardarRefacciones(conexion, ordenTallerEnTaller.idOrdenTaller, ordenTallerEnTaller.refacciones);
                 return ejecutado;
@@ -171,7 +171,7 @@ namespace DataAccess.Repositories
             {
                 conexion.Open();
                 int ejecutado = conexion.Execute(consultaCamion.guardarTallerFinalizado().ToString(), ordenTallerFinalizado);
-                ordenTallerFinalizado.idOrdenTallerFinalizado = conexion.ExecuteScalar<int>("select LAST_INSERT_ID()");
+                ordenTallerFinalizado.idOrdenTallerFinalizado = conexion.ultimoId<int>();
                 return ejecutado;
             }
         }
@@ -198,7 +198,7 @@ namespace DataAccess.Repositories
             {
                 conexion.Open();
                 int ejecutado = conexion.Execute(consultaCamion.guardarTallerEntregado().ToString(), ordenTallerEntregado);
-                ordenTallerEntregado.idOrdenTallerEntregado = conexion.ExecuteScalar<int>("select LAST_INSERT_ID()");
+                ordenTallerEntregado.idOrdenTallerEntregado = conexion.ultimoId<int>();
                 return ejecutado;
             }
         }
@@ -243,7 +243,7 @@ namespace DataAccess.Repositories
                 int ejecutado = conexion.Execute(consultaCamion.guardarFallaTaller(fallaGeneralTaller.idFallaGeneralTaller).ToString(), fallaGeneralTaller);
                 if (ejecutado > 0 && fallaGeneralTaller.idFallaGeneralTaller == 0)
                 {
-                    fallaGeneralTaller.idFallaGeneralTaller = conexion.ExecuteScalar<int>("select LAST_INSERT_ID()");
+                    fallaGeneralTaller.idFallaGeneralTaller = conexion.ultimoId<int>();
                 }
                 return ejecutado;
             }
@@ -276,7 +276,7 @@ namespace DataAccess.Repositories
                 conexion.Open();
                 reporteLogisticaTaller.consecutivo = conexion.ExecuteScalar<int>(consultaCamion.siguienteReporteLogisticaTaller().ToString());
                 conexion.Execute(consultaCamion.guardarReporteLogisticaTaller().ToString(), reporteLogisticaTaller);
-                reporteLogisticaTaller.idReporteLogisticaTaller = conexion.ExecuteScalar<int>("select LAST_INSERT_ID()");
+                reporteLogisticaTaller.idReporteLogisticaTaller = conexion.ultimoId<int>();
                 return reporteLogisticaTaller;
             }
         }

@@ -22,7 +22,7 @@ namespace DataAccess.Repositories
                 {
                     return 0;
                 }
-                return persona.idPersona > 0 ? persona.idPersona : conexion.ExecuteScalar<long>("select LAST_INSERT_ID()");
+                return persona.idPersona > 0 ? persona.idPersona : conexion.ultimoId<long>();
             }
         }
 

@@ -24,7 +24,7 @@ namespace DataAccess.Repositories
                 using (MySqlTransaction transaccion = conexion.BeginTransaction())
                 {
                     long ejecutado = conexion.Execute(consultaProduccion.entityAdd().ToString(), produccion, transaccion);
-                    produccion.idProduccion = conexion.ExecuteScalar<long>("select LAST_INSERT_ID()", null, transaccion);
+                    produccion.idProduccion = conexion.ultimoId<long>(transaccion);
                     conexion.Execute(consultaProduccion.insertarProductos(produccion.productos).ToString(), new { produccion.idProduccion }, transaccion);
                     transaccion.Commit();
                     return ejecutado;

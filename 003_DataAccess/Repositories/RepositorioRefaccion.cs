@@ -22,7 +22,7 @@ namespace DataAccess.Repositories
                 long ejecutado = conexion.Execute(consultaCamion.guardarRefaccion().ToString(), parametros(refaccion));
                 if (ejecutado > 0)
                 {
-                    refaccion.idRefaccion = conexion.ExecuteScalar<long>("select LAST_INSERT_ID()");
+                    refaccion.idRefaccion = conexion.ultimoId<long>();
                 }
                 return ejecutado;
             }
@@ -68,7 +68,7 @@ namespace DataAccess.Repositories
                 long ejecutado = conexion.Execute(consultaCamion.guardarRefaccionServicio().ToString(), refaccionServicio);
                 if (ejecutado > 0)
                 {
-                    refaccionServicio.idRefaccionServicio = conexion.ExecuteScalar<int>("select LAST_INSERT_ID()");
+                    refaccionServicio.idRefaccionServicio = conexion.ultimoId<int>();
                 }
                 return ejecutado;
             }

@@ -41,7 +41,7 @@ namespace DataAccess.Repositories
                         remision.consecutivo = siguiente;
                     }
                     conexion.Execute(consultaRemision.guardarRemision().ToString(), parametros(remision, remision.sucursal.idSucursal), transaccion);
-                    remision.idRemision = conexion.ExecuteScalar<long>("select LAST_INSERT_ID()", transaction: transaccion);
+                    remision.idRemision = conexion.ultimoId<long>(transaccion);
                     guardarProductos(conexion, transaccion, remision);
                     transaccion.Commit();
                 }
@@ -193,7 +193,7 @@ namespace DataAccess.Repositories
                 conexion.Open();
                 if (conexion.Execute(consultaRemision.comentariosRemision(AccionesEntidad.Add).ToString(), comentario) > 0)
                 {
-                    comentario.idComentarioRemision = conexion.ExecuteScalar<int>("select LAST_INSERT_ID()");
+                    comentario.idComentarioRemision = conexion.ultimoId<int>();
                 }
                 return comentario.idComentarioRemision;
             }

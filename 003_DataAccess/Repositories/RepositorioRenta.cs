@@ -31,7 +31,7 @@ namespace DataAccess.Repositories
                     DynamicParameters parametros = new DynamicParameters(renta);
                     parametros.AddDynamicParams(new { renta.tipo.idTipo, renta.cliente.idCliente, renta.domicilio.idDomicilio, renta.sucursal.idSucursal });
                     conexion.Execute(consultaRenta.guardarRenta().ToString(), parametros, transaccion);
-                    renta.idRenta = conexion.ExecuteScalar<long>("select LAST_INSERT_ID()", transaction: transaccion);
+                    renta.idRenta = conexion.ultimoId<long>(transaccion);
                     foreach (ProductoRenta productoRenta in renta.productosRenta)
                     {
                         productoRenta.idRenta = renta.idRenta;

@@ -26,7 +26,7 @@ namespace DataAccess.Repositories
             {
                 conexion.Open();
                 conexion.Execute(consultasSello.guardarEstructuraSucursal().ToString(), estructuraSucursal);
-                estructuraSucursal.idEstructuraSucursal = conexion.ExecuteScalar<long>("select LAST_INSERT_ID()");
+                estructuraSucursal.idEstructuraSucursal = conexion.ultimoId<long>();
                 return estructuraSucursal;
             }
         }
