@@ -2,10 +2,7 @@ using Common.Cache;
 using Common.Entities;
 using Common.Objetos;
 using Common.ValueObjects;
-using Dapper;
-using DataAccess.Repositories;
 using Domain.Models;
-using MySqlConnector;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -23,32 +20,23 @@ namespace Program.Tests
             Sesion.iniciar();
         }
 
-        private static T consultar<T>(string sql, object parametros = null)
-        {
-            using (MySqlConnection conexion = Conexion.obtenerConexion(TipoConexion.Local))
-            {
-                conexion.Open();
-                return conexion.ExecuteScalar<T>(sql, parametros);
-            }
-        }
-
         private static long producto(string codigo, double existencia)
         {
-            long idProducto = consultar<long>("insert into producto (codigoInterno, descripcion) values (@codigo, @codigo); select LAST_INSERT_ID();", new { codigo });
-            consultar<long>("insert into producto_sucursal (idProducto, idSucursal, existencia) values (@idProducto, @idSucursal, @existencia)",
+            long idProducto = BaseDatos.valor<long>("insert into producto (codigoInterno, descripcion) values (@codigo, @codigo); select LAST_INSERT_ID();", new { codigo });
+            BaseDatos.valor<long>("insert into producto_sucursal (idProducto, idSucursal, existencia) values (@idProducto, @idSucursal, @existencia)",
                 new { idProducto, UsuarioLoginCache.sucursalActual.idSucursal, existencia });
             return idProducto;
         }
 
         private static double existencia(long idProducto)
         {
-            return consultar<double?>("select existencia from producto_sucursal where idProducto=@idProducto and idSucursal=@idSucursal",
+            return BaseDatos.valor<double?>("select existencia from producto_sucursal where idProducto=@idProducto and idSucursal=@idSucursal",
                 new { idProducto, UsuarioLoginCache.sucursalActual.idSucursal }) ?? 0;
         }
 
         private static long movimientos(OrigenAjuste origen, long idOrigen)
         {
-            return consultar<long>("select count(*) from ajustes_almacen where origen=@origen and idOrigen=@idOrigen", new { origen, idOrigen });
+            return BaseDatos.valor<long>("select count(*) from ajustes_almacen where origen=@origen and idOrigen=@idOrigen", new { origen, idOrigen });
         }
 
         private static Produccion nueva(params long[] productos)
@@ -57,7 +45,7 @@ namespace Program.Tests
             {
                 solicita = "MOSTRADOR",
                 entrega = "PLANTA",
-                consecutivo = consultar<int>("select ifnull(max(consecutivo),0)+1 from produccion"),
+                consecutivo = BaseDatos.valor<int>("select ifnull(max(consecutivo),0)+1 from produccion"),
                 estatus = EstatusOrden.EMITIDA,
                 comentarios = "Pedido de la semana",
                 fechaCreacion = DateTime.Now,
@@ -72,8 +60,8 @@ namespace Program.Tests
         public void adquisicionGuardadaSeListaPorEstatusYDescuentaLaExistenciaUnaVez()
         {
             long guantes = producto("GUANTES", 10), botas = producto("BOTAS", 3);
-            long idEmpleado = consultar<long>("insert into empleado () values (); select LAST_INSERT_ID();");
-            consultar<long>("insert ignore into catalogo_adquisicion (codigo, descripcion) values ('UNI', 'UNIFORMES')");
+            long idEmpleado = BaseDatos.valor<long>("insert into empleado () values (); select LAST_INSERT_ID();");
+            BaseDatos.valor<long>("insert ignore into catalogo_adquisicion (codigo, descripcion) values ('UNI', 'UNIFORMES')");
             AdquisicionEmpleado adquisicion = new AdquisicionEmpleado
             {
                 idEmpleado = idEmpleado,
@@ -194,7 +182,7 @@ namespace Program.Tests
             Assert.Equal(1, modelo.guardar(produccion));
 
             Assert.Equal(0, modelo.guardar(produccion));
-            Assert.Equal(1, consultar<long>("select count(*) from produccion where consecutivo=@consecutivo", new { produccion.consecutivo }));
+            Assert.Equal(1, BaseDatos.valor<long>("select count(*) from produccion where consecutivo=@consecutivo", new { produccion.consecutivo }));
         }
     }
 }

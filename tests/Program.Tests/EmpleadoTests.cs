@@ -2,10 +2,7 @@ using Common.Cache;
 using Common.Catalogs;
 using Common.Entities;
 using Common.ValueObjects;
-using Dapper;
-using DataAccess.Repositories;
 using Domain.Models;
-using MySqlConnector;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,17 +16,9 @@ namespace Program.Tests
         {
             Sesion.iniciar();
             UsuarioLoginCache.parametrosActivos = new List<string>();
-            ejecutar("insert ignore into sucursal (idSucursal, descripcion, abreviatura) values (100010, 'MIGUEL ALEMAN', 'MA')");
-            ejecutar("insert ignore into pais (clave, nacionalidad) values ('MX', 'MEXICANA')");
-            ejecutar("insert ignore into puesto (idPuesto, descripcion) values (1, 'CHOFER'), (2, 'VENDEDOR'), (3, 'ALMACENISTA')");
-        }
-
-        private static long ejecutar(string consulta, object parametros = null)
-        {
-            using (MySqlConnection conexion = Conexion.obtenerConexion())
-            {
-                return conexion.ExecuteScalar<long>(consulta, parametros);
-            }
+            BaseDatos.valor<long>("insert ignore into sucursal (idSucursal, descripcion, abreviatura) values (100010, 'MIGUEL ALEMAN', 'MA')");
+            BaseDatos.valor<long>("insert ignore into pais (clave, nacionalidad) values ('MX', 'MEXICANA')");
+            BaseDatos.valor<long>("insert ignore into puesto (idPuesto, descripcion) values (1, 'CHOFER'), (2, 'VENDEDOR'), (3, 'ALMACENISTA')");
         }
 
         private static MovimientoSucursal movimiento(string descripcion)
@@ -95,7 +84,7 @@ namespace Program.Tests
             Assert.Equal("F", leido.persona.tipoPersona.tipoPersona);
             Assert.Equal("MA", leido.sucursal.abreviatura);
             Assert.Equal(5, leido.area.idArea);
-            Assert.Equal(1, ejecutar("select count(0) from empleado_area where idEmpleado=@idEmpleado and idArea=5", new { idEmpleado }));
+            Assert.Equal(1, BaseDatos.valor<long>("select count(0) from empleado_area where idEmpleado=@idEmpleado and idArea=5", new { idEmpleado }));
 
             CatalogoEmpleado enCatalogo = modelo.catalogo(100010).Single(e => e.idEmpleado == idEmpleado);
             Assert.Equal("Juan Pérez Garza", enCatalogo.empleado);
@@ -133,7 +122,7 @@ namespace Program.Tests
 
             Assert.True(modelo.cambiarEstatusEmpleado(idEmpleado, "10", EstatusEmpleado.SUSPENDIDO, "nómina"));
             Assert.Equal(EstatusEmpleado.SUSPENDIDO, modelo.empleadoPorId(idEmpleado).estatus);
-            Assert.Equal((long)ModoMovimiento.A, ejecutar("select modoMovimiento from movimiento_sucursal where idEntidad=@idEmpleado and descripcion='Cambio de estatus a SUSPENDIDO desde proceso de nómina'", new { idEmpleado }));
+            Assert.Equal((long)ModoMovimiento.A, BaseDatos.valor<long>("select modoMovimiento from movimiento_sucursal where idEntidad=@idEmpleado and descripcion='Cambio de estatus a SUSPENDIDO desde proceso de nómina'", new { idEmpleado }));
             Assert.DoesNotContain(modelo.catalogo(100010), e => e.idEmpleado == idEmpleado);
             Assert.Null(modelo.buscarEmpleadoPorCodigo("301"));
         }
@@ -155,7 +144,7 @@ namespace Program.Tests
 
             modelo.guardaMigradoDescargado(migrado, TipoMovimiento.UPDATE);
             Assert.Equal("8180000001", modelo.empleadoPorId(7777).telefono);
-            Assert.Equal(3, ejecutar("select count(0) from movimiento_sucursal where idEntidad=7777"));
+            Assert.Equal(3, BaseDatos.valor<long>("select count(0) from movimiento_sucursal where idEntidad=7777"));
         }
 
         [Fact]
@@ -173,7 +162,7 @@ namespace Program.Tests
             sinEmpleado.idEmpleado = 888888;
             Assert.Equal(0, modelo.guardar(sinEmpleado));
             Assert.Null(modelo.empleadoPorId(888888));
-            Assert.Equal(0, ejecutar("select count(0) from empleado_area where idEmpleado=888888"));
+            Assert.Equal(0, BaseDatos.valor<long>("select count(0) from empleado_area where idEmpleado=888888"));
         }
 
         [Fact]
@@ -181,7 +170,7 @@ namespace Program.Tests
         {
             EmpleadoModelo modelo = new EmpleadoModelo();
             Assert.False(modelo.cambiarEstatusEmpleado(555555, "10", EstatusEmpleado.INACTIVO, "nómina"));
-            Assert.Equal(0, ejecutar("select count(0) from movimiento_sucursal where idEntidad=555555"));
+            Assert.Equal(0, BaseDatos.valor<long>("select count(0) from movimiento_sucursal where idEntidad=555555"));
         }
     }
 }

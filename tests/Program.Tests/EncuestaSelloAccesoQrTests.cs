@@ -1,10 +1,7 @@
 using Common.Cache;
 using Common.Entities;
 using Common.ValueObjects;
-using Dapper;
-using DataAccess.Repositories;
 using Domain.Models;
-using MySqlConnector;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -13,30 +10,6 @@ using Xunit;
 
 namespace Program.Tests
 {
-    /// <summary>
-    /// Lo que otras áreas del sistema (catálogos, remisiones, la encuesta web, el taller) dejan en la base de datos.
-    /// </summary>
-    internal static class BaseDatos
-    {
-        public static long insertar(string sql, object parametros = null)
-        {
-            using (MySqlConnection conexion = Conexion.obtenerConexion())
-            {
-                conexion.Open();
-                conexion.Execute(sql, parametros);
-                return conexion.ExecuteScalar<long>("select LAST_INSERT_ID()");
-            }
-        }
-
-        public static T valor<T>(string sql, object parametros = null)
-        {
-            using (MySqlConnection conexion = Conexion.obtenerConexion())
-            {
-                return conexion.ExecuteScalar<T>(sql, parametros);
-            }
-        }
-    }
-
     public class EncuestaTests
     {
         public EncuestaTests()

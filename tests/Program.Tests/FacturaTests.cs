@@ -38,7 +38,7 @@ namespace Program.Tests
             Sesion.iniciar();
             Directory.CreateDirectory(Path.Combine(carpeta, "sdk"));
             Directory.CreateDirectory(Path.Combine(carpeta, "empresa"));
-            Ventas.sql<int>("insert into contpaqi_configuracion (SdkRutaEjecutables, SdkSistema, SdkUsuario, SdkClave, SdkRutaEmpresa, SdkRutaReporte, " +
+            BaseDatos.valor<int>("insert into contpaqi_configuracion (SdkRutaEjecutables, SdkSistema, SdkUsuario, SdkClave, SdkRutaEmpresa, SdkRutaReporte, " +
                 "SdkRutaComprobantes, sistemaOrigen, codigoConcepto, serie, passwordEmisor, maquina, idSucursal, tipo, sistema, url, estatus, idEmpresaContpaq) values " +
                 "(@sdk, 'CONTPAQ I COMERCIAL', 'SUPERVISOR', '', @empresa, @reporte, @comprobantes, 205, 'FACTURA', @serie, '12345678a', 'CAJA1', 100010, @tipo, 'COMERCIAL', '', 1, 1); " +
                 "insert into contpaqi_folio (idSucursal, serie, idEmpresaContpaq, codigoConcepto, folio) values (100010, @serie, 1, 'FACTURA', 0)",
@@ -80,7 +80,7 @@ namespace Program.Tests
 
         private static DatosFiscales datosFiscales(string rfc, string razonSocial)
         {
-            long id = Ventas.sql<long>("insert into datos_fiscales (regimenFiscal, usoCfdi) values ('601', 'G01'); select LAST_INSERT_ID();");
+            long id = BaseDatos.valor<long>("insert into datos_fiscales (regimenFiscal, usoCfdi) values ('601', 'G01'); select LAST_INSERT_ID();");
             return new DatosFiscales
             {
                 idDatosFiscales = id, rfc = rfc, nombreRazonSocial = razonSocial, regimenFiscal = "601", usoCfdi = "G01",
@@ -134,17 +134,17 @@ namespace Program.Tests
         /// </summary>
         private void documentoContpaqi(int folio, params string[] codigos)
         {
-            long idDocumento = Ventas.sql<long>("insert into comercial_documento (CSERIEDOCUMENTO, CFOLIO, CTOTAL) values (@serie, @folio, 0); select LAST_INSERT_ID();", new { serie, folio });
+            long idDocumento = BaseDatos.valor<long>("insert into comercial_documento (CSERIEDOCUMENTO, CFOLIO, CTOTAL) values (@serie, @folio, 0); select LAST_INSERT_ID();", new { serie, folio });
             foreach (string codigo in codigos)
             {
-                Ventas.sql<int>("insert into comercial_productos (CCODIGOPRODUCTO, CSTATUSPRODUCTO) values (@codigo, 1); " +
+                BaseDatos.valor<int>("insert into comercial_productos (CCODIGOPRODUCTO, CSTATUSPRODUCTO) values (@codigo, 1); " +
                     "insert into comercial_movimientos (CIDDOCUMENTO, CIDPRODUCTO, CTOTAL) values (@idDocumento, LAST_INSERT_ID(), 0)", new { codigo, idDocumento });
             }
         }
 
         private static T documentoRegistrado<T>(string columna, long idRemision)
         {
-            return Ventas.sql<T>("select " + columna + " from contpaqi_documento where elemento=0 and idElemento=@idRemision", new { idRemision });
+            return BaseDatos.valor<T>("select " + columna + " from contpaqi_documento where elemento=0 and idElemento=@idRemision", new { idRemision });
         }
 
         /// <summary>
@@ -239,14 +239,14 @@ namespace Program.Tests
             Assert.Equal("Elemento no pagado, no se puede continuar", servicio().GenerarDocumento(factura).Mensage);
             factura.elementoPagado = true;
 
-            Ventas.sql<int>("delete from contpaqi_folio where serie=@serie", new { serie });
+            BaseDatos.valor<int>("delete from contpaqi_folio where serie=@serie", new { serie });
             Assert.Equal("No se pudo obtener la serie o el folio para el comprobante", servicio().GenerarDocumento(factura).Mensage);
 
-            Ventas.sql<int>("insert into devolucion (elemento, idElemento) values (@elemento, @idRemision)", new { elemento = ElementoDevolucion.REMISION, remision.idRemision });
+            BaseDatos.valor<int>("insert into devolucion (elemento, idElemento) values (@elemento, @idRemision)", new { elemento = ElementoDevolucion.REMISION, remision.idRemision });
             Respuesta conDevolucion = servicio().GenerarDocumento(factura);
             Assert.Equal("La remisión tiene una devolución, no se puede continuar con la generación del comprobante Fiscal.", conDevolucion.Mensage);
             Assert.Equal(0, conDevolucion.Exito);
-            Assert.Equal(0, Ventas.sql<int>("select count(0) from contpaqi_documento where elemento=0 and idElemento=@idRemision", new { remision.idRemision }));
+            Assert.Equal(0, BaseDatos.valor<int>("select count(0) from contpaqi_documento where elemento=0 and idElemento=@idRemision", new { remision.idRemision }));
         }
 
         [Fact]
@@ -269,7 +269,7 @@ namespace Program.Tests
             servicio().actualizarMensajeDocumentoContpaqi(factura);
             Assert.Equal(distintos.Mensage, documentoRegistrado<string>("mensaje", remision.idRemision));
 
-            Ventas.sql<int>("delete from comercial_documento where CSERIEDOCUMENTO=@serie", new { serie });
+            BaseDatos.valor<int>("delete from comercial_documento where CSERIEDOCUMENTO=@serie", new { serie });
             documentoContpaqi(1, "TAB", "CEM");
             Assert.Equal(1, servicio().GenerarDocumento(factura).Exito);
             Assert.Contains("Eliminando documento para reemplazar", estatus);
@@ -418,8 +418,8 @@ namespace Program.Tests
             seccion.productos.Add(new ProductoSeccionFactura { idProducto = 2, cantidad = 2, precio = 200, total = 400, numeroSeccion = 1 });
             servicio().guardarSeccionFactura(seccion);
 
-            Assert.Equal(450, Ventas.sql<double>("select monto from cfdi_seccion_factura where idSeccionFactura=@idSeccionFactura", seccion));
-            Assert.Equal(450, Ventas.sql<double>("select sum(total) from cfdi_producto_seccion_factura where idSeccionFactura=@idSeccionFactura", seccion));
+            Assert.Equal(450, BaseDatos.valor<double>("select monto from cfdi_seccion_factura where idSeccionFactura=@idSeccionFactura", seccion));
+            Assert.Equal(450, BaseDatos.valor<double>("select sum(total) from cfdi_producto_seccion_factura where idSeccionFactura=@idSeccionFactura", seccion));
         }
     }
 
@@ -437,7 +437,7 @@ namespace Program.Tests
 
         private static PortalFacturas programacion(string codigoFacturacion)
         {
-            long id = Ventas.sql<long>("insert into portal_facturas (codigoFacturacion, idDatosFiscales, idSucursal, total, comentarios, estatus, usuarioCreacion, fechaCreacion, " +
+            long id = BaseDatos.valor<long>("insert into portal_facturas (codigoFacturacion, idDatosFiscales, idSucursal, total, comentarios, estatus, usuarioCreacion, fechaCreacion, " +
                 "formaPago, regimenFiscal, usoCfdi, tipoElemento, contacto) values (@codigoFacturacion, 1, 100010, 450, '', 0, 'PORTAL', now(), '01', '612', 'G03', 0, 'compras@example.com'); " +
                 "select LAST_INSERT_ID();", new { codigoFacturacion });
             return new FacturaPortalModelo().buscarProgramacion(100010, EstatusCfdi.PENDIENTE).Single(p => p.idFacturaPortal == id.ToString());
@@ -447,7 +447,7 @@ namespace Program.Tests
         public void guardarProgramacionLeAsignaSerieYFolio()
         {
             string serie = "P" + Guid.NewGuid().ToString("N").Substring(0, 6).ToUpper();
-            Ventas.sql<int>("insert into contpaqi_folio (idSucursal, serie, idEmpresaContpaq, codigoConcepto, folio) values (100010, @serie, 1, 'FACTURA', 20)", new { serie });
+            BaseDatos.valor<int>("insert into contpaqi_folio (idSucursal, serie, idEmpresaContpaq, codigoConcepto, folio) values (100010, @serie, 1, 'FACTURA', 20)", new { serie });
             PortalFacturas pendiente = programacion("R10-PORTAL-" + serie);
             ConfiguracionContpaqi configuracion = new ConfiguracionContpaqi { idSucursal = 100010, serie = serie, idEmpresaContpaq = 1, codigoConcepto = "FACTURA" };
 
@@ -473,7 +473,7 @@ namespace Program.Tests
             Assert.Equal(EstatusCfdi.PENDIENTE, sinElemento.estatus);
             ProductoContpaqi producto = modelo.productosProgramacion(deRemision).Single();
             Assert.Equal(("TAB", 10.0, 5.0, tabique), (producto.codigoProducto, producto.unidades, producto.precio, producto.idProducto));
-            Assert.Equal(guardada.consecutivo, Ventas.sql<int>("select consecutivoElemento from portal_facturas where idFacturaPortal=@idFacturaPortal", deRemision));
+            Assert.Equal(guardada.consecutivo, BaseDatos.valor<int>("select consecutivoElemento from portal_facturas where idFacturaPortal=@idFacturaPortal", deRemision));
         }
 
         [Fact]

@@ -91,7 +91,7 @@ namespace Program.Tests
             Assert.Equal(1, modelo.asignarRemision(TipoElemento.REMISION, remision.idRemision, 1, "CHOFER7"));
             Assert.Equal("CHOFER7", modelo.validarAsignacion(TipoElemento.REMISION, remision.idRemision, 1));
 
-            long idTraspaso = Ventas.sql<long>("insert into traspaso (consecutivo) values (31); set @id = LAST_INSERT_ID(); " +
+            long idTraspaso = BaseDatos.valor<long>("insert into traspaso (consecutivo) values (31); set @id = LAST_INSERT_ID(); " +
                 "insert into flujo_traspaso (idTraspaso, numeroViaje, estatus, fechaEstatus) values (@id, 1, 2, now()); select @id;");
             modelo.asignarRemision(TipoElemento.TRASPASO, idTraspaso, 1, "CHOFER7");
             List<CardControlSimple> tarjetas = modelo.asignacionesUsuario("CHOFER7");
@@ -121,14 +121,14 @@ namespace Program.Tests
             Assert.Equal(FlujoPedido.IMPRESO, leida.flujo.estatus);
             Assert.Equal("AND", leida.productosRenta.Single().codigoInterno);
 
-            Ventas.sql<long>("insert into pago (elemento, idElemento, monto, estatus) values (6, @idRenta, 300, 0)", new { guardadaDTO.idRenta });
+            BaseDatos.valor<long>("insert into pago (elemento, idElemento, monto, estatus) values (6, @idRenta, 300, 0)", new { guardadaDTO.idRenta });
             leida.motivoCancelacion = "NO SE OCUPO";
             Assert.Equal(1, rentaModelo.cancelar(leida, guardadaDTO));
             Renta cancelada = rentaModelo.buscar(new RentaDTO { consecutivo = guardadaDTO.consecutivo });
             Assert.Equal(EstatusVentas.CANCELADO, cancelada.estatus);
             Assert.Equal(FlujoPedido.CANCELADO, cancelada.flujo.estatus);
             Assert.Equal("NO SE OCUPO", cancelada.flujo.motivoCancelacion);
-            Assert.Equal((int)EstatusPago.CANCELADO, Ventas.sql<int>("select estatus from pago where idElemento=@idRenta and elemento=6", new { guardadaDTO.idRenta }));
+            Assert.Equal((int)EstatusPago.CANCELADO, BaseDatos.valor<int>("select estatus from pago where idElemento=@idRenta and elemento=6", new { guardadaDTO.idRenta }));
         }
 
         [Fact]
@@ -163,7 +163,7 @@ namespace Program.Tests
         {
             long idCliente = Ventas.cliente("SARA");
             long malla = Ventas.producto("MAL", 30);
-            Ventas.sql<long>("update producto set claveProdServ='30102200', claveUnidad='H87' where idProducto=@malla", new { malla });
+            BaseDatos.valor<long>("update producto set claveProdServ='30102200', claveUnidad='H87' where idProducto=@malla", new { malla });
             Remision[] cotizaciones = new[] { 2, 3 }.Select(cantidad =>
             {
                 Remision cotizacion = Ventas.remision(1, idCliente, (malla, cantidad, 40));
@@ -197,7 +197,7 @@ namespace Program.Tests
             Renta repetida = renta(Ventas.cliente("TERE"), Ventas.producto("AND2", 10));
             repetida.idRenta = 987654;
             Assert.Null(rentaModelo.guardar(repetida));
-            Assert.Equal(0, Ventas.sql<long>("select count(0) from renta where idRenta=987654 or idCliente=@idCliente", new { repetida.cliente.idCliente }));
+            Assert.Equal(0, BaseDatos.valor<long>("select count(0) from renta where idRenta=987654 or idCliente=@idCliente", new { repetida.cliente.idCliente }));
         }
     }
 }

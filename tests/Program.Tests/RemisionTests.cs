@@ -3,10 +3,7 @@ using Common.Catalogs;
 using Common.Entities;
 using Common.Objetos;
 using Common.ValueObjects;
-using Dapper;
-using DataAccess.Repositories;
 using Domain.Models;
-using MySqlConnector;
 using System;
 using System.Linq;
 using Xunit;
@@ -18,31 +15,22 @@ namespace Program.Tests
     /// </summary>
     public static class Ventas
     {
-        public static T sql<T>(string consulta, object parametros = null)
-        {
-            using (MySqlConnection conexion = Conexion.obtenerConexion(TipoConexion.Local))
-            {
-                conexion.Open();
-                return conexion.ExecuteScalar<T>(consulta, parametros);
-            }
-        }
-
         public static long cliente(string nombre)
         {
-            sql<long>("insert ignore into sucursal (idSucursal, descripcion, abreviatura) values (100010, 'MIGUEL ALEMAN', 'MA'), (100020, 'NORTE', 'NO')");
-            return sql<long>("insert into persona (nombre, apellidoPaterno, tipoPersona) values (@nombre, 'PEREZ', 'F'); " +
+            BaseDatos.valor<long>("insert ignore into sucursal (idSucursal, descripcion, abreviatura) values (100010, 'MIGUEL ALEMAN', 'MA'), (100020, 'NORTE', 'NO')");
+            return BaseDatos.valor<long>("insert into persona (nombre, apellidoPaterno, tipoPersona) values (@nombre, 'PEREZ', 'F'); " +
                 "insert into cliente (idPersona, estatus) values (LAST_INSERT_ID(), 1); select LAST_INSERT_ID();", new { nombre });
         }
 
         public static long producto(string codigo, double existencia)
         {
-            return sql<long>("insert into producto (codigoInterno, descripcion) values (@codigo, @codigo); set @id = LAST_INSERT_ID(); " +
+            return BaseDatos.valor<long>("insert into producto (codigoInterno, descripcion) values (@codigo, @codigo); set @id = LAST_INSERT_ID(); " +
                 "insert into producto_sucursal (idProducto, idSucursal, existencia) values (@id, 100010, @existencia); select @id;", new { codigo, existencia });
         }
 
         public static double existencia(long idProducto)
         {
-            return sql<double>("select existencia from producto_sucursal where idProducto=@idProducto and idSucursal=100010", new { idProducto });
+            return BaseDatos.valor<double>("select existencia from producto_sucursal where idProducto=@idProducto and idSucursal=100010", new { idProducto });
         }
 
         public static Remision remision(int idTipo, long idCliente, params (long idProducto, double cantidad, double precio)[] productos)
@@ -132,13 +120,13 @@ namespace Program.Tests
         {
             long idCliente = Ventas.cliente("LUIS");
             long varilla = Ventas.producto("VAR", 30);
-            long idIncidencia = Ventas.sql<long>("insert into incidencia_cliente (idCliente, estatus) values (@idCliente, 0); select LAST_INSERT_ID();", new { idCliente });
+            long idIncidencia = BaseDatos.valor<long>("insert into incidencia_cliente (idCliente, estatus) values (@idCliente, 0); select LAST_INSERT_ID();", new { idCliente });
             Remision contado = Ventas.remision(1, idCliente, (varilla, 1, 100));
             contado.productosRemision.Single().idIncidenciaCliente = idIncidencia;
             modelo.guardar(contado);
             Assert.Null(new CreditoModelo().buscarSaldoCliente(idCliente));
-            Assert.Equal((int)EstatusIncidenciaCliente.PROCESADA, Ventas.sql<int>("select estatus from incidencia_cliente where idIncidenciaCliente=@idIncidencia", new { idIncidencia }));
-            Assert.Equal(1, Ventas.sql<int>("select count(0) from movimiento_sucursal where idEntidad=@idIncidencia and codigoModelo=40", new { idIncidencia }));
+            Assert.Equal((int)EstatusIncidenciaCliente.PROCESADA, BaseDatos.valor<int>("select estatus from incidencia_cliente where idIncidenciaCliente=@idIncidencia", new { idIncidencia }));
+            Assert.Equal(1, BaseDatos.valor<int>("select count(0) from movimiento_sucursal where idEntidad=@idIncidencia and codigoModelo=40", new { idIncidencia }));
 
             RemisionDTO credito = modelo.guardar(Ventas.remision(2, idCliente, (varilla, 3, 100)));
             Assert.True(modelo.pagar(credito.idRemision, "CAJERO1", 100010, EstatusVentas.PAGADO, Elemento.REMISION, TipoElemento.TRASPASO));
@@ -147,13 +135,13 @@ namespace Program.Tests
             Assert.True(saldo.movimientos.Single(m => m.tipo == TipoMovimientoFinanciero.Cargo).procesado);
             Assert.StartsWith("Pago de Remisión", saldo.movimientos.Single(m => m.tipo == TipoMovimientoFinanciero.Abono).comentarios);
 
-            Ventas.sql<long>("insert into pago (elemento, idElemento, monto, estatus) values (1, @idRemision, 300, 0)", new { credito.idRemision });
+            BaseDatos.valor<long>("insert into pago (elemento, idElemento, monto, estatus) values (1, @idRemision, 300, 0)", new { credito.idRemision });
             Remision pagada = modelo.buscar(new RemisionDTO { idRemision = credito.idRemision });
             modelo.cancelar(pagada, cancelacion(pagada));
             saldo = new CreditoModelo().buscarSaldoCliente(idCliente);
             Assert.Equal(300, saldo.creditoActual);
             Assert.True(saldo.movimientos.First().procesado);
-            Assert.Equal((int)EstatusPago.CANCELADO, Ventas.sql<int>("select estatus from pago where idElemento=@idRemision and elemento=1", new { credito.idRemision }));
+            Assert.Equal((int)EstatusPago.CANCELADO, BaseDatos.valor<int>("select estatus from pago where idElemento=@idRemision and elemento=1", new { credito.idRemision }));
             Assert.Equal(29, Ventas.existencia(varilla));
         }
 
@@ -176,7 +164,7 @@ namespace Program.Tests
             Remision cambiada = modelo.buscar(new RemisionDTO { idRemision = guardada.idRemision });
             Assert.Equal(150, cambiada.total);
             Assert.Equal(30, cambiada.productosRemision.Single().cantidad);
-            Assert.Equal(1, Ventas.sql<int>("select count(0) from auditoria where evento like '%TAB2 de 10 a 30%'"));
+            Assert.Equal(1, BaseDatos.valor<int>("select count(0) from auditoria where evento like '%TAB2 de 10 a 30%'"));
         }
 
         [Fact]
@@ -218,7 +206,7 @@ namespace Program.Tests
             Assert.Equal(1, modelo.eliminarComentarios(idComentario));
             Assert.Empty(modelo.listaComentarios(idRemision, Elemento.REMISION));
 
-            Ventas.sql<long>("insert into empleado (idPersona, idSucursal, estatus, clavePersonal, atiende) values (1, 100010, 1, 'K77', 'JUAN VENTAS')");
+            BaseDatos.valor<long>("insert into empleado (idPersona, idSucursal, estatus, clavePersonal, atiende) values (1, 100010, 1, 'K77', 'JUAN VENTAS')");
             Assert.Equal("JUAN VENTAS", modelo.obtenerBuscarClavePersonal("K77"));
         }
 

@@ -20,24 +20,14 @@ namespace Program.Tests
             Sesion.iniciar();
         }
 
-        private static long insertar(string sql, object parametros)
-        {
-            using (MySqlConnection conexion = Conexion.obtenerConexion(TipoConexion.Local))
-            {
-                conexion.Open();
-                conexion.Execute(sql, parametros);
-                return conexion.ExecuteScalar<long>("select LAST_INSERT_ID()");
-            }
-        }
-
         private static long nuevoCamion(string codigoInterno)
         {
-            return insertar("insert into camion (codigoInterno, descripcion) values (@codigoInterno, 'Torton')", new { codigoInterno });
+            return BaseDatos.insertar("insert into camion (codigoInterno, descripcion) values (@codigoInterno, 'Torton')", new { codigoInterno });
         }
 
         private static Refaccion nuevaRefaccion(string codigo, double existencia, EstatusEntidad estatus = EstatusEntidad.Activo)
         {
-            int idCategoria = (int)insertar("insert into categoria_refaccion (descripcion, estatus) values ('Motor', 1)", null);
+            int idCategoria = (int)BaseDatos.insertar("insert into categoria_refaccion (descripcion, estatus) values ('Motor', 1)", null);
             Refaccion refaccion = new Refaccion
             {
                 codigo = codigo,
