@@ -879,7 +879,7 @@ CREATE TABLE cfdi_producto_seccion_factura (
     idElemento BIGINT NOT NULL DEFAULT 0
 );
 
--- Tables of the CONTPAQi Comercial company that ConsultaReporteSql reads (written by CONTPAQi itself).
+-- Tables of the CONTPAQi Comercial company that ConsultaReporteSql reads (written by the SDK stand-in, as CONTPAQi does).
 CREATE TABLE comercial_productos (
     CIDPRODUCTO INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     CCODIGOPRODUCTO VARCHAR(30) NOT NULL,

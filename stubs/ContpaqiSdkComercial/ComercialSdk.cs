@@ -4,6 +4,7 @@
 // opened with fAbreEmpresa is a company, kept (with its customers, addresses, products, units and
 // documents) for the life of the process; emitting a document stamps it, and fEntregEnDiscoXML writes
 // its XML or PDF to "<company path>\XML_SDK\<serie><folio>.xml|.pdf", the path FacturaService reads.
+// Products, documents and movements are also written to the company tables that the project reads (TablasEmpresa).
 // Every function returns 0 on success or a code that fError turns into its text.
 
 using System;
@@ -392,14 +393,14 @@ namespace ContpaqiSdkComercial
             }
             Registro producto = new Registro("CIDPRODUCTO", "CCODIGOPRODUCTO", "CNOMBREPRODUCTO", "CIDUNIDADBASE", "CCLAVESAT",
                 "CCONTROLEXISTENCIA", "CTIPOPRODUCTO", "CFECHAALTAPRODUCTO");
-            aIdProducto = empresa.nuevoId("producto");
-            producto["CIDPRODUCTO"] = aIdProducto.ToString();
             producto["CCODIGOPRODUCTO"] = astProducto.cCodigoProducto;
             producto["CNOMBREPRODUCTO"] = astProducto.cNombreProducto;
             producto["CIDUNIDADBASE"] = idUnidad;
             producto["CCONTROLEXISTENCIA"] = astProducto.cControlExistencia.ToString();
             producto["CTIPOPRODUCTO"] = astProducto.cTipoProducto.ToString();
             producto["CFECHAALTAPRODUCTO"] = astProducto.cFechaAltaProducto;
+            aIdProducto = TablasEmpresa.guardarProducto(producto);
+            producto["CIDPRODUCTO"] = aIdProducto.ToString();
             empresa.productos[astProducto.cCodigoProducto] = producto;
             empresa.producto.mover(producto);
             return EXITO;
@@ -425,7 +426,12 @@ namespace ContpaqiSdkComercial
 
         public static int fGuardaProducto()
         {
-            return empresa == null ? EMPRESA_NO_ABIERTA : guardar(empresa.producto);
+            int resultado = empresa == null ? EMPRESA_NO_ABIERTA : guardar(empresa.producto);
+            if (resultado == EXITO)
+            {
+                TablasEmpresa.guardarProducto(empresa.producto.actual);
+            }
+            return resultado;
         }
 
         public static int fLeeDatoProducto(string aCampo, StringBuilder aValor, int aLen)
@@ -489,12 +495,12 @@ namespace ContpaqiSdkComercial
             }
             Documento documento = new Documento("CIDDOCUMENTO", "CSERIEDOCUMENTO", "CFOLIO", "CFECHA", "CRAZONSOCIAL", "CRFC", "CIDMONEDA",
                 "CTIPOCAMBIO", "CSISTEMAORIGEN", "CTOTAL", "CMETODOPAG", "COBSERVACIONES", "CCANTPARCI", "CDESTINATARIO", "CCANCELADO");
-            aIdDocumento = empresa.nuevoId("documento");
             documento.concepto = concepto;
             documento.cliente = cliente;
-            documento["CIDDOCUMENTO"] = aIdDocumento.ToString();
             documento["CSERIEDOCUMENTO"] = astDocumento.aSerie;
             documento["CFOLIO"] = astDocumento.aFolio.ToString();
+            aIdDocumento = TablasEmpresa.altaDocumento(documento);
+            documento["CIDDOCUMENTO"] = aIdDocumento.ToString();
             documento["CFECHA"] = astDocumento.aFecha;
             documento["CRAZONSOCIAL"] = cliente["CRAZONSOCIAL"];
             documento["CRFC"] = cliente["CRFC"];
@@ -562,6 +568,7 @@ namespace ContpaqiSdkComercial
             {
                 return DOCUMENTO_TIMBRADO;
             }
+            TablasEmpresa.borrarDocumento(documento);
             empresa.documentos.Remove(documento);
             empresa.documento.mover(null);
             return EXITO;
@@ -613,16 +620,16 @@ namespace ContpaqiSdkComercial
             {
                 return DATO_NO_VALIDO;
             }
-            aIdMovimiento = empresa.nuevoId("movimiento");
-            documento.movimientos.Add(new Movimiento
+            Movimiento movimiento = new Movimiento
             {
-                idMovimiento = aIdMovimiento,
                 producto = producto,
                 almacen = astMovimiento.aCodAlmacen,
                 unidades = astMovimiento.aUnidades,
                 precio = astMovimiento.aPrecio
-            });
+            };
+            documento.movimientos.Add(movimiento);
             documento["CTOTAL"] = Comprobante.total(documento).ToString();
+            aIdMovimiento = movimiento.idMovimiento = TablasEmpresa.altaMovimiento(documento, movimiento);
             return EXITO;
         }
 

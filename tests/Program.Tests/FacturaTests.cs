@@ -129,19 +129,6 @@ namespace Program.Tests
             };
         }
 
-        /// <summary>
-        /// Lo que la base de datos de la empresa de Contpaqi tiene de un documento: sus movimientos, uno por código.
-        /// </summary>
-        private void documentoContpaqi(int folio, params string[] codigos)
-        {
-            long idDocumento = BaseDatos.valor<long>("insert into comercial_documento (CSERIEDOCUMENTO, CFOLIO, CTOTAL) values (@serie, @folio, 0); select LAST_INSERT_ID();", new { serie, folio });
-            foreach (string codigo in codigos)
-            {
-                BaseDatos.valor<int>("insert into comercial_productos (CCODIGOPRODUCTO, CSTATUSPRODUCTO) values (@codigo, 1); " +
-                    "insert into comercial_movimientos (CIDDOCUMENTO, CIDPRODUCTO, CTOTAL) values (@idDocumento, LAST_INSERT_ID(), 0)", new { codigo, idDocumento });
-            }
-        }
-
         private static T documentoRegistrado<T>(string columna, long idRemision)
         {
             return BaseDatos.valor<T>("select " + columna + " from contpaqi_documento where elemento=0 and idElemento=@idRemision", new { idRemision });
@@ -153,7 +140,6 @@ namespace Program.Tests
         private Documento facturada(out Remision remision)
         {
             remision = remisionPagada();
-            documentoContpaqi(1, "TAB", "CEM");
             Documento factura = documento(remision, datosFiscales("XAXX010101000", "PUBLICO EN GENERAL"));
             Assert.Equal(1, servicio().GenerarDocumento(factura).Exito);
             return factura;
@@ -207,7 +193,6 @@ namespace Program.Tests
         public void generarDocumentoTimbraLaRemisionPagadaYEntregaSuXmlYPdf()
         {
             Remision remision = remisionPagada();
-            documentoContpaqi(1, "TAB", "CEM");
             Documento factura = documento(remision, datosFiscales("XAXX010101000", "PUBLICO EN GENERAL"));
             factura.razonSocialGenerica = "OBRA CALLE JUAREZ";
 
@@ -222,6 +207,8 @@ namespace Program.Tests
             string xml = File.ReadAllText(archivo(1, ".xml"));
             Assert.Contains("Rfc=\"XAXX010101000\" Nombre=\"OBRA CALLE JUAREZ\"", xml);
             Assert.Contains("Total=\"450.00\"", xml);
+            ValidacionFacturaMontosDTO contpaqi = new ReporteSqlModelo().validacionTotales(serie, "1", 100010);
+            Assert.Equal((2, 450.0, 450.0), (contpaqi.cuantosProductos, contpaqi.totalMovimientos, contpaqi.totalDocumento));
             Assert.StartsWith("%PDF", File.ReadAllText(archivo(1, ".pdf")));
             Assert.Contains("Emitiendo el documento", estatus);
         }
@@ -250,27 +237,28 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void generarDocumentoValidaProductosYMovimientosDeContpaqiYReemplazaElDocumentoNoTimbrado()
+        public void generarDocumentoRechazaProductosQueNoEstanEnContpaqiYReemplazaElDocumentoNoTimbrado()
         {
             Remision remision = remisionPagada();
             Documento factura = documento(remision, datosFiscales("GOMA800101AB1", "MATERIALES GOMEZ"));
-            documentoContpaqi(1, "TAB");
+            string adoquin = "ADOQ" + serie;
 
-            factura.productosValidar = new List<string> { "TAB", "ADOQ" + serie };
+            factura.productosValidar = new List<string> { "TAB", adoquin };
             Respuesta faltantes = servicio().GenerarDocumento(factura);
             Assert.Equal(2, faltantes.Exito);
-            Assert.Equal("=>Productos no existentes.\n   =>ADOQ" + serie + ".\n", faltantes.Mensage);
+            Assert.Equal("=>Productos no existentes.\n   =>" + adoquin + ".\n", faltantes.Mensage);
             factura.productosValidar = null;
 
-            Respuesta distintos = servicio().GenerarDocumento(factura);
-            Assert.Equal("007.8 - Número de productos distinto Contpaq:1, Sistema:2.", distintos.Mensage);
+            factura.productos = factura.productos.Append(new ProductoVenta { codigoInterno = adoquin, descripcion = "ADOQUIN", cantidadVenta = 5, precioVenta = 10 }).ToList();
+            factura.monto += 50;
+            Respuesta sinProducto = servicio().GenerarDocumento(factura);
+            Assert.Equal("008 - [PROD " + adoquin + "] - El producto no existe", sinProducto.Mensage);
             Assert.True(factura.idDocumento > 0);
-            factura.mensaje = distintos.Mensage;
+            factura.mensaje = sinProducto.Mensage;
             servicio().actualizarMensajeDocumentoContpaqi(factura);
-            Assert.Equal(distintos.Mensage, documentoRegistrado<string>("mensaje", remision.idRemision));
+            Assert.Equal(sinProducto.Mensage, documentoRegistrado<string>("mensaje", remision.idRemision));
 
-            BaseDatos.valor<int>("delete from comercial_documento where CSERIEDOCUMENTO=@serie", new { serie });
-            documentoContpaqi(1, "TAB", "CEM");
+            Assert.Equal(1, servicio().GuardarProducto(producto(adoquin, "ADOQUIN")).Exito);
             Assert.Equal(1, servicio().GenerarDocumento(factura).Exito);
             Assert.Contains("Eliminando documento para reemplazar", estatus);
 
@@ -307,16 +295,18 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void cancelarDocumentoNoHaceNadaSinEmpresaAbierta()
+        public void cancelarDocumentoCancelaLaFacturaTimbradaYRechazaElFolioInexistente()
         {
             Documento factura = facturada(out _);
 
             Respuesta respuesta = servicio().CancelarDocumento(factura);
 
-            Assert.Equal(0, respuesta.Exito);
-            Assert.Null(respuesta.Mensage);
+            Assert.Equal((1, "Documento cancelado correctamente"), (respuesta.Exito, respuesta.Mensage));
             Assert.Equal("Formatos generados correctamente", servicio().GenerarFormatos(factura, true).Mensage);
-            Assert.DoesNotContain("CANCELADA", File.ReadAllText(archivo(1, ".pdf")));
+            Assert.Contains("CANCELADA", File.ReadAllText(archivo(1, ".pdf")));
+            factura.folio = 99;
+            Respuesta inexistente = servicio().CancelarDocumento(factura);
+            Assert.Equal((0, "041 - Error al cancelar el documento - El documento no existe"), (inexistente.Exito, inexistente.Mensage));
         }
 
         [Fact]
@@ -367,7 +357,6 @@ namespace Program.Tests
             FacturaService facturaService = servicio();
             facturaService.GuardarProducto(producto("TAB", "TABIQUE ROJO"));
             facturaService.GuardarProducto(producto("CEM", "CEMENTO GRIS"));
-            documentoContpaqi(7, "TAB", "CEM");
             ControlFactura control = controlFactura(ProcesoControlFactura.Timbrado, 7, datosFiscales("GOMA800101AB1", "MATERIALES GOMEZ"));
 
             Respuesta respuesta = facturaService.facturarControlFactura(control);
@@ -382,6 +371,25 @@ namespace Program.Tests
             ControlFactura formatos = controlFactura(ProcesoControlFactura.Generacion_PDF_XML, 7, control.secciones[0].documento.datosFiscales);
             Assert.Equal(1, facturaService.facturarControlFactura(formatos).Exito);
             Assert.Equal(seccion.PdfBase64, formatos.secciones[0].PdfBase64);
+        }
+
+        [Fact]
+        public void facturarControlFacturaInformaElResultadoDeCadaSeccion()
+        {
+            FacturaService facturaService = servicio();
+            facturaService.GuardarProducto(producto("TAB", "TABIQUE ROJO"));
+            facturaService.GuardarProducto(producto("CEM", "CEMENTO GRIS"));
+            DatosFiscales datos = datosFiscales("GOMA800101AB1", "MATERIALES GOMEZ");
+            ControlFactura control = controlFactura(ProcesoControlFactura.Timbrado, 8, datos);
+            control.secciones[0].productos[1].codigoInterno = "ADOQ" + serie;
+            control.secciones.Add(controlFactura(ProcesoControlFactura.Timbrado, 9, datos).secciones[0]);
+            control.omitirMensajes = true;
+
+            Respuesta respuesta = facturaService.facturarControlFactura(control);
+
+            Assert.Equal(0, respuesta.Exito);
+            Assert.Equal((false, "008 - [PROD ADOQ" + serie + "] - El producto no existe"), (control.secciones[0].exito, control.secciones[0].mensaje));
+            Assert.Equal((true, true, "Generación correcta"), (control.secciones[1].exito, control.secciones[1].documento.timbrado, control.secciones[1].mensaje));
         }
 
         [Fact]

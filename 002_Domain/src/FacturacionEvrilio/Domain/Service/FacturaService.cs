@@ -1208,12 +1208,48 @@ namespace Domain.Service
         }
         public Respuesta CancelarDocumento(Documento documento)
         {
-            SdkResultado = ComercialSdk.fCancelaDocumento();
-
-            return new Respuesta
+            inicializar();
+            Respuesta respuesta = new Respuesta();
+            try
             {
-                
-            };
+                string msj = iniciarProceso();
+                if (msj.Trim().Length > 0)
+                {
+                    terminarProceso();
+                    respuesta.Mensage = msj + " 0041-A";
+                    return respuesta;
+                }
+                SdkResultado = ComercialSdk.fBuscarDocumento(documento.codigoConcepto, documento.serie, documento.folio.ToString());
+                if (SdkResultado == 0)
+                {
+                    SdkResultado = ComercialSdk.fCancelaDocumento();
+                }
+                if (SdkResultado != 0)
+                {
+                    respuesta.Mensage = "041 - Error al cancelar el documento - " + errorSDK(SdkResultado);
+                    terminarProceso();
+                    return respuesta;
+                }
+                msj = terminarProceso();
+                if (msj.Trim().Length > 0)
+                {
+                    respuesta.Mensage = msj + " 0041-C";
+                    return respuesta;
+                }
+                respuesta.Exito = 1;
+                respuesta.Mensage = "Documento cancelado correctamente";
+            }
+            catch (Exception e)
+            {
+                respuesta.Mensage += " " + e.Message + " - " + e.InnerException + "\n Ruta SDK: " + configuracion.SdkRutaEjecutables + "\n Error " + e.StackTrace;
+            }
+            finally
+            {
+                desbloqueaDocumento();
+                SetCurrentDirectory(LibPath);
+            }
+            respuesta.Data = documento;
+            return respuesta;
         }
         public void modificarControl(bool habilitar)
         {
@@ -1268,6 +1304,7 @@ namespace Domain.Service
                     }
                     foreach (var seccionFactura in controlFactura.secciones)
                     {
+                        error = false;
                         seccionFactura.exito = false;
                         seccionFactura.mensaje = "";
 
@@ -1323,6 +1360,7 @@ namespace Domain.Service
                 {
                     foreach (var seccionFactura in controlFactura.secciones)
                     {
+                        error = false;
                         msj = generarFormatos(seccionFactura);
                         if (msj.Trim().Length > 0)
                         {
