@@ -35,7 +35,8 @@ namespace DataAccess.Repositories
         {
             using (MySqlConnection conexion = Conexion.obtenerConexion())
             {
-                return conexion.QueryFirstOrDefault<AccesoQr>(consultaAccesoQr.validacion().ToString(), new { acceso.idRemision, acceso.numeroViaje });
+                // El código vigente del viaje es el último que se guardó (los anteriores quedan vencidos).
+                return conexion.QueryFirstOrDefault<AccesoQr>(consultaAccesoQr.validacion().Append("order by idAccesoQr desc ").ToString(), new { acceso.idRemision, acceso.numeroViaje });
             }
         }
 

@@ -23,7 +23,8 @@ namespace DataAccess.Repositories
         }
 
         /// <summary>
-        /// Como el anterior, para el viaje del elemento; sin validarExistente se guardan aunque el elemento ya tenga movimientos.
+        /// Como el anterior, para el viaje del elemento; sin validarExistente se guardan aunque el elemento ya tenga movimientos,
+        /// y no lo marcan como guardado (la marca sólo detiene a los que se validan).
         /// </summary>
         public int guardarMovimientos(List<AjustesAlmacen> movimientos, long idElemento, OrigenAjuste tipoElemento, int numeroViaje, bool validarExistente, string usuarioCreacion, TipoConexion tipoConexion)
         {
@@ -52,7 +53,10 @@ namespace DataAccess.Repositories
                         conexion.Execute(consultaAjusteAlmacen.actualizarExistencia().ToString(),
                             new { movimiento.idProducto, movimiento.idSucursal, existencia = movimiento.cantidadPosterior }, transaccion);
                     }
-                    conexion.Execute(consultaAjusteAlmacen.insertarAjusteMovimiento().ToString(), new { idElemento, tipoElemento, numeroViaje, usuarioCreacion }, transaccion);
+                    if (validarExistente)
+                    {
+                        conexion.Execute(consultaAjusteAlmacen.insertarAjusteMovimiento().ToString(), new { idElemento, tipoElemento, numeroViaje, usuarioCreacion }, transaccion);
+                    }
                     transaccion.Commit();
                     return movimientos.Count;
                 }

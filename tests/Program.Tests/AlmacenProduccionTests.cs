@@ -56,15 +56,15 @@ namespace Program.Tests
             };
         }
 
-        [Fact]
-        public void adquisicionGuardadaSeListaPorEstatusYDescuentaLaExistenciaUnaVez()
+        /// <summary>
+        /// Adquisición vigente de un empleado nuevo, como la captura la pantalla.
+        /// </summary>
+        private static AdquisicionEmpleado nuevaAdquisicion(params ProductoAdquisicion[] productos)
         {
-            long guantes = producto("GUANTES", 10), botas = producto("BOTAS", 3);
-            long idEmpleado = BaseDatos.valor<long>("insert into empleado () values (); select LAST_INSERT_ID();");
             BaseDatos.valor<long>("insert ignore into catalogo_adquisicion (codigo, descripcion) values ('UNI', 'UNIFORMES')");
-            AdquisicionEmpleado adquisicion = new AdquisicionEmpleado
+            return new AdquisicionEmpleado
             {
-                idEmpleado = idEmpleado,
+                idEmpleado = BaseDatos.valor<long>("insert into empleado () values (); select LAST_INSERT_ID();"),
                 codigoConcepto = "UNI",
                 comentarios = "Equipo de seguridad",
                 monto = 350,
@@ -78,12 +78,17 @@ namespace Program.Tests
                 usuarioCreacion = UsuarioLoginCache.username,
                 fechaModificacion = DateTime.Now,
                 usuarioModificacion = UsuarioLoginCache.username,
-                productosAdquisicion = new List<ProductoAdquisicion>
-                {
-                    new ProductoAdquisicion { idProducto = guantes, cantidad = 2, precio = 50, importe = 100 },
-                    new ProductoAdquisicion { idProducto = botas, cantidad = 1, precio = 250, importe = 250 }
-                }
+                productosAdquisicion = productos
             };
+        }
+
+        [Fact]
+        public void adquisicionGuardadaSeListaPorEstatusYDescuentaLaExistenciaUnaVez()
+        {
+            long guantes = producto("GUANTES", 10), botas = producto("BOTAS", 3);
+            AdquisicionEmpleado adquisicion = nuevaAdquisicion(new ProductoAdquisicion { idProducto = guantes, cantidad = 2, precio = 50, importe = 100 },
+                new ProductoAdquisicion { idProducto = botas, cantidad = 1, precio = 250, importe = 250 });
+            long idEmpleado = adquisicion.idEmpleado;
             AdquisicionEmpleadoModelo modelo = new AdquisicionEmpleadoModelo();
 
             Assert.Equal(1, modelo.guardar(adquisicion));
@@ -101,6 +106,24 @@ namespace Program.Tests
             Assert.Equal(8, existencia(guantes));
             Assert.Equal(2, existencia(botas));
             Assert.Equal(2, movimientos(OrigenAjuste.ADQUISICION_EMPLEADO, adquisicion.idAdquisicionEmpleado));
+        }
+
+        [Fact]
+        public void adquisicionCanceladaRegresaSusProductosUnaVez()
+        {
+            long gorra = producto("GORRA", 5);
+            AdquisicionEmpleado adquisicion = nuevaAdquisicion(new ProductoAdquisicion { idProducto = gorra, cantidad = 2, precio = 80, importe = 160 });
+            AdquisicionEmpleadoModelo modelo = new AdquisicionEmpleadoModelo();
+            modelo.guardar(adquisicion);
+            Assert.Equal(3, existencia(gorra));
+
+            AdquisicionEmpleado cancelada = modelo.buscarAdquisicionPorId(adquisicion.idAdquisicionEmpleado);
+            cancelada.estatus = EstatusAdquisicion.CANCELADO;
+            cancelada.comentariosEstatus = "Devuelta al almacén";
+            Assert.Equal(1, modelo.guardar(cancelada));
+            Assert.Equal(5, existencia(gorra));
+            Assert.Equal(1, modelo.guardar(cancelada));
+            Assert.Equal(5, existencia(gorra));
         }
 
         [Fact]

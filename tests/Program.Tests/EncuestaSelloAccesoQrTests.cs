@@ -219,6 +219,19 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void validacionDeUnCodigoRegeneradoDaElUltimo()
+        {
+            AccesoQrModelo modelo = new AccesoQrModelo();
+            Remision viaje = remision(7005, 705, 1, "VENDEDOR5", "GRUPO CONSTRUCTOR");
+            modelo.guardar(viaje);
+            modelo.guardar(viaje);
+
+            AccesoQr vigente = modelo.validacion(new AccesoQr { idRemision = 7005, numeroViaje = 1 });
+            Assert.Equal(EstatusQr.Generado, vigente.estatus);
+            Assert.Equal(BaseDatos.valor<long>("select max(idAccesoQr) from acceso_qr where idRemision=7005"), vigente.idAccesoQr);
+        }
+
+        [Fact]
         public void codigoRegeneradoOmitidoYVentanillaNoQuedanPendientes()
         {
             AccesoQrModelo modelo = new AccesoQrModelo();

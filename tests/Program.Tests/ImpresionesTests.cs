@@ -199,6 +199,20 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void informacionProveedorFacturasNoAbonaLaFacturaCancelada()
+        {
+            List<PagoLiquidacion> facturas = new List<PagoLiquidacion>
+            {
+                new PagoLiquidacion { factura = "F-13", importe = 900, estatusFactura = EstatusPagoLiquidacion.PAGADA },
+                new PagoLiquidacion { factura = "F-14", importe = 500, estatusFactura = EstatusPagoLiquidacion.CANCELADA }
+            };
+
+            DataTable tabla = Impresiones.informacionProveedorFacturas(facturas).Tables["informacionFacturaProveedor"];
+
+            Assert.Equal(0.0, tabla.Rows[1]["abono"]);
+        }
+
+        [Fact]
         public void impresionCreditosTomaLosRenglonesSeleccionados()
         {
             DataGridView grid = new DataGridView { AllowUserToAddRows = false };

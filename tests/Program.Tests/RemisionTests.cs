@@ -223,5 +223,19 @@ namespace Program.Tests
             Assert.Equal(10, Ventas.existencia(grava));
             Assert.Equal(0, Ventas.saldo(idCliente));
         }
+
+        [Fact]
+        public void canceladaRehabilitadaYCanceladaOtraVezRegresaLaExistencia()
+        {
+            long arena = Ventas.producto("ARE", 88);
+            RemisionDTO guardada = modelo.guardar(Ventas.remision(1, Ventas.cliente("RAUL"), (arena, 12, 30)));
+            Remision leida = modelo.buscar(new RemisionDTO { idRemision = guardada.idRemision });
+            modelo.cancelar(leida, cancelacion(leida));
+            modelo.rehabilitar(leida);
+            Assert.Equal(76, Ventas.existencia(arena));
+
+            Assert.Equal(guardada.idRemision, modelo.cancelar(leida, cancelacion(leida)));
+            Assert.Equal(88, Ventas.existencia(arena));
+        }
     }
 }

@@ -21,14 +21,16 @@ namespace Domain.Models
         }
 
         /// <summary>
-        /// Salida de almacén de los productos que adquiere el empleado.
+        /// Salida de almacén de los productos que adquiere el empleado; al cancelarse la adquisición, su entrada (una sola vez).
         /// </summary>
         public int guardarMovimientosAdquisicion(AdquisicionEmpleado adquisicionEmpleado)
         {
+            bool esCancelacion = adquisicionEmpleado.estatus == EstatusAdquisicion.CANCELADO;
+            OrigenAjuste origen = esCancelacion ? OrigenAjuste.CANCELACION : OrigenAjuste.ADQUISICION_EMPLEADO;
             List<AjustesAlmacen> movimientos = (adquisicionEmpleado.productosAdquisicion ?? new List<ProductoAdquisicion>())
-                .Select(producto => movimiento(producto.idProducto, producto.cantidad, TipoAjuste.SALIDA, OrigenAjuste.ADQUISICION_EMPLEADO,
+                .Select(producto => movimiento(producto.idProducto, producto.cantidad, esCancelacion ? TipoAjuste.ENTRADA : TipoAjuste.SALIDA, origen,
                     adquisicionEmpleado.idAdquisicionEmpleado, adquisicionEmpleado.consecutivo, adquisicionEmpleado.idSucursalAdquisicion)).ToList();
-            return repositorioAjustesAlmacen.guardarMovimientos(movimientos, adquisicionEmpleado.idAdquisicionEmpleado, OrigenAjuste.ADQUISICION_EMPLEADO, UsuarioLoginCache.username, this.tipoConexion);
+            return repositorioAjustesAlmacen.guardarMovimientos(movimientos, adquisicionEmpleado.idAdquisicionEmpleado, origen, UsuarioLoginCache.username, this.tipoConexion);
         }
 
         /// <summary>
@@ -44,7 +46,8 @@ namespace Domain.Models
 
         /// <summary>
         /// Movimientos de los productos de la remisión: salida al guardarla, generarla o rehabilitarla y entrada al cancelarla;
-        /// con descuentoInventarioFísico (cambio de datos), sólo la diferencia de cada producto con su cantidad original.
+        /// con descuentoInventarioFísico (cambio de datos), sólo la diferencia de cada producto con su cantidad original. La cancelación
+        /// y la rehabilitación no se validan contra los movimientos ya guardados: cada cambio de estatus de la remisión mueve una vez.
         /// </summary>
         public int guardarMovimientosRemision(RemisionDTO remisionDTO, IEnumerable<ProductoRemision> productosRemision, bool descuentoInventarioFísico)
         {
@@ -61,7 +64,7 @@ namespace Domain.Models
                 }
             }
             return repositorioAjustesAlmacen.guardarMovimientos(movimientos, remisionDTO.idRemision, origen, remisionDTO.numeroViaje,
-                !(remisionDTO.vieneDeRehabilitar || descuentoInventarioFísico), UsuarioLoginCache.username, this.tipoConexion);
+                !(remisionDTO.vieneDeRehabilitar || descuentoInventarioFísico || esCancelacion), UsuarioLoginCache.username, this.tipoConexion);
         }
 
         /// <summary>

@@ -1098,6 +1098,7 @@ namespace Common.Utils
             foreach (PagoLiquidacion item in pagoLiquidaciones)
             {
                 fechaPago = "";
+                abono = 0;
                 cargo = item.importe;
                 acumuladoPendiente = cargo;
                 if (item.estatusFactura == EstatusPagoLiquidacion.PAGADA)
