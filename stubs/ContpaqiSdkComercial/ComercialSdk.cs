@@ -623,13 +623,12 @@ namespace ContpaqiSdkComercial
             Movimiento movimiento = new Movimiento
             {
                 producto = producto,
-                almacen = astMovimiento.aCodAlmacen,
                 unidades = astMovimiento.aUnidades,
                 precio = astMovimiento.aPrecio
             };
             documento.movimientos.Add(movimiento);
             documento["CTOTAL"] = Comprobante.total(documento).ToString();
-            aIdMovimiento = movimiento.idMovimiento = TablasEmpresa.altaMovimiento(documento, movimiento);
+            aIdMovimiento = TablasEmpresa.altaMovimiento(documento, movimiento);
             return EXITO;
         }
 

@@ -31,9 +31,7 @@ namespace ContpaqiSdkComercial
 
     internal class Movimiento
     {
-        public int idMovimiento;
         public Registro producto;
-        public string almacen;
         public double unidades;
         public double precio;
     }
