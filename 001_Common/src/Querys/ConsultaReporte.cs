@@ -238,7 +238,7 @@ namespace Common.Querys
             query.Append("(case A.elemento when 0 then 'Ticket' when 1 then 'Remisión' end) as Elemento, ");
             query.Append("DATE_FORMAT((case A.elemento when 0 then C.fechaCreacion when 1 then D.fechaCreacion end),'%d/%m/%Y %H:%i:%s') as 'Fecha Elemento', ");
             query.Append("DATE_FORMAT(A.fecha,'%d/%m/%Y %H:%i:%s') as 'Fecha Pago', ");
-            query.Append("(case A.elemento when 0 then format(sum(C.monto),2) when 1 then format(sum(d.total),2) end) as 'Monto Total Elemento', ");
+            query.Append("(case A.elemento when 0 then format(sum(C.monto),2) when 1 then format(sum(D.total),2) end) as 'Monto Total Elemento', ");
             query.Append("format(A.monto,2) as 'Monto Forma Pago', ");
             query.Append("format(A.cambio,2) as Cambio, ");
             query.Append("B.descripcion as 'Forma de Pago', ");
@@ -248,7 +248,7 @@ namespace Common.Querys
             query.Append("left join " + Common.Objetos.Tablas.TICKET + " C on (A.idElemento=C.idTicket and A.elemento = 0) ");
             query.Append("left join " + Common.Objetos.Tablas.REMISION + " D on (A.idElemento=D.idRemision and A.elemento = 1) ");
             query.Append("where DATE_FORMAT(A.fecha,'%Y-%m-%d') between @fechaInicio and @fechaFin ");
-            query.Append("group by A.idElemento,A.idFormaPago ");
+            query.Append("group by A.elemento,A.idElemento,A.idFormaPago ");
             return query;
         }
 
@@ -324,7 +324,7 @@ namespace Common.Querys
             query.Append("from " + Common.Objetos.Tablas.FLUJO_REMISION + " A ");
             query.Append("inner	join " + Common.Objetos.Tablas.REMISION + " B on (A.idRemision=B.idRemision) ");
             query.Append("left	join " + Common.Objetos.Tablas.EMPLEADO + " C on (A.chofer=C.idEmpleado) ");
-            query.Append("inner	join " + Common.Objetos.Tablas.PERSONA + " D on (C.idPersona=D.idPersona) ");
+            query.Append("left	join " + Common.Objetos.Tablas.PERSONA + " D on (C.idPersona=D.idPersona) ");
             query.Append("inner	join " + Common.Objetos.Tablas.SUCURSAL + " E on (B.idSucursal=E.idSucursal) ");
             query.Append("inner	join " + Common.Objetos.Tablas.CAMION + " F on (A.idCamion=F.idCamion) ");
             query.Append("inner	join " + Common.Objetos.Tablas.DOMICILIO + " G on (B.idDomicilio=G.idDomicilio) ");
@@ -348,7 +348,7 @@ namespace Common.Querys
             query.Append("from flujotraspaso A  ");
             query.Append("inner join traspaso B on (A.idTraspaso=B.idTraspaso)  ");
             query.Append("left join empleado C on (A.chofer=C.idEmpleado)  ");
-            query.Append("inner join persona D on (C.idPersona=D.idPersona)  ");
+            query.Append("left join persona D on (C.idPersona=D.idPersona)  ");
             query.Append("inner join sucursal E on (B.idSucursalOrigen=E.idSucursal)  ");
             query.Append("inner join camion F on (A.idCamion=F.idCamion)  ");
             query.Append("where A.estatus=5 ");
@@ -375,7 +375,7 @@ namespace Common.Querys
             query.Append("from " + Common.Objetos.Tablas.ENVIO + " A ");
             query.Append("inner	join " + Common.Objetos.Tablas.REMISION + " B on (A.idRemision=B.idRemision) ");
             query.Append("left	join " + Common.Objetos.Tablas.EMPLEADO + " C on (A.chofer=C.idEmpleado) ");
-            query.Append("inner	join " + Common.Objetos.Tablas.PERSONA + " D on (C.idPersona=D.idPersona) ");
+            query.Append("left	join " + Common.Objetos.Tablas.PERSONA + " D on (C.idPersona=D.idPersona) ");
             query.Append("inner	join " + Common.Objetos.Tablas.SUCURSAL + " E on (E.idSucursal=A.idSucursalOrigen) ");
             query.Append("inner	join " + Common.Objetos.Tablas.CAMION + " F on (A.idCamion=F.idCamion) ");
             query.Append("inner	join " + Common.Objetos.Tablas.DOMICILIO + " G on (B.idDomicilio=G.idDomicilio) ");

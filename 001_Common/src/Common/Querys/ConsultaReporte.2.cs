@@ -22,8 +22,8 @@ namespace Common.Querys {
             query.Append("E.descripcion as SucursalOrigen, ");
             query.Append("'Traspaso' as tipo  ");
             query.Append(string.Format("from {0} A ", Tablas.TRASPASO));
-            query.Append(string.Format("inner	join {0} C on (A.chofer=C.idEmpleado) ", Tablas.EMPLEADO));
-            query.Append(string.Format("inner	join {0} D on (C.idPersona=D.idPersona) ", Tablas.PERSONA));
+            query.Append(string.Format("left	join {0} C on (A.chofer=C.idEmpleado) ", Tablas.EMPLEADO));
+            query.Append(string.Format("left	join {0} D on (C.idPersona=D.idPersona) ", Tablas.PERSONA));
             query.Append(string.Format("inner	join {0} E on (A.idSucursalOrigen=E.idSucursal) ", Tablas.SUCURSAL));
             query.Append(string.Format("inner	join {0} F on (A.idCamion=F.idCamion) ", Tablas.CAMION));
             query.Append("where A.estatus not in (1) ");
@@ -93,7 +93,7 @@ namespace Common.Querys {
             StringBuilder query = new StringBuilder();
 
             if (verProductos) {
-                query.Append("select 	DATE_FORMAT(A.fecha,'%d/%m/%Y') as fecha, B.codigoInterno as codigo, B.descripcion as producto, B.cantidadVenta as cantidad, ");
+                query.Append("select 	DATE_FORMAT(A.fecha,'%d/%m/%Y') as fecha, B.codigoInterno as codigo, B.descripcion as producto, A.cantidad as cantidad, ");
                 query.Append("B.precioVenta as costo, round((A.cantidad*B.precioVenta),2) as costoTotal, A.descripcion as motivoDeLaMerma, ");
                 query.Append("ifnull(E.nombre,F.username) as reporta, ifnull(E.usuarioCreacion,F.username) as autoriza, ifnull(C.comentarios,A.descripcion) as comentariosObservaciones ");
                 query.Append(string.Format("from {0} A ", Tablas.AJUSTES_ALMACEN));
@@ -362,7 +362,7 @@ namespace Common.Querys {
             query.Append("select	A.idIncidenciaCliente,A.descripcion,A.consecutivoRemision,A.fechaCreacion,B.descripcion as sucursal, ");
             query.Append("case A.estatus when 0 then 'GENERADA' when 1 then 'PROCESADA' when 2 then 'CANCELADA' end as estatus, ");
             query.Append("C.descripcion as sucursalEstatus, ");
-            query.Append("case A.tipo when 0 then 'INFORMATIVA' when 1 then 'PENALIZADA' end as tipo, ");
+            query.Append("case A.tipo when 0 then 'INFORMATIVA' when 1 then 'PENALIZADA' when 2 then 'A_FAVOR' end as tipo, ");
             query.Append("A.monto, ");
             query.Append("case when A.sucursalEstatus is null then null else A.fechaModificacion end as fechaEstatus, ");
             query.Append("A.comentarioEstatus ");

@@ -210,7 +210,7 @@ namespace Common.Querys
             consulta.Append("(case A.tipo when 1 then 'REMISION' when 2 then 'CREDITO' when 4 then 'CLIENTE SE LO LLEVA' else 'NOTA SIN ENVIO' end) as tipo, ");
             consulta.Append("(case A.estatus when 0 then 'GUARDADO' when 1 then 'CANCELADO' when 2 then 'COTIZACION' when 3 then 'PAGADO' when 4 then 'PAGADO PARCIAL' end) as estatus, ");
             consulta.Append("D.descripcion as segmento, ");
-            consulta.Append("concat(E.calle,', #',e.numero,', ',F.descripcion,', ',G.descripcion) as direccion, ");
+            consulta.Append("concat(E.calle,', #',E.numero,', ',F.descripcion,', ',G.descripcion) as direccion, ");
             consulta.Append("J.codigoInterno, ");
             consulta.Append("J.descripcion as producto, ");
             consulta.Append("I.cantidad, ");
@@ -247,7 +247,7 @@ namespace Common.Querys
 			consulta.Append("0 as numeroCotizacion, A.consecutivo,  DATE_FORMAT(A.fechaCreacion,'%d/%m/%Y %H:%i:%s') as fechaCreacion,DATE_FORMAT(A.fechaInicio,'%d/%m/%Y') as fechaEntrega, ");
 			consulta.Append(" concat(C.nombre,' ',C.apellidoPaterno,' ',C.apellidoMaterno) as cliente, B.telefono, 'ANDAMIO' as tipo, ");
             consulta.Append("(case A.estatus when 0 then 'GUARDADO' when 1 then 'CANCELADO' when 2 then 'COTIZACION' when 3 then 'PAGADO' when 4 then 'PAGADO PARCIAL' end) as estatus, ");
-            consulta.Append("D.descripcion as segmento, concat(E.calle,', #',e.numero,', ',F.descripcion,', ',G.descripcion) as direccion, ");
+            consulta.Append("D.descripcion as segmento, concat(E.calle,', #',E.numero,', ',F.descripcion,', ',G.descripcion) as direccion, ");
 			consulta.Append("J.codigoInterno,J.descripcion as producto, I.cantidad, I.precio as monto, I.total ");
             consulta.Append($"from {Tablas.RENTA} A ");
             consulta.Append($"inner join {Tablas.CLIENTE} B on (A.idCliente=B.idCliente) ");
@@ -259,7 +259,9 @@ namespace Common.Querys
 	        consulta.Append($"inner join {Tablas.ESTADO} H on (H.idEstado=G.idEstado) ");
             consulta.Append($"inner join {Tablas.PRODUCTO_RENTA} I on (A.idRenta=I.idRenta) ");
             consulta.Append($"inner join {Tablas.PRODUCTO} J on (I.idProducto=J.idProducto) ");
-            consulta.Append("where DATE_FORMAT(A.fechaCreacion,'%Y-%m-%d') between @fechaInicio and @fechaFin ");
+            consulta.Append("where 1=1 ");
+            if (!desdeInicio)
+                consulta.Append("and DATE_FORMAT(A.fechaCreacion,'%Y-%m-%d') between @fechaInicio and @fechaFin ");
 
             if (idCliente > 0)
                 consulta.Append($"and A.idCliente={idCliente} ");

@@ -80,7 +80,7 @@ namespace Common.Querys {
                     sql.Append(",'SUCURSAL' as domicilio ");
                 }
 
-                sql.Append($"from {Objetos.Tablas.TICKET} ");
+                sql.Append($"from {Objetos.Tablas.TICKET} A ");
                 sql.Append($"where identificador between {reporteDTO.fechaInicio:yyMMdd} and {reporteDTO.fechaFin:yyMMdd} ");
                 sql.Append($"and idSucursal={reporteDTO.sucursal.idSucursal} ");
 
@@ -428,8 +428,8 @@ namespace Common.Querys {
             sql.Append("B.diasEntregaProveedor as 'DIAS DE ENTREGA DEL PROVEEDOR', ");
             sql.Append("B.diasSeguridad as 'DIAS DE SEGURIDAD', ");
             sql.Append("B.cicloRevision as 'CICLO DE REVISION', ");
-            sql.Append("truncate(B.maximo,3) as 'INVENTARIO MINIMO', ");
-            sql.Append("truncate(B.minimo,3) as 'INVENTARIO MAXIMO' ");
+            sql.Append("truncate(B.minimo,3) as 'INVENTARIO MINIMO', ");
+            sql.Append("truncate(B.maximo,3) as 'INVENTARIO MAXIMO' ");
             sql.Append($"from {Objetos.Tablas.PRODUCTO_CLASIFICACION} A ");
             sql.Append($"inner join {Objetos.Tablas.PRODUCTO} B on (A.idProducto=B.idProducto) ");
             sql.Append($"inner join {Objetos.Tablas.CALENDARIO_CLASIFICACION} C on (A.idCalendarioClasificacion=C.idCalendarioClasificacion) ");

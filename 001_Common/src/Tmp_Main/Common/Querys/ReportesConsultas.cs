@@ -164,7 +164,7 @@ namespace Common.Querys
 			if ( !detallado )
 			{
 				query.Insert( 0, "select 	`U. Venta`,`U. Canc.`, `Folio`,`Cliente`,`Telefono`,sum(`Monto`) as Total,`F. Canc.`,`M. Cancelacion`,`Tipo Canc.` from	( " );
-				query.Append( " ) A group by 1,2,3,4,5,7,8 " );
+				query.Append( " ) A group by 1,2,3,4,5,7,8,9 " );
 			}
 
 
@@ -224,7 +224,7 @@ namespace Common.Querys
 			query.Append( "(case A.tipo when 1 then 'REMISION' when 2 then 'CREDITO' when 3 then 'NOTA SIN ENVIO' else 'CLIENTE SE LO LLEVA' end) as tipo,  " );
 			query.Append( "(case A.estatus when 0 then 'GUARDADO' when 1 then 'CANCELADO' when 2 then 'COTIZACION' when 3 then 'PAGADO' when 4 then 'PAGADO PARCIAL' end) as estatus, " );
 			query.Append( "D.descripcion as segmento, " );
-			query.Append( "concat(E.calle,', #',e.numero,', ',F.descripcion,', ',G.descripcion) as direccion, " );
+			query.Append( "concat(E.calle,', #',E.numero,', ',F.descripcion,', ',G.descripcion) as direccion, " );
 			query.Append( "(case A.envioExpress when 0 then 'NO' else 'SI' end) as esExpress, A.canal, ifnull(I.zona,'') as zona " );
 			query.Append( string.Format( "from {0} A ", Objetos.Tablas.REMISION ) );
 			query.Append( string.Format( "inner join {0} B on (A.idCliente=B.idCliente) ", Objetos.Tablas.CLIENTE ) );
@@ -266,7 +266,7 @@ namespace Common.Querys
 			query.Append( "'ANDAMIO' as tipo,  " );
 			query.Append( "(case A.estatus when 0 then 'GUARDADO' when 1 then 'CANCELADO' when 2 then 'COTIZACION' when 3 then 'PAGADO' when 4 then 'PAGADO PARCIAL' end) as estatus,  " );
 			query.Append( "D.descripcion as segmento,  " );
-			query.Append( "concat(E.calle,', #',e.numero,', ',F.descripcion,', ',G.descripcion) as direccion,  " );
+			query.Append( "concat(E.calle,', #',E.numero,', ',F.descripcion,', ',G.descripcion) as direccion,  " );
 			query.Append( "(case A.envioExpress when 0 then 'NO' else 'SI' end) as esExpress,0 as canal, ifnull(I.zona,'') as zona " );
 			query.Append( "from 	renta A  " );
 			query.Append( "inner 	join cliente B on (A.idCliente=B.idCliente)  " );
@@ -277,7 +277,11 @@ namespace Common.Querys
 			query.Append( "inner 	join municipio G on (F.idMunicipio=G.idMunicipio)  " );
 			query.Append( "inner 	join estado H on (H.idEstado=G.idEstado)  " );
 			query.Append( string.Format( "left join {0} I on (I.idColonia=F.idColonia and A.idSucursal=I.idSucursal) ", Objetos.Tablas.ZONA_COLONIA ) );
-			query.Append( "where 	DATE_FORMAT(A.fechaCreacion,'%Y-%m-%d') between @fechaInicio and @fechaFin  " );
+			query.Append( "where 	1=1 " );
+			if ( !desdeInicio )
+			{
+				query.Append( "and DATE_FORMAT(A.fechaCreacion,'%Y-%m-%d') between @fechaInicio and @fechaFin  " );
+			}
 			if ( idCliente > 0 )
 			{
 				query.Append( string.Format( "and A.idCliente={0} ", idCliente ) );
@@ -356,8 +360,16 @@ namespace Common.Querys
 				query.Append( string.Format( "inner join {0} E on (E.idSucursal=A.idSucursalOrigen) ", Objetos.Tablas.SUCURSAL ) );
 				query.Append( string.Format( "inner join {0} F on (F.idSucursal=A.idSucursalDestino) ", Objetos.Tablas.SUCURSAL ) );
 				query.Append( "where DATE_FORMAT(A.fechaCreacion,'%Y-%m-%d') between @fechaInicio and @fechaFin " );
+				if ( idProducto > 0 )
+				{
+					query.Append( string.Format( "and C.idProducto={0} ", idProducto ) );
+				}
+				if ( idLinea > 0 )
+				{
+					query.Append( string.Format( "and D.idLinea={0} ", idLinea ) );
+				}
 				query.Append( "and A.idSucursalOrigen=@idSucursal " );
-				query.Append( "group by B.idProducto " );
+				query.Append( "group by B.idProducto,A.idSucursalDestino " );
 				query.Append( "order by C.descripcion; " );
 			}
 			else

@@ -96,7 +96,7 @@ namespace Common.Querys
                     sb.Append("and 	B.idSucursalOrigen = @idSucursal ");
                     sb.Append("group 	by DATE_FORMAT(A.fechaEntrega,'%Y-%m-%d'),(case B.estatus when 5 then 'ENTREGADOS' when 6 then 'CANCELADOS'  else 'PENDIENTES' end),B.idSucursalDestino ");
                 }
-                sb.Append("order 	by A.idSucursal,3,2 ");
+                sb.Append("order 	by 1,3,2 ");
             }
             else
             {
@@ -137,7 +137,7 @@ namespace Common.Querys
             }
             String lista = String.Join(",", reporteDTO.usuariosPermisos.ToList());
             String estatus = "(6,7,8,9,10,11,12,13,14)";
-            if (reporteDTO.usuariosPermisos.Count() > 0)
+            if (reporteDTO.usuariosPermisos.Count() > 0 || reporteDTO.esCancelados)
             {
                 estatus = "(7,8,9,10,11,12,13,14)";
             }
