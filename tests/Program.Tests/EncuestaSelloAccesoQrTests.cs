@@ -152,6 +152,7 @@ namespace Program.Tests
 
             Assert.True(modelo.actualizarEstructuraEliminar(archivo));
             Assert.Empty(modelo.obtenerEstructuraSucursal("", "MA-C01"));
+            Assert.Empty(modelo.filtroEstructuraSucursal("febrero", "MA"));
         }
 
         [Fact]

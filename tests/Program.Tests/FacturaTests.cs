@@ -464,6 +464,7 @@ namespace Program.Tests
             Assert.DoesNotContain(modelo.buscarProgramacion(100010, EstatusCfdi.PENDIENTE), p => p.idFacturaPortal == pendiente.idFacturaPortal);
             PortalFacturas programada = modelo.buscarProgramacion(100010, EstatusCfdi.PROGRAMADO).Single(p => p.idFacturaPortal == pendiente.idFacturaPortal);
             Assert.Equal((serie, 21), (programada.serie, programada.folio));
+            Assert.Contains(modelo.buscarProgramacion(100010, EstatusCfdi.TODAS), p => p.idFacturaPortal == pendiente.idFacturaPortal);
         }
 
         [Fact]

@@ -288,6 +288,8 @@ namespace Program.Tests
             OrdenTaller rapidaLeida = modelo.ordenes(rapida.idOrdenTaller, DateTime.Now, DateTime.Now, false, true).Single();
             Assert.Equal(EstatusOrdenTaller.R_FINAL, rapidaLeida.estatus);
             Assert.Equal("No enciende", rapidaLeida.observaciones);
+            Assert.True(modelo.avanzarFlujo(paso(rapida.idOrdenTaller, EstatusOrdenTaller.R_FINAL)) > 0);
+            Assert.Equal(EstatusOrdenTaller.R_FINAL, modelo.obtenerFlujoOrdenTaller(rapida.idOrdenTaller).estatus);
 
             Assert.Empty(modelo.ordenes(rapida.idOrdenTaller, DateTime.Now, DateTime.Now, false));
             modelo.avanzarFlujo(paso(orden.idOrdenTaller, EstatusOrdenTaller.ENTREGADO));

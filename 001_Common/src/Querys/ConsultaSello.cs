@@ -92,6 +92,7 @@ namespace Common.Querys {
             query.Append("where 1 = 1 ");
             query.Append("and nombreArchivoCarpeta like @filtro ");
             query.Append("and codigoPrincipal = @codigoPrincipal ");
+            query.Append("and estatus=1 ");
             return query;
         }
     }

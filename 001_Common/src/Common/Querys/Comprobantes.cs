@@ -5,6 +5,7 @@ using System.Text;
 using Common.Objetos;
 using System.Collections.Generic;
 using Common.ValueObjects;
+using System.Globalization;
 
 namespace Common.Querys
 {
@@ -246,12 +247,16 @@ namespace Common.Querys
             {
                 sb.Append(string.Format("delete from {0} where idSeccionFactura=@idSeccionFactura; ", Tablas.CFDI_PRODUCTO_SECCION_FACTURA));
             }
+            if (productos.Count == 0)
+            {
+                return sb;
+            }
             
             sb.Append(string.Format("insert into {0}(idSeccionFactura,idProducto,cantidad,precio,iva,total,numeroSeccion,idElemento) values ", Tablas.CFDI_PRODUCTO_SECCION_FACTURA));
 
             foreach (var producto in productos)
             {
-                valores.Add(string.Format("({0},{1},{2},{3},{4},{5},{6},{7}) ", producto.idSeccionFactura, producto.idProducto, producto.cantidad, producto.precio, producto.iva, producto.total, producto.numeroSeccion, producto.idRemisionTicket));
+                valores.Add(string.Format(CultureInfo.InvariantCulture, "({0},{1},{2},{3},{4},{5},{6},{7}) ", producto.idSeccionFactura, producto.idProducto, producto.cantidad, producto.precio, producto.iva, producto.total, producto.numeroSeccion, producto.idRemisionTicket));
             }
 
             sb.Append(string.Join(",", valores));
@@ -389,7 +394,7 @@ namespace Common.Querys
             }
 
             sb.Append("where idDocumentoContpaqi=@idDocumentoContpaqi ");
-            sb.Append("and idElemento=idElemento; ");
+            sb.Append("and idElemento=@idElemento; ");
 
             if (documento.timbrado)
             {

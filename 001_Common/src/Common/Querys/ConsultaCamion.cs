@@ -248,7 +248,7 @@ namespace Common.Querys
             StringBuilder sb = new StringBuilder();
             sb.Append(string.Format("update {0} set estatus=@estatus where idOrdenTaller=@idOrdenTaller; ",Tablas.ORDEN_TALLER));
             sb.Append(string.Format("update {0} ",Tablas.FLUJO_ORDEN_TALLER));
-            sb.Append("set estatus=@estatus, ");
+            sb.Append("set estatus=@estatus ");
             switch (flujo.estatus)
             {
                 case EstatusOrdenTaller.INICIAL:
@@ -256,31 +256,31 @@ namespace Common.Querys
                 case EstatusOrdenTaller.REPORTADO:
                     break;
                 case EstatusOrdenTaller.REVISION:
-                    sb.Append("comentarioRevision=@comentarioRevision, ");
+                    sb.Append(",comentarioRevision=@comentarioRevision, ");
                     sb.Append("usuarioRevision=@usuarioRevision, ");
                     sb.Append("fechaRevision=@fechaRevision, ");
                     sb.Append("maquinaRevision=@maquinaRevision ");
                     break;
                 case EstatusOrdenTaller.EN_TALLER:
-                    sb.Append("comentarioEnTaller=@comentarioEnTaller, ");
+                    sb.Append(",comentarioEnTaller=@comentarioEnTaller, ");
                     sb.Append("usuarioEnTaller=@usuarioEnTaller, ");
                     sb.Append("fechaEnTaller=@fechaEnTaller, ");
                     sb.Append("maquinaEnTaller=@maquinaEnTaller ");
                     break;
                 case EstatusOrdenTaller.FINALIZADO:
-                    sb.Append("comentarioFinalizado=@comentarioFinalizado, ");
+                    sb.Append(",comentarioFinalizado=@comentarioFinalizado, ");
                     sb.Append("usuarioFinalizado=@usuarioFinalizado, ");
                     sb.Append("fechaFinalizado=@fechaFinalizado, ");
                     sb.Append("maquinaFinalizado=@maquinaFinalizado ");
                     break;
                 case EstatusOrdenTaller.ENTREGADO:
-                    sb.Append("comentarioEntregado=@comentarioEntregado, ");
+                    sb.Append(",comentarioEntregado=@comentarioEntregado, ");
                     sb.Append("usuarioEntregado=@usuarioEntregado, ");
                     sb.Append("fechaEntregado=@fechaEntregado, ");
                     sb.Append("maquinaEntregado=@maquinaEntregado ");
                     break;
                 case EstatusOrdenTaller.CANCELADO:
-                    sb.Append("comentarioCancelado=@comentarioCancelado, ");
+                    sb.Append(",comentarioCancelado=@comentarioCancelado, ");
                     sb.Append("usuarioCancelado=@usuarioCancelado, ");
                     sb.Append("fechaCancelado=@fechaCancelado, ");
                     sb.Append("maquinaCancelado=@maquinaCancelado ");

@@ -25,7 +25,10 @@ namespace Common.Querys
             }
             else
             {
-                consulta.Append("and estatus=@estatus ");
+                if (estatus != EstatusCfdi.TODAS)
+                {
+                    consulta.Append("and estatus=@estatus ");
+                }
 
                 if (estatus == EstatusCfdi.PENDIENTE)
                 {

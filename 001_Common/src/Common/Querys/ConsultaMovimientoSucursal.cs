@@ -190,9 +190,9 @@ namespace Common.Querys
             sb_Query.Append("select A.elementoValidacion, A.idElemento, A.idSucursal, A.fechaCreacion, ");
             sb_Query.Append("ifnull(B.idEnvio,0) as idEnvioValidacion, ifnull(C.idEnvio,0) as idEnvioProductosValidacion ");
             sb_Query.Append(string.Format("from {0} A  ", Tablas.VALIDACION_ENVIO_SUCURSAL));
-            sb_Query.Append(string.Format("left join envio B on (A.idElemento=B.idEnvio and A.elementoValidacion=0 and A.idSucursal=@idSucursal)  ", Tablas.ENVIO));
+            sb_Query.Append(string.Format("left join envio B on (A.idElemento=B.idEnvio and A.elementoValidacion=0)  ", Tablas.ENVIO));
             sb_Query.Append(string.Format("left join (select idEnvio, count(0) as cuantos from {0} group by idEnvio) C on (A.idElemento=C.idEnvio)  ", Tablas.PRODUCTO_ENVIO));
-            sb_Query.Append("where	(B.idEnvio is null or C.idEnvio is null) ");
+            sb_Query.Append("where	A.idSucursal=@idSucursal and (B.idEnvio is null or C.idEnvio is null) ");
             return sb_Query;
         }
 

@@ -334,7 +334,7 @@ namespace Common.Querys
             }
             else
             {
-                query.Append("select concat('(',C.idProducto,',',A.consecutivo,',',B.numeroViaje,',',(cast(sum(C.cantidad) as char)),',',ANY_VALUE(B.estatus),',@idSucursal)') as insertar ");
+                query.Append("select concat('(',idProducto,',''',consecutivo,''',',numeroViaje,',',(cast(cantidad as char)),',',estatus,',@idSucursal)') as insertar ");
             }
 
             query.Append("from ( ");

@@ -78,7 +78,7 @@ namespace Common.Querys
         {
             StringBuilder query = new StringBuilder();
             query.Append("select	A.idProducto, B.codigoInterno, B.descripcion, A.idProveedor, ");
-            query.Append("concat(D.nombre,' ',D.apellidoPaterno,' ',D.apellidoMaterno) as proveedor, E.existencia ");
+            query.Append("case D.tipoPersona when 'F' then concat(D.nombre,' ',D.apellidoPaterno,' ',D.apellidoMaterno) else D.nombre end as proveedor, E.existencia ");
             query.Append("from 	( ");
             query.Append("select	idProducto,idProveedor ");
             query.Append(string.Format("from 	{0} ",Tablas.PRODUCTO));

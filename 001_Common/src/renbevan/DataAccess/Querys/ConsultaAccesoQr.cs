@@ -165,6 +165,7 @@ namespace Common.Querys
                 strSql.Append("and usuarioCreacion=@usuarioCreacion ");
             }
 
+            strSql.Append("and idSucursal=@idSucursal ");
             strSql.Append("and consecutivo > 0 ");
 
             return strSql;

@@ -40,7 +40,7 @@ namespace Common.Querys
             strSql.Append("idCamion=-1, ");
             strSql.Append("comentariosEstatus='' ");
 
-            strSql.Append("where idRequisicion=idRequisicion ");
+            strSql.Append("where idRequisicion=@idRequisicion ");
             strSql.Append("and consecutivo=@consecutivo ");
 
             return strSql;
@@ -54,7 +54,7 @@ namespace Common.Querys
             strSql.Append("set estatus=3, ");
             strSql.Append("comentariosEstatus=@comentariosEstatus ");
 
-            strSql.Append("where idRequisicion=idRequisicion ");
+            strSql.Append("where idRequisicion=@idRequisicion ");
             strSql.Append("and consecutivo=@consecutivo ");
             
             return strSql;

@@ -66,9 +66,9 @@ namespace Common.Querys
             StringBuilder strSql = new StringBuilder();
 
             strSql.Append(string.Format("update {0} set ", Tablas.PROVEEDOR_PRODUCTO));
-            strSql.Append("esPrincipal=0, ");
-            strSql.Append("idSucursal=@idSucursal ");
-            strSql.Append("where esPrincipal=1 ");
+            strSql.Append("esPrincipal=0 ");
+            strSql.Append("where idSucursal=@idSucursal ");
+            strSql.Append("and esPrincipal=1 ");
             strSql.Append("and idProducto=@idProducto ");
             strSql.Append("and idProveedorProducto<>@idProveedorProducto ");
 

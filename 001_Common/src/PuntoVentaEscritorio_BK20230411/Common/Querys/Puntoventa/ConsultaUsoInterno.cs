@@ -12,7 +12,7 @@ namespace Common.Querys
 
             if(tipo == TipoUsoInterno.FERRETERIA)
             {
-                query.Append("select A.idProductoUsoInterno,A.idUsoInterno,A.idProducto,B.codigoInterno,B.descripcion,A.cantidad,B.productoReferencia, b.cantidadVenta,A.precio,A.importe  ");
+                query.Append("select A.idProductoUsoInterno,A.idUsoInterno,A.idProducto,B.codigoInterno,B.descripcion,A.cantidad,B.productoReferencia, B.cantidadVenta,A.precio,A.importe  ");
                 query.Append(string.Format("from {0} A inner join {1} B on (A.idProducto=B.idProducto) where A.idUsoInterno=@idUsoInterno ", Tablas.PRODUCTO_USO_INTERNO, Tablas.PRODUCTO));
             }
             else if(tipo == TipoUsoInterno.TALLER)
