@@ -45,7 +45,7 @@ namespace Common.Utils
                 }
 
 
-                ExcelPackage excelPackage = new ExcelPackage();
+                using ExcelPackage excelPackage = new ExcelPackage();
 
                 ExcelWorksheet hoja = excelPackage.Workbook.Worksheets.Add(nombreHoja);
                 string titulo = "RESULTADOS DE LA EVALUACIÓN DE SERVICIO";
@@ -115,6 +115,11 @@ namespace Common.Utils
                     rt.Style.VerticalAlignment = ExcelVerticalAlignment.Center;
                 }
 
+                using (ExcelRange rAux = hoja.Cells[1, 1, numeroFilas + 1, numeroColumnas])
+                {
+                    rAux.AutoFitColumns();
+                }
+
                 Enumerable.Range(2, hoja.Dimension.End.Column - 1).ToList().ForEach(col =>
                 {
                     if (hoja.Column(col).Width > 15)
@@ -122,11 +127,6 @@ namespace Common.Utils
                         hoja.Column(col).Width = 15;
                     }
                 });
-
-                using (ExcelRange rAux = hoja.Cells[1, 1, numeroFilas + 1, numeroColumnas])
-                {
-                    rAux.AutoFitColumns();
-                }
 
                 hoja.Column(1).Width = (32);
 
@@ -154,7 +154,7 @@ namespace Common.Utils
                     generarGrafica(hoja, dt, "Rapidez del servicio", fila + 1, numeroColumnas + 5, "Rapidez del servicio", tipoEncuesta, "rapidezServicio", false, false, false);
                     generarGrafica(hoja, dt, "Precios y relacion calidad_precio", fila + 1, numeroColumnas + 10, "Precio y relacion calidad-precio", tipoEncuesta, "relacionCalidadPrecio", false, false, false);
                     generarGrafica(hoja, dt, "Disponibilidad de productos", (fila + 1) + 16, numeroColumnas, "Disponibilidad de productos", tipoEncuesta, "disponiblidadProducto", false, false, false);
-                    generarGrafica(hoja, dt, "Amabilidad en la atencion (chofer / vendedor) y servicios adicionales", 24, numeroColumnas +5 , "Amabilidad en la Atención" ,tipoEncuesta, "amabilidadAtencion", false , false, false);
+                    generarGrafica(hoja, dt, "Amabilidad en la atencion (chofer / vendedor) y servicios adicionales", (fila + 1) + 16, numeroColumnas +5 , "Amabilidad en la Atención" ,tipoEncuesta, "amabilidadAtencion", false , false, false);
                     generarGrafica(hoja, dt, "Nos recomendarias", (fila + 1) + 16, numeroColumnas + 10, "Nos recomendarias", tipoEncuesta, "nosRecomendarias", true, false, false);
                 }
 

@@ -173,6 +173,9 @@ namespace Program.Tests
             Assert.Equal(new[] { "CALCULADOR", "Validaciones", "ACEROS_DEL_NORTE_S_A", "O_aceros_del_norte_s_a", "CALENDARIO" }, wb.Worksheets.Select(h => h.Name));
             Assert.Equal(3.0, wb.Worksheets["CALCULADOR"].Cells["A4"].Value);
             ExcelWorksheet proveedor = wb.Worksheets["ACEROS_DEL_NORTE_S_A"];
+            // formato de moneda en la columna C de las filas de datos, desde la fila 2
+            Assert.Equal(new[] { "$#,##0.00", "$#,##0.00", "$#,##0.00", "General" }, new[] { "C2", "C3", "C4", "C5" }.Select(c => wb.Worksheets["CALCULADOR"].Cells[c].Style.Numberformat.Format));
+            Assert.Equal(new[] { "$#,##0.00", "$#,##0.00", "General" }, new[] { "C2", "C3", "C4" }.Select(c => proveedor.Cells[c].Style.Numberformat.Format));
             Assert.Equal("c25", proveedor.Cells["Y1"].Value);
             Assert.Equal(2.0, proveedor.Cells["A3"].Value);
             Assert.Null(proveedor.Cells["A4"].Value);
@@ -181,6 +184,26 @@ namespace Program.Tests
             ExcelWorksheet calendario = wb.Worksheets["CALENDARIO"];
             Assert.Equal(new object[] { "nombreProveedor", "dia" }, new[] { calendario.Cells["A1"].Value, calendario.Cells["B1"].Value });
             Assert.Equal("Sin Productos", calendario.Cells["A3"].Value);
+        }
+
+        [Fact]
+        public void exportarExcelCalculadorReporteNuevoDistingueProveedoresDeNombreParecido()
+        {
+            DataTable principal = tablaNumerica("informacionPrincipal", 25, 1, 2);
+            principal.Columns.Add("idProveedor", typeof(int));
+            principal.Rows[0]["idProveedor"] = 5;
+            principal.Rows[1]["idProveedor"] = 6;
+            DataSet ds = new DataSet();
+            ds.Tables.Add(principal);
+            ds.Tables.Add(tabla("proveedorCompras", new[] { "idCalendarioCompras:Int32", "idProveedor:Int32", "nombreProveedor", "dia" },
+                new object[] { 1, 5, "Materiales y Construcciones del Norte", "LUNES" }, new object[] { 2, 6, "Materiales y Construcciones del Sur", "LUNES" }));
+
+            Utils.exportarExcelCalculadorReporteNuevo(ds, archivo, "semanal");
+
+            ExcelWorkbook wb = libro();
+            Assert.Equal(new[] { "CALCULADOR", "Validaciones", "MATERIALES_Y_CONSTRUCCIONES", "O_materiales_y_construcciones", "MATERIALES_Y_CONSTRUCCIONE_6", "O_materiales_y_construccione_6", "CALENDARIO" }, wb.Worksheets.Select(h => h.Name));
+            Assert.Equal(2.0, wb.Worksheets["MATERIALES_Y_CONSTRUCCIONE_6"].Cells["A2"].Value);
+            Assert.Contains("'O_materiales_y_construccione_6'", wb.Worksheets["MATERIALES_Y_CONSTRUCCIONE_6"].Cells["X2"].Formula);
         }
 
         // exportarOrdenTaller y exportarEncuesta son privadas y nada del proyecto las llama: se invocan por reflexión
@@ -230,6 +253,26 @@ namespace Program.Tests
             // calificación general, del 1 al 10: una fila por respuesta distinta
             Assert.Equal(new object[] { "10", 2, "8", 1 }, new[] { hoja.Cells[28, 12].Value, hoja.Cells[28, 13].Value, hoja.Cells[29, 12].Value, hoja.Cells[29, 13].Value }.Select(v => v is double d ? (object)(int)d : v));
             Assert.EndsWith("$M$28:$M$29", graficas.Last().Series[0].Series);
+        }
+
+        [Fact]
+        public void exportarEncuestaMostradorDaLosPorcentajesConUnDecimal()
+        {
+            DataTable dt = tabla("encuesta", new[] { "Imagen del negocio", "Precios", "Amabilidad en la atencion", "Rapidez en la atencion", "Variedad de productos / Servicios adicionales", "Encontro todos los productos que buscaba", "Como conocio el Punto de Venta" },
+                new object[] { "4", "4", "4", "4", "4", "SI", "Recomendación" }, new object[] { "4", "3", "4", "4", "3", "SI", "Recomendación" }, new object[] { "3", "3", "4", "2", "3", "NO", "Otro" });
+
+            invocar("exportarEncuesta", dt, archivo, "Mostrador", new Bitmap(20, 10), new Bitmap(10, 10), TipoEncuesta.MOSTRADOR);
+
+            ExcelWorksheet hoja = libro().Worksheets["Mostrador"];
+            // imagen del negocio (tabla en la fila 10, columna 7 + 2, porcentaje en 7 + 4): Excelente 2 y Bueno 1 de 3, 66.7% y 33.3%
+            Assert.Equal(new object[] { "Excelente", "Bueno" }, new[] { hoja.Cells[12, 9].Value, hoja.Cells[13, 9].Value });
+            Assert.Equal(new[] { 0.667, 0.333, 0, 0 }, Enumerable.Range(12, 4).Select(f => Convert.ToDouble(hoja.Cells[f, 11].Value)));
+            Assert.Equal("0.0%", hoja.Cells[12, 11].Style.Numberformat.Format);
+            // encontró todo (fila 26, columna 17 + 2): SI 2, NO 1
+            Assert.Equal(new[] { 0.667, 0.333 }, Enumerable.Range(28, 2).Select(f => Convert.ToDouble(hoja.Cells[f, 21].Value)));
+            // cómo conoció, cinco respuestas (fila 42, columna 7 + 2): Recomendación 2, Otro 1
+            Assert.Equal(new object[] { "Recomendación", "Otro" }, new[] { hoja.Cells[44, 9].Value, hoja.Cells[48, 9].Value });
+            Assert.Equal(new[] { 0.667, 0, 0, 0, 0.333 }, Enumerable.Range(44, 5).Select(f => Convert.ToDouble(hoja.Cells[f, 11].Value)));
         }
     }
 }

@@ -43,7 +43,7 @@ namespace Common.Utils
                 file.Delete();
                 file = new FileInfo(nombre);
             }
-            ExcelPackage package = new ExcelPackage();
+            using ExcelPackage package = new ExcelPackage();
             ExcelWorksheet ws = package.Workbook.Worksheets.Add("Productos");
             ws.Row(6).Height = 7;
             ws.Row(7).Height = 7;
@@ -150,7 +150,7 @@ namespace Common.Utils
                 file.Delete();
                 file = new FileInfo(nombre);
             }
-            ExcelPackage package = new ExcelPackage();
+            using ExcelPackage package = new ExcelPackage();
             ExcelWorksheet ws = package.Workbook.Worksheets.Add("CALCULADOR");
             DataTable proveedoresCalendario = tablas.Tables["proveedorCompras"];
 
@@ -178,7 +178,7 @@ namespace Common.Utils
             if (!periodo.Equals("maxMin"))
             {
                 //aplicar formato de moneda
-                using (ExcelRange fila = ws.Cells[4, 3, row + 4, 3])
+                using (ExcelRange fila = ws.Cells[2, 3, row + 1, 3])
                 {
                     fila.Style.Numberformat.Format = "$#,##0.00";
                 }
@@ -249,6 +249,11 @@ namespace Common.Utils
                 {
                     string nombreZ = System.Text.RegularExpressions.Regex.Replace(dr["nombreProveedor"].ToString().Trim().ToLower().ToString(), "[^a-zA-Z0-9]", "_").Trim('_');
                     nombreZ = nombreZ.Truncate(28).Trim('_');
+                    if (nombreZ.Length == 0 || package.Workbook.Worksheets[nombreZ] != null)
+                    {
+                        //nombre vacio o repetido: se distingue con el id del proveedor
+                        nombreZ = (nombreZ.Truncate(27 - dr["idProveedor"].ToString().Length).Trim('_') + "_" + dr["idProveedor"].ToString()).Trim('_');
+                    }
 
                     //creacion de la pestaña donde va estar la info.
                     ExcelWorksheet workSheet = package.Workbook.Worksheets.Add(nombreZ.ToUpper());
@@ -281,7 +286,7 @@ namespace Common.Utils
                     workSheet.View.FreezePanes(2, 4);
 
                     //aplicar formato de moneda
-                    using (ExcelRange fila = workSheet.Cells[4, 3, row + 4, 3])
+                    using (ExcelRange fila = workSheet.Cells[2, 3, row + 1, 3])
                     {
                         fila.Style.Numberformat.Format = "$#,##0.00";
                     }

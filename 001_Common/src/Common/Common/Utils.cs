@@ -69,7 +69,7 @@ namespace Common.Utils
                     foreach (KeyValuePair<string, Type> col in columnas)
                     {
                         nuemeroColumna = int.Parse(col.Key.Split('-')[0]);
-                        nombreColumna = col.Key.Split('-')[1];
+                        nombreColumna = col.Key.Split(new[] { '-' }, 2)[1];
 
                         switch (col.Value.ToString())
                         {
@@ -237,20 +237,20 @@ namespace Common.Utils
                         object objM = dt.Compute("COUNT([" + columnaTabla + "])", "[" + columnaTabla + "] = '1'");
                         int m = objM != DBNull.Value ? Convert.ToInt32(objM) : 0;
 
-                        int total = ex + b + r1 + m;
+                        int total = Math.Max(ex + b + r1 + m, 1);
 
                         hoja.Cells[filaInicial + 2, columnaInicial + 3].Value = ex;
                         hoja.Cells[filaInicial + 3, columnaInicial + 3].Value = b;
                         hoja.Cells[filaInicial + 4, columnaInicial + 3].Value = r1;
                         hoja.Cells[filaInicial + 5, columnaInicial + 3].Value = m;
 
-                        hoja.Cells[filaInicial + 2, columnaInicial + 4].Value = Math.Round((double)((double)ex / (double)total), 1);
+                        hoja.Cells[filaInicial + 2, columnaInicial + 4].Value = Math.Round((double)((double)ex / (double)total), 3);
                         hoja.Cells[filaInicial + 2, columnaInicial + 4].Style.Numberformat.Format = "0.0%";
-                        hoja.Cells[filaInicial + 3, columnaInicial + 4].Value = Math.Round((double)((double)b / (double)total), 1);
+                        hoja.Cells[filaInicial + 3, columnaInicial + 4].Value = Math.Round((double)((double)b / (double)total), 3);
                         hoja.Cells[filaInicial + 3, columnaInicial + 4].Style.Numberformat.Format = "0.0%";
-                        hoja.Cells[filaInicial + 4, columnaInicial + 4].Value = Math.Round((double)((double)r1 / (double)total), 1);
+                        hoja.Cells[filaInicial + 4, columnaInicial + 4].Value = Math.Round((double)((double)r1 / (double)total), 3);
                         hoja.Cells[filaInicial + 4, columnaInicial + 4].Style.Numberformat.Format = "0.0%";
-                        hoja.Cells[filaInicial + 5, columnaInicial + 4].Value = Math.Round((double)((double)m / (double)total), 1);
+                        hoja.Cells[filaInicial + 5, columnaInicial + 4].Value = Math.Round((double)((double)m / (double)total), 3);
                         hoja.Cells[filaInicial + 5, columnaInicial + 4].Style.Numberformat.Format = "0.0%";
 
                         ExcelPieChart grafica = hoja.Drawings.AddChart(chartName, eChartType.Pie) as ExcelPieChart;
@@ -290,7 +290,7 @@ namespace Common.Utils
                             object objO = dt.Compute("COUNT([" + columnaTabla + "])", "[" + columnaTabla + "] = 'Otro'");
                             int o = objO != DBNull.Value ? Convert.ToInt32(objO) : 0;
 
-                            int total = ex + b + r1 + m + o;
+                            int total = Math.Max(ex + b + r1 + m + o, 1);
 
                             hoja.Cells[filaInicial + 2, columnaInicial + 3].Value = ex;
                             hoja.Cells[filaInicial + 3, columnaInicial + 3].Value = b;
@@ -298,15 +298,15 @@ namespace Common.Utils
                             hoja.Cells[filaInicial + 5, columnaInicial + 3].Value = m;
                             hoja.Cells[filaInicial + 6, columnaInicial + 3].Value = o;
 
-                            hoja.Cells[filaInicial + 2, columnaInicial + 4].Value = Math.Round((double)((double)ex / (double)total), 1);
+                            hoja.Cells[filaInicial + 2, columnaInicial + 4].Value = Math.Round((double)((double)ex / (double)total), 3);
                             hoja.Cells[filaInicial + 2, columnaInicial + 4].Style.Numberformat.Format = "0.0%";
-                            hoja.Cells[filaInicial + 3, columnaInicial + 4].Value = Math.Round((double)((double)b / (double)total), 1);
+                            hoja.Cells[filaInicial + 3, columnaInicial + 4].Value = Math.Round((double)((double)b / (double)total), 3);
                             hoja.Cells[filaInicial + 3, columnaInicial + 4].Style.Numberformat.Format = "0.0%";
-                            hoja.Cells[filaInicial + 4, columnaInicial + 4].Value = Math.Round((double)((double)r1 / (double)total), 1);
+                            hoja.Cells[filaInicial + 4, columnaInicial + 4].Value = Math.Round((double)((double)r1 / (double)total), 3);
                             hoja.Cells[filaInicial + 4, columnaInicial + 4].Style.Numberformat.Format = "0.0%";
-                            hoja.Cells[filaInicial + 5, columnaInicial + 4].Value = Math.Round((double)((double)m / (double)total), 1);
+                            hoja.Cells[filaInicial + 5, columnaInicial + 4].Value = Math.Round((double)((double)m / (double)total), 3);
                             hoja.Cells[filaInicial + 5, columnaInicial + 4].Style.Numberformat.Format = "0.0%";
-                            hoja.Cells[filaInicial + 6, columnaInicial + 4].Value = Math.Round((double)((double)o / (double)total), 1);
+                            hoja.Cells[filaInicial + 6, columnaInicial + 4].Value = Math.Round((double)((double)o / (double)total), 3);
                             hoja.Cells[filaInicial + 6, columnaInicial + 4].Style.Numberformat.Format = "0.0%";
 
                             ExcelPieChart grafica = hoja.Drawings.AddChart(chartName, eChartType.Pie) as ExcelPieChart;
@@ -344,7 +344,7 @@ namespace Common.Utils
                                     int cantidad = obj != DBNull.Value ? Convert.ToInt32(obj) : 0;
 
                                     hoja.Cells[filaInicial + index, columnaInicial + 3].Value = cantidad;
-                                    hoja.Cells[filaInicial + index, columnaInicial + 4].Value = Math.Round((double)((double)cantidad / (double)dt.Rows.Count), 2);
+                                    hoja.Cells[filaInicial + index, columnaInicial + 4].Value = Math.Round((double)((double)cantidad / (double)dt.Rows.Count), 3);
                                     hoja.Cells[filaInicial + index, columnaInicial + 4].Style.Numberformat.Format = "0.0%";
                                 }
 
@@ -373,14 +373,14 @@ namespace Common.Utils
                                 int ex = objEx != DBNull.Value ? Convert.ToInt32(objEx) : 0;
                                 object objB = dt.Compute("COUNT([" + columnaTabla + "])", "[" + columnaTabla + "] = 'NO'");
                                 int b = objB != DBNull.Value ? Convert.ToInt32(objB) : 0;
-                                int total = ex + b;
+                                int total = Math.Max(ex + b, 1);
 
                                 hoja.Cells[filaInicial + 2, columnaInicial + 3].Value = ex;
                                 hoja.Cells[filaInicial + 3, columnaInicial + 3].Value = b;
 
-                                hoja.Cells[filaInicial + 2, columnaInicial + 4].Value = Math.Round((double)((double)ex / (double)total), 1);
+                                hoja.Cells[filaInicial + 2, columnaInicial + 4].Value = Math.Round((double)((double)ex / (double)total), 3);
                                 hoja.Cells[filaInicial + 2, columnaInicial + 4].Style.Numberformat.Format = "0.0%";
-                                hoja.Cells[filaInicial + 3, columnaInicial + 4].Value = Math.Round((double)((double)b / (double)total), 1);
+                                hoja.Cells[filaInicial + 3, columnaInicial + 4].Value = Math.Round((double)((double)b / (double)total), 3);
                                 hoja.Cells[filaInicial + 3, columnaInicial + 4].Style.Numberformat.Format = "0.0%";
 
                                 ExcelPieChart grafica = hoja.Drawings.AddChart(chartName, eChartType.Pie) as ExcelPieChart;

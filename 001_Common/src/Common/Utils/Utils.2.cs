@@ -29,7 +29,7 @@ namespace Common.Utils {
                 existingFile.Delete();
                 existingFile = new FileInfo(nombre);
             }
-            ExcelPackage package = new OfficeOpenXml.ExcelPackage();
+            using ExcelPackage package = new OfficeOpenXml.ExcelPackage();
             //agregamos la hoja de productos
             ExcelWorksheet hojaProducto = package.Workbook.Worksheets.Add("Productos");
             ExcelWorksheet hojaValidaciones = package.Workbook.Worksheets.Add("Validaciones");
@@ -168,7 +168,7 @@ namespace Common.Utils {
                 existingFile.Delete();
                 existingFile = new FileInfo(nombre);
             }
-            ExcelPackage package = new OfficeOpenXml.ExcelPackage();
+            using ExcelPackage package = new OfficeOpenXml.ExcelPackage();
             foreach (DataTable dt in ds.Tables) {
                 iColCount = dt.Columns.Count;
                 iRowCount = dt.Rows.Count;
@@ -220,7 +220,7 @@ namespace Common.Utils {
                 existingFile.Delete();
                 existingFile = new FileInfo(nombre);
             }
-            ExcelPackage package = new OfficeOpenXml.ExcelPackage();
+            using ExcelPackage package = new OfficeOpenXml.ExcelPackage();
 
             foreach (DataTable dt in ds.Tables) {
                 iTablesCount++;
@@ -300,7 +300,7 @@ namespace Common.Utils {
                 existingFile.Delete();
                 existingFile = new FileInfo(nombre);
             }
-            ExcelPackage package = new OfficeOpenXml.ExcelPackage();
+            using ExcelPackage package = new OfficeOpenXml.ExcelPackage();
             foreach (DataTable dt in ds.Tables) {
                 iColCount = dt.Columns.Count;
                 iRowCount = dt.Rows.Count;
@@ -341,7 +341,7 @@ namespace Common.Utils {
                 existingFile.Delete();
                 existingFile = new FileInfo(nombre);
             }
-            ExcelPackage package = new OfficeOpenXml.ExcelPackage();
+            using ExcelPackage package = new OfficeOpenXml.ExcelPackage();
             ExcelWorksheet hojaCC = package.Workbook.Worksheets.Add("Productos");
 
             hojaCC.Cells[1, 1, 1, 8].Merge = true;
@@ -399,7 +399,7 @@ namespace Common.Utils {
                     existingFile.Delete();
                     existingFile = new FileInfo(nombre);
                 }
-                ExcelPackage package = new OfficeOpenXml.ExcelPackage();
+                using ExcelPackage package = new OfficeOpenXml.ExcelPackage();
                 ExcelWorksheet hojaCC = package.Workbook.Worksheets.Add(nombreHoja);
                 // DataRow API
                 hojaCC.Cells["A1"].LoadFromDataTable(dt, true);
@@ -442,7 +442,7 @@ namespace Common.Utils {
                     existingFile.Delete();
                     existingFile = new FileInfo(nombre);
                 }
-                ExcelPackage package = new OfficeOpenXml.ExcelPackage();
+                using ExcelPackage package = new OfficeOpenXml.ExcelPackage();
                 ExcelWorksheet hojaCC = package.Workbook.Worksheets.Add(nombreHoja);
                 // DataRow API
                 hojaCC.Cells["A1"].LoadFromDataTable(dt, true);
@@ -455,7 +455,7 @@ namespace Common.Utils {
                 //Buscar los double y cambiar el formato contable
                 foreach (KeyValuePair<string, Type> colValue in columnTypes) {
                     index = int.Parse(colValue.Key.Split('-')[0]);
-                    nombreColumna = colValue.Key.Split('-')[1].ToString();
+                    nombreColumna = colValue.Key.Split(new[] { '-' }, 2)[1].ToString();
                     switch (colValue.Value.ToString()) {
                         case "System.DateTime":
                             using (ExcelRange rng = hojaCC.Cells[2, index, iRowCount + 1, index]) {
