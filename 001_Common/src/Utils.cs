@@ -264,7 +264,9 @@ namespace Common.Utils
             
             try
             {
-                MailMessage mail = new MailMessage();
+                using MailMessage mail = new MailMessage();
+                // bajo Mono, Dispose del correo no cierra sus adjuntos
+                using AttachmentCollection adjuntos = mail.Attachments;
 
                 if(UsuarioLoginCache.sucursalActual != null)
                 {
@@ -312,7 +314,7 @@ namespace Common.Utils
                 }
 
 
-                if (enviarCopia)
+                if (enviarCopia && UsuarioLoginCache.sucursalActual != null)
                 {
 
                     MailAddress destino = null;
@@ -441,7 +443,7 @@ namespace Common.Utils
             {
                 DirectoryInfo dInfo = new DirectoryInfo(fullPath);
                 DirectorySecurity dSecurity = dInfo.GetAccessControl();
-                dSecurity.AddAccessRule(new FileSystemAccessRule(new SecurityIdentifier(WellKnownSidType.WorldSid, null), FileSystemRights.FullControl, InheritanceFlags.ObjectInherit | InheritanceFlags.ContainerInherit, PropagationFlags.NoPropagateInherit, AccessControlType.Allow));
+                dSecurity.AddAccessRule(new FileSystemAccessRule(WindowsIdentity.GetCurrent().User, FileSystemRights.Modify, InheritanceFlags.ObjectInherit | InheritanceFlags.ContainerInherit, PropagationFlags.NoPropagateInherit, AccessControlType.Allow));
                 dInfo.SetAccessControl(dSecurity);
             }
             catch (Exception ex)
@@ -601,7 +603,7 @@ namespace Common.Utils
         public static string generarClavePrincipal(int numeroCaracteres)
         {
 
-            Random random = new Random();
+            Random random = new Random(Guid.NewGuid().GetHashCode());
 
             const string chars = "0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789";
             string cadenaFinal = new string(Enumerable.Repeat(chars, numeroCaracteres)
@@ -655,22 +657,22 @@ namespace Common.Utils
 
         public static string identificadorId()
         {
-            Random random = new Random();
+            Random random = new Random(Guid.NewGuid().GetHashCode());
             Dictionary<string, int> abecedario = new Dictionary<string, int>() { {"A",1},{"B",2},{"C",3},{"D",4},{"E",5},{"F",6},{"G",7},{"H",8},{"I",9},{"J",0},
                                                                                   {"K",1},{"L",2},{"M",3},{"N",4},{"Ñ",5},{"O",6},{"P",7},{"Q",8},{"R",9},{"S",0},
                                                                                   {"T",1},{"U",2},{"V",3},{"W",4},{"X",5},{"Y",6},{"Z",7}, {"1",8},{"2",9},{"3",0},
                                                                                   {"4",1},{"5",2},{"6",3},{"7",4},{"8",5},{"9",6},{"0",7}};
             List<string> claves = new List<string>(abecedario.Keys);
             StringBuilder cadena = new StringBuilder("");
-            cadena.Append(claves[random.Next(claves.Count - 1)]);
-            cadena.Append(claves[random.Next(claves.Count - 1)]);
+            cadena.Append(claves[random.Next(claves.Count)]);
+            cadena.Append(claves[random.Next(claves.Count)]);
 
             string valor = GetSha256(cadena.ToString());
             List<char> nums = FiltrarNumeros(valor).ToList();
 
             cadena = new StringBuilder("");
-            cadena.Append(nums[random.Next(nums.Count - 1)]);
-            cadena.Append(nums[random.Next(nums.Count - 1)]);
+            cadena.Append(nums[random.Next(nums.Count)]);
+            cadena.Append(nums[random.Next(nums.Count)]);
             return cadena.ToString();
 
         }

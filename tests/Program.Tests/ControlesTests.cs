@@ -8,6 +8,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -96,11 +97,16 @@ namespace Program.Tests
             Label aviso = new Label();
             PictureBox cargando = new PictureBox { Visible = false };
             using (Form formulario = mostrar(lista, extensiones, aviso, cargando))
+            using (Form dialogo = new Form())
             {
+                int hiloDialogo = 0;
+                dialogo.Shown += (s, e) => { hiloDialogo = Thread.CurrentThread.ManagedThreadId; dialogo.Close(); };
                 DActualizaciones delegado = new DActualizaciones();
                 enSegundoPlano(() =>
                 {
                     delegado.modificarControles(1, cargando, formulario, formulario);
+                    // un formulario recién creado, aún sin ventana, se muestra en el hilo de la pantalla
+                    delegado.modificarControles(3, cargando, dialogo, formulario);
                     delegado.modificarControles(1, lista, new[] { new ListViewItem("P-1"), new ListViewItem("P-2") }, 0);
                     delegado.modificarControles(2, lista, null, 0);
                     delegado.modificarControles(1, extensiones, extension);
@@ -109,6 +115,7 @@ namespace Program.Tests
                 });
 
                 Assert.True(cargando.Visible);
+                Assert.Equal(Thread.CurrentThread.ManagedThreadId, hiloDialogo);
                 Assert.Equal(new[] { "P-1", "P-2" }, lista.Items.Cast<ListViewItem>().Select(i => i.Text));
                 Assert.Same(extension, extensiones.Controls[0]);
                 Assert.Equal(new object[] { "Cargando precios", Color.Gold, false }, new object[] { aviso.Text, aviso.BackColor, aviso.Enabled });
@@ -220,9 +227,9 @@ namespace Program.Tests
             Assert.Equal(new[] { 64.0, 400.0, 464.0, 10.0 }.Select(v => v.ToString("N")), new[] { iva.Text, subtotal.Text, total.Text, descuento.Text });
             Assert.Equal(170.0.ToString("N2") + "\nkg", peso.Text);
 
-            // por cantidad y precio, el IVA se toma sobre el total
+            // por cantidad y precio, el IVA va incluido en el precio como en el importe
             Utils.calcularTotales(grid, 2, 3, iva, subtotal, total);
-            Assert.Equal(new[] { 74.24, 389.76, 464.0 }.Select(v => v.ToString("N")), new[] { iva.Text, subtotal.Text, total.Text });
+            Assert.Equal(new[] { 64.0, 400.0, 464.0 }.Select(v => v.ToString("N")), new[] { iva.Text, subtotal.Text, total.Text });
         }
 
         [Fact]

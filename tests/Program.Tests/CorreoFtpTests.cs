@@ -1,3 +1,4 @@
+using Common.Cache;
 using Common.Entities;
 using Common.Utils;
 using Common.ValueObjects;
@@ -122,6 +123,8 @@ namespace Program.Tests
                 Assert.Contains("X-RcptTo: cliente@correo.example, pagos@correo.example, compras.sucursal.a@correo.example", correo);
                 Assert.Contains("F-10.xml", correo);
                 Assert.Contains(Convert.ToBase64String(File.ReadAllBytes(adjunto)), correo);
+                // el adjunto queda libre tras el envío
+                using (new FileStream(adjunto, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }
 
                 // una dirección inválida detiene el envío; en una factura solo se omite, y no lleva copia
                 Assert.True(Utils.IsMailValid("cliente@correo.example"));
@@ -132,9 +135,15 @@ namespace Program.Tests
                 Utils.enviarCorreo("Factura F-11", ElementoMail.CFDI, "cliente@correo.example;cliente.correo.example", null, configuracion, mostrarMsg: false, esFactura: true);
                 string factura = servidores.correosRecibidos().Single(c => c.Contains("Factura F-11"));
                 Assert.Contains("X-RcptTo: cliente@correo.example\n", factura.Replace("\r", ""));
+
+                // sin sucursal cargada se envía sin copia
+                UsuarioLoginCache.sucursalActual = null;
+                Utils.enviarCorreo("Orden 6", ElementoMail.CFDI, "cliente@correo.example", null, configuracion, mostrarMsg: false);
+                Assert.Equal(3, servidores.correosRecibidos().Count);
             }
             finally
             {
+                Sesion.iniciar();
                 ServicePointManager.ServerCertificateValidationCallback = validacionPrevia;
             }
         }

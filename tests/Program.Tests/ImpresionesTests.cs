@@ -113,6 +113,12 @@ namespace Program.Tests
             envio.tipo = TipoEnvio.PARA_COBRO;
             datos = Impresiones.informacionRemision(renta, "PEDIDO", "Obra Norte", "Calle 9", "", "", true, "Pago Parcial", true, envio, impresion, null).Tables["dataTableDatosRemision"].Rows[0];
             Assert.Equal(new object[] { "Solo para Cobro", 0.0, 0.0, "5552" }, valores(datos, "leyendaEstatus", "total", "montoAbonado", "celular"));
+
+            // 13 renglones por hoja
+            renta.productosRenta = Enumerable.Range(1, 14).Select(i => new ProductoRenta { idProducto = i, cantidad = 1, precio = 100, total = 100, descripcion = "P" + i }).ToList();
+            DataTable productos = Impresiones.informacionRemision(renta, "PEDIDO", "Obra Norte", "Calle 9", "", "", true, "Pago Parcial", false, envio, impresion, domicilio).Tables["dataTableProductosRemision"];
+            Assert.Equal(1, productos.Rows[12]["agrupadorPagina"]);
+            Assert.Equal(2, productos.Rows[13]["agrupadorPagina"]);
         }
 
         [Fact]
@@ -154,8 +160,9 @@ namespace Program.Tests
 
             DataSet ds = Impresiones.informacionVentaDiaria(ventas, reporte);
 
-            Assert.Equal("REPORTE DIARIO Y CONTROL DE PAGOS DEL " + reporte.fechaInicio.ToShortDateString() + " AL " + reporte.fechaFin.ToShortDateString(),
-                ds.Tables["DataTableEncabezadoReporte"].Rows[0]["subTitulo"]);
+            DataRow encabezado = ds.Tables["DataTableEncabezadoReporte"].Rows[0];
+            Assert.Equal("REPORTE DIARIO Y CONTROL DE PAGOS DEL " + reporte.fechaInicio.ToShortDateString() + " AL " + reporte.fechaFin.ToShortDateString(), encabezado["subTitulo"]);
+            Assert.Equal(new[] { reporte.fechaInicio, reporte.fechaFin }, new[] { Convert.ToDateTime(encabezado["fechaInicio"]), Convert.ToDateTime(encabezado["fechaFin"]) });
             DataTable filas = ds.Tables["DataTableVentas"];
             Assert.Equal(new[] { "1", "2", "3", "4" }, filas.Rows.Cast<DataRow>().Select(r => (string)r["consecutivo"]));
             Assert.Equal(new[] { 100.0, 0.0, 200.0, 80.0 }, filas.Rows.Cast<DataRow>().Select(r => (double)r["total"]));

@@ -119,7 +119,7 @@ namespace Common.Delegados
                         imagen.Visible = true;
                     break;
                 case 3:
-                    if (formulario.InvokeRequired)
+                    if (imagen.InvokeRequired)
                         imagen.Invoke(this.callBackLlamadaActualizaciones, accion, imagen, formulario, owner);
                     else
                         formulario.ShowDialog(owner);

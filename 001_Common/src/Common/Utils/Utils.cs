@@ -549,13 +549,15 @@ namespace Common.Utils
             uriString += fileName;
 
             var ftpRequest = (FtpWebRequest)FtpWebRequest.Create(uriString);
-            ftpRequest.Credentials = new NetworkCredential("sistema", "<FTP_PASSWORD>");
+            ftpRequest.Credentials = new NetworkCredential(ftpUsuario, ftpPassword);
             ftpRequest.Method = WebRequestMethods.Ftp.GetFileSize;
 
             try
             {
-                var ftpResponse = (FtpWebResponse)ftpRequest.GetResponse();
-                return true;
+                using (var ftpResponse = (FtpWebResponse)ftpRequest.GetResponse())
+                {
+                    return true;
+                }
             }
             catch
             {
@@ -596,15 +598,17 @@ namespace Common.Utils
                 var requestUri = uriString + destino;
                 var ftpRequest = (FtpWebRequest)FtpWebRequest.Create(requestUri);
                 ftpRequest.UseBinary = true;
-                ftpRequest.Credentials = new NetworkCredential("sistema", "<FTP_PASSWORD>");
+                ftpRequest.Credentials = new NetworkCredential(ftpUsuario, ftpPassword);
                 ftpRequest.Method = WebRequestMethods.Ftp.UploadFile;
 
                 var bytes = File.ReadAllBytes(pathfile);
                 ftpRequest.ContentLength = bytes.Length;
 
-                var ftpRequestStream = ftpRequest.GetRequestStream();
-                ftpRequestStream.Write(bytes, 0, bytes.Length);
-                ftpRequestStream.Close();
+                using (var ftpRequestStream = ftpRequest.GetRequestStream())
+                {
+                    ftpRequestStream.Write(bytes, 0, bytes.Length);
+                }
+                ftpRequest.GetResponse().Close();
                 return true;
             }
             catch
@@ -615,14 +619,14 @@ namespace Common.Utils
 
         public static bool validarEstatusImpresora(string nombreImpresora)
         {
-            var server = new PrintServer();
+            using var server = new PrintServer();
 
-            var queues = server.GetPrintQueues(new[] { EnumeratedPrintQueueTypes.Local, EnumeratedPrintQueueTypes.Connections });
+            using var queues = server.GetPrintQueues(new[] { EnumeratedPrintQueueTypes.Local, EnumeratedPrintQueueTypes.Connections });
 
             if (queues == null)
                 return true;
 
-            var queue = queues.Where(x => x.FullName.ToLower().Equals(nombreImpresora.ToLower())).FirstOrDefault();
+            using var queue = queues.Where(x => x.FullName.ToLower().Equals(nombreImpresora.ToLower())).FirstOrDefault();
 
             if (queue == null)
                 return true;
@@ -661,7 +665,7 @@ namespace Common.Utils
                 if (existeImagen)
                 {
                     var ftpRequest = (FtpWebRequest)FtpWebRequest.Create(uriString);
-                    ftpRequest.Credentials = new NetworkCredential("sistema", "<FTP_PASSWORD>");
+                    ftpRequest.Credentials = new NetworkCredential(ftpUsuario, ftpPassword);
                     ftpRequest.Method = WebRequestMethods.Ftp.DownloadFile;
                     ftpRequest.UseBinary = true;
                     using (var ftpResponse = (FtpWebResponse)ftpRequest.GetResponse())
@@ -775,7 +779,7 @@ namespace Common.Utils
             {
                 total += double.Parse(fila.Cells[columnaCantidad].Value.ToString()) * double.Parse(fila.Cells[columnaPrecio].Value.ToString());
             }
-            iva = total * .16;
+            iva = total - (total / 1.16);
             subtotal = total - iva;
 
             if (txtIva != null) txtIva.Text = iva.ToString("N");

@@ -11,6 +11,8 @@ namespace Common.Utils
         public static readonly string ambiente = ConfigurationManager.AppSettings["ambiente"].ToString();
         
         private static readonly string ftpServer = ConfigurationManager.AppSettings["ftpServer"] ?? "ftp://203.0.113.10/";
+        private static readonly string ftpUsuario = ConfigurationManager.AppSettings["ftpUsuario"] ?? "sistema";
+        private static readonly string ftpPassword = ConfigurationManager.AppSettings["ftpPassword"] ?? "<FTP_PASSWORD>";
         private static readonly string servidorLocal = ConfigurationManager.AppSettings["servidorLocal"].ToString();
         public static readonly string urlApi = ConfigurationManager.AppSettings["urlApi"].ToString();
         public static readonly string urlHubs = ConfigurationManager.AppSettings["urlHubs"].ToString();
@@ -67,7 +69,7 @@ namespace Common.Utils
                 }
 
                 // Fallback si todo falla
-                if (_numEquipo == 0 || _numEquipo.ToString().Length < 2)
+                if (_numEquipo == 0)
                 {
                     _numEquipo = random.Next(10, 100);
                 }

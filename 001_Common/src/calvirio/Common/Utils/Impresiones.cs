@@ -798,7 +798,7 @@ namespace Common.Utils
                     renta.sucursal.idSucursal,
                     pr.descripcion,
                     pr.codigoInterno,
-                    1,
+                    agrupador,
                     0,
                     0
                 );
@@ -938,7 +938,7 @@ namespace Common.Utils
                     textoReporte = "REPORTE DIARIO Y CONTROL DE PAGOS DEL " + reporteDTO.fechaInicio.ToShortDateString() + " AL " + reporteDTO.fechaFin.ToShortDateString();
                 }
             }
-            dataTableEncabezadoReporte.Rows.Add(DateTime.Now, DateTime.Now, UsuarioLoginCache.username, DateTime.Now, textoReporte);
+            dataTableEncabezadoReporte.Rows.Add(reporteDTO?.fechaInicio ?? DateTime.Now, reporteDTO?.fechaFin ?? DateTime.Now, UsuarioLoginCache.username, DateTime.Now, textoReporte);
 
             DataTable dataTableVentas= new DataTable("DataTableVentas");
             dataTableVentas.Columns.Add("fechaCreacion", typeof(string));
