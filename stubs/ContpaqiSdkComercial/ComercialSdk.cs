@@ -271,8 +271,7 @@ namespace ContpaqiSdkComercial
         }
 
         /// <summary>
-        /// Da de alta una dirección del cliente cuyo código es cCodCteProv; FacturaService pasa ahí el RFC,
-        /// así que si no hay cliente con ese código se toma el cliente posicionado cuando su RFC es ese.
+        /// Da de alta una dirección del cliente cuyo código es cCodCteProv.
         /// </summary>
         public static int fAltaDireccion(ref int aIdDireccion, ref tDireccion astDireccion)
         {
@@ -283,12 +282,7 @@ namespace ContpaqiSdkComercial
             Registro cliente;
             if (!empresa.clientes.TryGetValue(astDireccion.cCodCteProv ?? "", out cliente))
             {
-                cliente = empresa.cliente.actual;
-                if (cliente == null || string.IsNullOrEmpty(astDireccion.cCodCteProv)
-                    || !string.Equals(cliente["CRFC"], astDireccion.cCodCteProv, StringComparison.OrdinalIgnoreCase))
-                {
-                    return CLIENTE_NO_EXISTE;
-                }
+                return CLIENTE_NO_EXISTE;
             }
             Registro direccion = new Registro("CIDDIRECCION", "CIDCATALOGO", "CTIPOCATALOGO", "CTIPODIRECCION", "CPAIS", "CCODIGOPOSTAL",
                 "CESTADO", "CCIUDAD", "CMUNICIPIO", "CCOLONIA", "CNOMBRECALLE", "CNUMEROEXTERIOR", "CNUMEROINTERIOR", "CEMAIL", "CTELEFONO1");

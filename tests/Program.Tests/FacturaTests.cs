@@ -323,6 +323,7 @@ namespace Program.Tests
             Assert.True(facturaService.cerrarSdkEmpresa());
 
             Assert.Equal("sucursal", empresas.Single(e => e.ruta == ruta("sucursal")).empresa);
+            Assert.Equal(Enumerable.Range(1, empresas.Count), empresas.Select(e => e.idEmpresa));
             Assert.Equal("FACTURA", conceptos.Single().codigoConcepto);
         }
 

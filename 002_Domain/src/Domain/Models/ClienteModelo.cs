@@ -32,6 +32,7 @@ namespace Domain.Models
             {
                 incidenciaCliente.movimientoSucursal.idEntidad = incidenciaCliente.idIncidenciaCliente;
                 MovimientoSucursalModelo movimientoSucursalModelo = new MovimientoSucursalModelo();
+                movimientoSucursalModelo.tipoConexion = tipoConexion;
                 movimientoSucursalModelo.guardar(incidenciaCliente.movimientoSucursal);
             }
             return ejecutado;

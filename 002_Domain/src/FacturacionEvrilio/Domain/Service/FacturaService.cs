@@ -95,7 +95,7 @@ namespace Domain.Service
         public string buscarProducto(string codigo)
         {
             string cCodigoProducto = codigo;
-            StringBuilder vDato = new StringBuilder();
+            StringBuilder vDato = new StringBuilder(255);
 
             SdkResultado = ComercialSdk.fBuscaProducto(cCodigoProducto);
             if (SdkResultado != 0)
@@ -188,7 +188,7 @@ namespace Domain.Service
         {
             string cCodigoProducto = producto.codigoInterno;
             string cNombreProducto = producto.descripcion;
-            StringBuilder vId = new StringBuilder();
+            StringBuilder vId = new StringBuilder(255);
             int idUnidad = 0;
 
             //Buscamos la la unidad base
@@ -341,7 +341,7 @@ namespace Domain.Service
             {
                 return "Error al iniciar sesión o al setear el sistema. " + e.Message;
             }
-            sdkAbierto = true;
+            sdkAbierto = SdkResultado == 0;
             cambiarTextoEstatus("Abriendo empresa " + Path.GetFileName(configuracion.SdkRutaEmpresa), Color.MediumSeaGreen);
             empresaAbierta = false;
             SdkResultado = ComercialSdk.fAbreEmpresa(configuracion.SdkRutaEmpresa);
@@ -350,7 +350,7 @@ namespace Domain.Service
             {
                 msj += "Error al abrir la Empresa " + errorSDK(SdkResultado);
             }
-            empresaAbierta = true;
+            empresaAbierta = SdkResultado == 0;
             return msj;
         }
         #endregion
@@ -481,7 +481,7 @@ namespace Domain.Service
             }
             if (!vieneDeEditar || todoBien == false)
             {
-                direccion.cCodCteProv = cliente.datosFiscales.rfc;/*rfc*/
+                direccion.cCodCteProv = cliente.datosFiscales.idDatosFiscales.ToString();
                 direccion.cTipoCatalogo = 1;
                 direccion.cTipoDireccion = 1;
                 direccion.cPais = cliente.datosFiscales.pais.descripcion;/*pais*/
@@ -757,8 +757,8 @@ namespace Domain.Service
             string idCliente = documento.datosFiscales.idDatosFiscales.ToString();
             tDocumento sdkDocumento = new tDocumento();
             tMovimiento sdkMoviminento = new tMovimiento();
-            StringBuilder vId = new StringBuilder();
-            StringBuilder vMontoDocumento = new StringBuilder();
+            StringBuilder vId = new StringBuilder(255);
+            StringBuilder vMontoDocumento = new StringBuilder(255);
             int idDocumento = 0;
             int idMovimiento = 0;
             string serie = configuracion.serie;
@@ -1098,7 +1098,6 @@ namespace Domain.Service
             SdkResultado = ComercialSdk.fPosPrimerEmpresa(ref empresaId, cEmpresa, cRuta);
             do
             {
-                SdkResultado = ComercialSdk.fPosSiguienteEmpresa(ref empresaId, cEmpresa, cRuta);
                 if (SdkResultado == 2) break; // Detecta el fin de la lista y sale
                 catalogo.Add(new CatalogoEmpresasContpaq()
                 {
@@ -1106,6 +1105,7 @@ namespace Domain.Service
                     empresa=cEmpresa.ToString(),
                     ruta=cRuta.ToString()
                 });
+                SdkResultado = ComercialSdk.fPosSiguienteEmpresa(ref empresaId, cEmpresa, cRuta);
             }
             while (SdkResultado == 0);
 
@@ -1116,9 +1116,9 @@ namespace Domain.Service
             List<CatalogoConceptosContpaq> catalogo = new List<CatalogoConceptosContpaq>();
 
             // Libera buffers de los datos solicitados
-            var vIdDocumentoDE = new StringBuilder();
-            var vCodigoConcepto = new StringBuilder();
-            var vNombreConcepto = new StringBuilder();
+            var vIdDocumentoDE = new StringBuilder(255);
+            var vCodigoConcepto = new StringBuilder(255);
+            var vNombreConcepto = new StringBuilder(255);
 
             // Obtiene el primer concepto de la lista
             string idDocumentoDe = "4";
@@ -1322,6 +1322,7 @@ namespace Domain.Service
                                 {
                                     return respuesta;
                                 }
+                                continue;
                             }
                             seccionFactura.documento.idDocumento = 0;
                         }
@@ -1412,8 +1413,8 @@ namespace Domain.Service
             string idCliente =seccionFactura.documento.datosFiscales.idDatosFiscales.ToString();
             tDocumento sdkDocumento = new tDocumento();
             tMovimiento sdkMoviminento = new tMovimiento();
-            StringBuilder vId = new StringBuilder();
-            StringBuilder vMontoDocumento = new StringBuilder();
+            StringBuilder vId = new StringBuilder(255);
+            StringBuilder vMontoDocumento = new StringBuilder(255);
             int idDocumento = 0;
             int idMovimiento = 0;
             string serie = configuracion.serie;
@@ -1552,7 +1553,7 @@ namespace Domain.Service
             }
             if (montosValidacionFactura.cuantosProductos != seccionFactura.productos.Count())
             {
-                return $"007.8 - Número de productos distinto Contpaq:{montosValidacionFactura.cuantosProductos}, Sistema:{seccionFactura.documento.productos.Count()}.";
+                return $"007.8 - Número de productos distinto Contpaq:{montosValidacionFactura.cuantosProductos}, Sistema:{seccionFactura.productos.Count()}.";
             }
             cambiarTextoEstatus("Emitiendo el documento", Color.MediumSeaGreen);
             SdkResultado = ComercialSdk.fEmitirDocumento(configuracion.codigoConcepto, configuracion.serie, Convert.ToDouble(seccionFactura.documento.folio), configuracion.passwordEmisor, "");
@@ -1876,7 +1877,7 @@ namespace Domain.Service
             }
             if (!vieneDeEditar || todoBien == false)
             {
-                direccion.cCodCteProv = datosFiscales.rfc;/*rfc*/
+                direccion.cCodCteProv = datosFiscales.idDatosFiscales.ToString();
                 direccion.cTipoCatalogo = 1;
                 direccion.cTipoDireccion = 1;
                 direccion.cPais = datosFiscales.pais.descripcion;/*pais*/

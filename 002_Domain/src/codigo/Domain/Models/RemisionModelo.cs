@@ -136,7 +136,7 @@ namespace Domain.Models
             movimientosCredito.sucursalProceso = UsuarioLoginCache.sucursalActual;
             movimientosCredito.folio = remision.consecutivo;
             movimientosCredito.comentarios =
-                ((tipoMovimientoFinanciero == TipoMovimientoFinanciero.Cargo) ? "Generación " : "Cancelación")
+                ((tipoMovimientoFinanciero == TipoMovimientoFinanciero.Cargo) ? "Generación " : "Cancelación ")
                 + "de Remisión " + remision.sucursal.abreviatura + "-"
                 + remision.consecutivo.ToString("00000");
             if (vieneDeCambioDatos)
