@@ -59,6 +59,21 @@ namespace Program.Tests
             return dt;
         }
 
+        // datos del calculador: un producto (c1 = 1, 2, …) por proveedor indicado, y el calendario de compras
+        private static DataSet datosCalculador(int[] idProveedores, params object[][] compras)
+        {
+            DataTable principal = tablaNumerica("informacionPrincipal", 25, Enumerable.Range(1, idProveedores.Length).Select(i => (double)i).ToArray());
+            principal.Columns.Add("idProveedor", typeof(int));
+            for (int i = 0; i < idProveedores.Length; i++)
+            {
+                principal.Rows[i]["idProveedor"] = idProveedores[i];
+            }
+            DataSet ds = new DataSet();
+            ds.Tables.Add(principal);
+            ds.Tables.Add(tabla("proveedorCompras", new[] { "idCalendarioCompras:Int32", "idProveedor:Int32", "nombreProveedor", "dia" }, compras));
+            return ds;
+        }
+
         private ExcelWorkbook libro()
         {
             return new ExcelPackage(new FileInfo(archivo)).Workbook;
@@ -157,15 +172,7 @@ namespace Program.Tests
         [Fact]
         public void exportarExcelCalculadorReporteNuevoHaceHojasPorProveedorYCalendario()
         {
-            DataTable principal = tablaNumerica("informacionPrincipal", 25, 1, 2, 3);
-            principal.Columns.Add("idProveedor", typeof(int));
-            principal.Rows[0]["idProveedor"] = 5;
-            principal.Rows[1]["idProveedor"] = 5;
-            principal.Rows[2]["idProveedor"] = 6;
-            DataSet ds = new DataSet();
-            ds.Tables.Add(principal);
-            ds.Tables.Add(tabla("proveedorCompras", new[] { "idCalendarioCompras:Int32", "idProveedor:Int32", "nombreProveedor", "dia" },
-                new object[] { 1, 5, "Aceros del Norte S.A.", "LUNES" }, new object[] { 2, 7, "Sin Productos", "MARTES" }));
+            DataSet ds = datosCalculador(new[] { 5, 5, 6 }, new object[] { 1, 5, "Aceros del Norte S.A.", "LUNES" }, new object[] { 2, 7, "Sin Productos", "MARTES" });
 
             Utils.exportarExcelCalculadorReporteNuevo(ds, archivo, "semanal");
 
@@ -189,14 +196,7 @@ namespace Program.Tests
         [Fact]
         public void exportarExcelCalculadorReporteNuevoDistingueProveedoresDeNombreParecido()
         {
-            DataTable principal = tablaNumerica("informacionPrincipal", 25, 1, 2);
-            principal.Columns.Add("idProveedor", typeof(int));
-            principal.Rows[0]["idProveedor"] = 5;
-            principal.Rows[1]["idProveedor"] = 6;
-            DataSet ds = new DataSet();
-            ds.Tables.Add(principal);
-            ds.Tables.Add(tabla("proveedorCompras", new[] { "idCalendarioCompras:Int32", "idProveedor:Int32", "nombreProveedor", "dia" },
-                new object[] { 1, 5, "Materiales y Construcciones del Norte", "LUNES" }, new object[] { 2, 6, "Materiales y Construcciones del Sur", "LUNES" }));
+            DataSet ds = datosCalculador(new[] { 5, 6 }, new object[] { 1, 5, "Materiales y Construcciones del Norte", "LUNES" }, new object[] { 2, 6, "Materiales y Construcciones del Sur", "LUNES" });
 
             Utils.exportarExcelCalculadorReporteNuevo(ds, archivo, "semanal");
 
