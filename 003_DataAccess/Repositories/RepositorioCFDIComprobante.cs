@@ -109,7 +109,7 @@ namespace DataAccess.Repositories
             parametros.Add("idDatosFiscales", documento.datosFiscales.idDatosFiscales);
             using (MySqlConnection conexion = Conexion.obtenerConexion(tipoConexion))
             {
-                return conexion.Execute(consultaComprobantes.obtenerDocumentoPrincipal(documento).ToString(), parametros);
+                return conexion.Execute(consultaComprobantes.actualizarDocumentoContpaqi(documento).ToString(), parametros);
             }
         }
 

@@ -4,7 +4,7 @@ namespace Common.Entities
 {
     /// <summary>
     /// Clase que pertenece a la conexion de SQLite.
-    /// Proposito: Almacenar en una tabla la informacion de los datos que ir√°n en los encabezados de los formatos de venta.
+    /// Proposito: Almacenar en una tabla la informacion de los datos que irán en los encabezados de los formatos de venta.
     /// </summary>
     public class ImpresionSucursal
     {

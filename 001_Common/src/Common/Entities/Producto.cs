@@ -19,7 +19,7 @@ namespace Common.Entities
         public long idProducto { get; set; }
 
         /// <summary>
-        ///     codigo de utilerÌa interna del producto
+        ///     codigo de utilería interna del producto
         /// </summary>
         public string codigoInterno { get; set; }
 
@@ -125,12 +125,12 @@ namespace Common.Entities
         public int idUnidadCompra { get; set; }
 
         /// <summary>
-        ///     disponibilidad de este producto para despÌÓch, subterraneo o total.
+        ///     disponibilidad de este producto para despacho, subterraneo o total.
         /// </summary>
         public int idDisponibilidadProducto { get; set; }
 
         /// <summary>
-        ///     codigo de utilerÌa fiscal para este producto.
+        ///     codigo de utilería fiscal para este producto.
         /// </summary>
         public string codigoFiscal { get; set; }
 
@@ -147,7 +147,7 @@ namespace Common.Entities
         public int disponibleEnSucursal { get; set; }
 
         /// <summary>
-        ///     identificador si es un producto propio sÌ o no
+        ///     identificador si es un producto propio sí o no
         /// </summary>
         public int esPropio { get; set; }
 

@@ -16,7 +16,7 @@ namespace Common.Entities
         public int idUnidadCompra { get; set; }
 
         /// <summary>
-        /// Descripci√≥n de la unidad por la que se compra un producto.
+        /// Descripción de la unidad por la que se compra un producto.
         /// </summary>
         public string descripcion { get; set; }
 

@@ -490,9 +490,9 @@ namespace Common.Querys
                 {
                     if (fallaPadre.Length > 0)
                     {
-                        var clienteConItem = fallaPadre.Select(x => "'" + escapar(x) + "'");
+                        var fallasPadreEscapadas = fallaPadre.Select(x => "'" + escapar(x) + "'");
 
-                        sb.Append("and fallaPadre in (" + String.Join(",", clienteConItem) + ") ");
+                        sb.Append("and fallaPadre in (" + String.Join(",", fallasPadreEscapadas) + ") ");
                     }
                 }
             }

@@ -365,7 +365,7 @@ namespace Common.Querys
             return sb;
         }
 
-        public StringBuilder obtenerDocumentoPrincipal(Documento documento)
+        public StringBuilder actualizarDocumentoContpaqi(Documento documento)
         {
             StringBuilder sb = new StringBuilder();
             sb.Append(string.Format("update {0} ", Tablas.CONTPAQI_DOCUMENTO));

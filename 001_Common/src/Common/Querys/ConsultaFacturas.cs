@@ -173,9 +173,9 @@ namespace Common.Querys
 
             StringBuilder query = new StringBuilder();
             query.Append("insert into " + Objetos.Tablas.CONTROL_FACTURA_ELEMENTO +"(idControlFactura,idElemento,folio,fechaElemento,tipoElemento,codigoFacturacion,esPrincipal,monto) values ");
-            foreach(ControlFacturaElemento a in elementos)
+            foreach(ControlFacturaElemento elemento in elementos)
             {
-                valores.Add(String.Format(CultureInfo.InvariantCulture, "(@idControlFactura,{0},'{1}','{2:yyyy-MM-dd HH:mm:ss}',{3},'{4}',{5},{6})", a.idElemento, escaparTexto(a.folio), a.fechaElemento, (int)a.tipoElemento, escaparTexto(a.codigoFacturacion),a.esPrincipal, a.monto));
+                valores.Add(String.Format(CultureInfo.InvariantCulture, "(@idControlFactura,{0},'{1}','{2:yyyy-MM-dd HH:mm:ss}',{3},'{4}',{5},{6})", elemento.idElemento, escaparTexto(elemento.folio), elemento.fechaElemento, (int)elemento.tipoElemento, escaparTexto(elemento.codigoFacturacion),elemento.esPrincipal, elemento.monto));
             }
             query.Append(String.Join(",", valores));
             query.Append(";");

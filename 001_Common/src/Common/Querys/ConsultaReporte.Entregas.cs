@@ -100,10 +100,10 @@ namespace Common.Querys
             }
             else
             {
-                String tablasexamenes = graficaLocal ? Tablas.FLUJO_REMISION : Tablas.FLUJO_REMISION_LECTURA;
+                String tablaFlujoRemision = graficaLocal ? Tablas.FLUJO_REMISION : Tablas.FLUJO_REMISION_LECTURA;
                 sb.Append("select 	DATE_FORMAT(A.fechaEntrega,'%Y-%m-%d') as fechaEntrega, (case B.estatus when 5 then 'ENTREGADOS' when 6 then 'CANCELADOS' else 'PENDIENTES' end) as estatus, '0' as tipo, count(0) as cuantos ");
                 sb.Append("from 	" + (graficaLocal ? Tablas.REMISION : Tablas.REMISION_LECTURA) + " A ");
-                sb.Append("inner	join "+tablasexamenes+" B on (A.idRemision=B.idRemision and B.areaAsignada=312022060817480785 and (B.estatus not in "+ estatus + ")) ");
+                sb.Append("inner	join "+tablaFlujoRemision+" B on (A.idRemision=B.idRemision and B.areaAsignada=312022060817480785 and (B.estatus not in "+ estatus + ")) ");
                 sb.Append("where 	DATE_FORMAT(A.fechaEntrega,'%Y-%m-%d') between @fechaInicio and @fechaFin ");
                 sb.Append("and A.tipo not in (4) ");
                 if (usuarioPermisos.Count() > 0)
@@ -143,8 +143,8 @@ namespace Common.Querys
             }
             if (reporteDTO.esTraspaso)
             {
-                String consulta1 = reporteDTO.vieneDeReporte ? "concat(A.consecutivo,'-',B.numeroViaje) as consecutivo" : "A.consecutivo";
-                sb.Append("select 	" + consulta1 + ", DATE_FORMAT(A.fechaEntrega,'%Y-%m-%d') as fechaEntrega, DATE_FORMAT(A.fechaCreacion, '%d/%m/%Y %H:%i:%s') as fechaCreacion, A.atendio as atiende, ");
+                String columnaConsecutivo = reporteDTO.vieneDeReporte ? "concat(A.consecutivo,'-',B.numeroViaje) as consecutivo" : "A.consecutivo";
+                sb.Append("select 	" + columnaConsecutivo + ", DATE_FORMAT(A.fechaEntrega,'%Y-%m-%d') as fechaEntrega, DATE_FORMAT(A.fechaCreacion, '%d/%m/%Y %H:%i:%s') as fechaCreacion, A.atendio as atiende, ");
                 sb.Append("(case B.estatus ");
                 sb.Append("when 0 then 'GUARDADO' when 1 then 'IMPRESO' when 2 then 'PROCESO' when 3 then 'CARGANDO' when 4 then 'EN_RUTA' when 5 then 'ENTREGADO' when 6 then 'CANCELADO' when 7 then 'BLOQUEADO' ");
                 sb.Append("when 8 then 'CLIENTE' when 9 then 'FRENTE' when 10 then 'POR_COBRAR' when 11 then 'PAGADO' when 12 then 'ELIMINAR' when 13 then 'COTIZADO' when 14 then 'NO_ENTREGADO' ");
@@ -214,8 +214,8 @@ namespace Common.Querys
             }
             else
             {
-                String consulta1 = reporteDTO.vieneDeReporte ? "concat(A.consecutivo,'-',B.numeroViaje) as consecutivo" : "A.consecutivo";
-                sb.Append("select 	" + consulta1 + ", DATE_FORMAT(A.fechaEntrega,'%Y-%m-%d') as fechaEntrega, DATE_FORMAT(A.fechaCreacion, '%d/%m/%Y %H:%i:%s') as fechaCreacion, A.atiende, ");
+                String columnaConsecutivo = reporteDTO.vieneDeReporte ? "concat(A.consecutivo,'-',B.numeroViaje) as consecutivo" : "A.consecutivo";
+                sb.Append("select 	" + columnaConsecutivo + ", DATE_FORMAT(A.fechaEntrega,'%Y-%m-%d') as fechaEntrega, DATE_FORMAT(A.fechaCreacion, '%d/%m/%Y %H:%i:%s') as fechaCreacion, A.atiende, ");
                 sb.Append("(case B.estatus ");
                 sb.Append("when 0 then 'GUARDADO' when 1 then 'IMPRESO' when 2 then 'PROCESO' when 3 then 'CARGANDO' when 4 then 'EN_RUTA' when 5 then 'ENTREGADO' when 6 then 'CANCELADO' when 7 then 'BLOQUEADO' ");
                 sb.Append("when 8 then 'CLIENTE' when 9 then 'FRENTE' when 10 then 'POR_COBRAR' when 11 then 'PAGADO' when 12 then 'ELIMINAR' when 13 then 'COTIZADO' when 14 then 'NO_ENTREGADO' ");

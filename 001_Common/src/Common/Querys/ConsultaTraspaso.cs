@@ -141,7 +141,7 @@ namespace Common.Querys
             StringBuilder querySB = new StringBuilder();
 
             querySB.Append(String.Format("insert into {0} (idTraspaso, estatus, fechaGuardado, fechaImpreso, maquinaImpresion, impresora, usuarioImpresion, fechaProceso, usuarioProceso, fechaCargando, usuarioCargando, fechaRuta, usuarioRuta, observacionSalida, chofer, checador, idCamion, fechaEntregado, usuarioEntregado, observacionEntrega, fechaCancelado, usuarioCancelado, motivoCancelacion, numeroViaje, fechaClienteLleva, usuarioClienteLleva, fechaNoEntregado, usuarioNoEntregado, observacionNoEntregado, costoViaje, viajeCompleto, esFaltante)",Tablas.FLUJO_TRASPASO));
-            querySB.Append(String.Format("select idTraspaso, {0} , fechaGuardado, fechaImpreso, maquinaImpresion, impresora, usuarioImpresion, now(), usuarioProceso, fechaCargando, '', ",1));
+            querySB.Append(String.Format("select idTraspaso, {0} , fechaGuardado, fechaImpreso, maquinaImpresion, impresora, usuarioImpresion, now(), usuarioProceso, fechaCargando, '', ",(int)FlujoPedido.IMPRESO));
             querySB.Append("fechaRuta, '', '', -1, -1, -1, fechaEntregado, '', '', fechaCancelado, usuarioCancelado, ");
             querySB.Append(String.Format("motivoCancelacion, {0},fechaClienteLleva,usuarioClienteLleva,fechaNoEntregado,'','',0,0,@esFaltante ",numeroViaje));
             querySB.Append(String.Format("from {0} ",Tablas.FLUJO_TRASPASO));

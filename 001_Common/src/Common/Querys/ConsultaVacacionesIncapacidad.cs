@@ -50,12 +50,12 @@ namespace Common.Querys {
             return sb;
         }
         
-        public StringBuilder update(EstatusVacacionesIncapacidades estatusPrestamo, bool soloActualizarEstatus) {
+        public StringBuilder update(EstatusVacacionesIncapacidades estatus, bool soloActualizarEstatus) {
             StringBuilder sb = new StringBuilder("");
             sb.Append(string.Format("update {0} ", Tablas.VACACIONES_INCAPACIDADES));
             sb.Append("set estatus = @estatus, ");
             if ((soloActualizarEstatus == false)) {
-                if ((estatusPrestamo != EstatusVacacionesIncapacidades.REINCORPORADO)) {
+                if ((estatus != EstatusVacacionesIncapacidades.REINCORPORADO)) {
                     sb.Append("fechaInicio = @fechaInicio, ");
                     sb.Append("fechaFin = @fechaFin, ");
                     sb.Append("monto = @monto, ");

@@ -271,14 +271,14 @@ namespace Common.Utils
             dataTableOrden.Columns.Add("telefonoProveedor", typeof(string));
             dataTableOrden.Columns.Add("comentarios", typeof(string));
             var textoOrden = "ORDEN DE COMPRA";
-            var tablaPre = "";
+            var prefijoFolio = "";
             var solicitaOrdenTaller = "";
             var autorizaOrden = "";
 
             if (orden.tipoOrden == TipoOrden.ORDEN_TRASPASO)
             {
                 textoOrden = "ORDEN DE TRASPASO";
-                tablaPre = UsuarioLoginCache.impresionSucursal.abreviatura + "-";
+                prefijoFolio = UsuarioLoginCache.impresionSucursal.abreviatura + "-";
             }
             else if (orden.tipoOrden == TipoOrden.ORDEN_UNIFORME)
             {
@@ -314,7 +314,7 @@ namespace Common.Utils
                UsuarioLoginCache.impresionSucursal.direccion,
                UsuarioLoginCache.impresionSucursal.municipio,
                UsuarioLoginCache.impresionSucursal.rfc,
-               tablaPre + orden.consecutivo.ToString("00000"),
+               prefijoFolio + orden.consecutivo.ToString("00000"),
                "No. " + orden.consecutivo.ToString("00000"),
                proveedor,
                direccion.Replace(" numero, PROVEEDOR", ""),
@@ -912,8 +912,7 @@ namespace Common.Utils
             }
             var dv = dataTableFrentes.DefaultView;
             dv.Sort = "idSucursal,consecutivo";
-            DataTable sortedDT = dv.ToTable();
-            dataTableFrentes = sortedDT;
+            dataTableFrentes = dv.ToTable();
 
             dataSet.Tables.Add(dataTableEncabezadoFrentes);
             dataSet.Tables.Add(dataTableFrentes);
@@ -1068,8 +1067,7 @@ namespace Common.Utils
             string rangoFecha = fechaInicio.ToShortDateString() == fechaFin.ToShortDateString() ? " del " + fechaInicio.ToShortDateString() : " del " + fechaInicio.ToShortDateString() + " al " + fechaFin.ToShortDateString();
             dataTableEncabezadoReporte.Rows.Add("Reporte de cobros por usuario"+ rangoFecha);
 
-            DataTable dataTableCobros = new DataTable("cobroUsuario");
-            dataTableCobros = cobros;
+            DataTable dataTableCobros = cobros;
             dataTableCobros.TableName = "cobroUsuario";
 
             dataSet.Tables.Add(dataTableEncabezadoReporte);

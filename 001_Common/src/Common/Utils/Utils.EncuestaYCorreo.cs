@@ -411,9 +411,9 @@ namespace Common.Utils
             return Base64_Encode(imageArray);
         }
 
-        private static string Base64_Encode(byte[] str)
+        private static string Base64_Encode(byte[] bytes)
         {
-            return Convert.ToBase64String(str);
+            return Convert.ToBase64String(bytes);
         }
 
         public static string GetSha256(string cadena)
@@ -458,7 +458,7 @@ namespace Common.Utils
             TVITEM tvi;
             tvi = new TVITEM();
             tvi.hItem = node.Handle;
-            tvi.mask = 0x8;
+            tvi.mask = TVIF_STATE;
             // TVIF_STATE
             tvi.stateMask = TVIS_STATEIMAGEMASK; ;
             tvi.state = 0;
@@ -679,17 +679,17 @@ namespace Common.Utils
 
         private static string FiltrarNumeros(string input)
         {
-            StringBuilder numerosDespuesDeA = new StringBuilder();
+            StringBuilder numeros = new StringBuilder();
 
             foreach (char c in input)
             {
                 if (char.IsDigit(c))
                 {
-                    numerosDespuesDeA.Append(c);
+                    numeros.Append(c);
                 }
             }
 
-            return numerosDespuesDeA.ToString();
+            return numeros.ToString();
         }
 
         public static string ObtenerIdEntidad(string codigoModelo)

@@ -244,13 +244,13 @@ namespace Common.Utils
                         hoja.Cells[filaInicial + 4, columnaInicial + 3].Value = r1;
                         hoja.Cells[filaInicial + 5, columnaInicial + 3].Value = m;
 
-                        hoja.Cells[filaInicial + 2, columnaInicial + 4].Value = Math.Round((double)((double)ex / (double)total), 3);
+                        hoja.Cells[filaInicial + 2, columnaInicial + 4].Value = Math.Round((double)ex / (double)total, 3);
                         hoja.Cells[filaInicial + 2, columnaInicial + 4].Style.Numberformat.Format = "0.0%";
-                        hoja.Cells[filaInicial + 3, columnaInicial + 4].Value = Math.Round((double)((double)b / (double)total), 3);
+                        hoja.Cells[filaInicial + 3, columnaInicial + 4].Value = Math.Round((double)b / (double)total, 3);
                         hoja.Cells[filaInicial + 3, columnaInicial + 4].Style.Numberformat.Format = "0.0%";
-                        hoja.Cells[filaInicial + 4, columnaInicial + 4].Value = Math.Round((double)((double)r1 / (double)total), 3);
+                        hoja.Cells[filaInicial + 4, columnaInicial + 4].Value = Math.Round((double)r1 / (double)total, 3);
                         hoja.Cells[filaInicial + 4, columnaInicial + 4].Style.Numberformat.Format = "0.0%";
-                        hoja.Cells[filaInicial + 5, columnaInicial + 4].Value = Math.Round((double)((double)m / (double)total), 3);
+                        hoja.Cells[filaInicial + 5, columnaInicial + 4].Value = Math.Round((double)m / (double)total, 3);
                         hoja.Cells[filaInicial + 5, columnaInicial + 4].Style.Numberformat.Format = "0.0%";
 
                         ExcelPieChart grafica = hoja.Drawings.AddChart(chartName, eChartType.Pie) as ExcelPieChart;
@@ -298,15 +298,15 @@ namespace Common.Utils
                             hoja.Cells[filaInicial + 5, columnaInicial + 3].Value = m;
                             hoja.Cells[filaInicial + 6, columnaInicial + 3].Value = o;
 
-                            hoja.Cells[filaInicial + 2, columnaInicial + 4].Value = Math.Round((double)((double)ex / (double)total), 3);
+                            hoja.Cells[filaInicial + 2, columnaInicial + 4].Value = Math.Round((double)ex / (double)total, 3);
                             hoja.Cells[filaInicial + 2, columnaInicial + 4].Style.Numberformat.Format = "0.0%";
-                            hoja.Cells[filaInicial + 3, columnaInicial + 4].Value = Math.Round((double)((double)b / (double)total), 3);
+                            hoja.Cells[filaInicial + 3, columnaInicial + 4].Value = Math.Round((double)b / (double)total, 3);
                             hoja.Cells[filaInicial + 3, columnaInicial + 4].Style.Numberformat.Format = "0.0%";
-                            hoja.Cells[filaInicial + 4, columnaInicial + 4].Value = Math.Round((double)((double)r1 / (double)total), 3);
+                            hoja.Cells[filaInicial + 4, columnaInicial + 4].Value = Math.Round((double)r1 / (double)total, 3);
                             hoja.Cells[filaInicial + 4, columnaInicial + 4].Style.Numberformat.Format = "0.0%";
-                            hoja.Cells[filaInicial + 5, columnaInicial + 4].Value = Math.Round((double)((double)m / (double)total), 3);
+                            hoja.Cells[filaInicial + 5, columnaInicial + 4].Value = Math.Round((double)m / (double)total, 3);
                             hoja.Cells[filaInicial + 5, columnaInicial + 4].Style.Numberformat.Format = "0.0%";
-                            hoja.Cells[filaInicial + 6, columnaInicial + 4].Value = Math.Round((double)((double)o / (double)total), 3);
+                            hoja.Cells[filaInicial + 6, columnaInicial + 4].Value = Math.Round((double)o / (double)total, 3);
                             hoja.Cells[filaInicial + 6, columnaInicial + 4].Style.Numberformat.Format = "0.0%";
 
                             ExcelPieChart grafica = hoja.Drawings.AddChart(chartName, eChartType.Pie) as ExcelPieChart;
@@ -344,7 +344,7 @@ namespace Common.Utils
                                     int cantidad = obj != DBNull.Value ? Convert.ToInt32(obj) : 0;
 
                                     hoja.Cells[filaInicial + index, columnaInicial + 3].Value = cantidad;
-                                    hoja.Cells[filaInicial + index, columnaInicial + 4].Value = Math.Round((double)((double)cantidad / (double)dt.Rows.Count), 3);
+                                    hoja.Cells[filaInicial + index, columnaInicial + 4].Value = Math.Round((double)cantidad / (double)dt.Rows.Count, 3);
                                     hoja.Cells[filaInicial + index, columnaInicial + 4].Style.Numberformat.Format = "0.0%";
                                 }
 
@@ -378,9 +378,9 @@ namespace Common.Utils
                                 hoja.Cells[filaInicial + 2, columnaInicial + 3].Value = ex;
                                 hoja.Cells[filaInicial + 3, columnaInicial + 3].Value = b;
 
-                                hoja.Cells[filaInicial + 2, columnaInicial + 4].Value = Math.Round((double)((double)ex / (double)total), 3);
+                                hoja.Cells[filaInicial + 2, columnaInicial + 4].Value = Math.Round((double)ex / (double)total, 3);
                                 hoja.Cells[filaInicial + 2, columnaInicial + 4].Style.Numberformat.Format = "0.0%";
-                                hoja.Cells[filaInicial + 3, columnaInicial + 4].Value = Math.Round((double)((double)b / (double)total), 3);
+                                hoja.Cells[filaInicial + 3, columnaInicial + 4].Value = Math.Round((double)b / (double)total, 3);
                                 hoja.Cells[filaInicial + 3, columnaInicial + 4].Style.Numberformat.Format = "0.0%";
 
                                 ExcelPieChart grafica = hoja.Drawings.AddChart(chartName, eChartType.Pie) as ExcelPieChart;

@@ -89,10 +89,10 @@ namespace Common.Utils
             e.Handled = true;
         }
 
-        public static string NumeroALetras(decimal numberAsString)
+        public static string NumeroALetras(decimal numero)
         {
-            var parteEntera = Convert.ToInt64(Math.Truncate(numberAsString));
-            var parteDecimal = Convert.ToInt32(Math.Round((numberAsString - parteEntera) * 100, 2));
+            var parteEntera = Convert.ToInt64(Math.Truncate(numero));
+            var parteDecimal = Convert.ToInt32(Math.Round((numero - parteEntera) * 100, 2));
             var cadenaParteDecimal = "";
             cadenaParteDecimal = string.Format(" PESOS {0:0,0} /100", parteDecimal);
             var cadenaParteEntera = NumeroALetras(Convert.ToDouble(parteEntera));
