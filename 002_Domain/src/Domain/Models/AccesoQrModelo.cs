@@ -28,7 +28,7 @@ namespace Domain.Models
             acceso.usuarioModificacion = UsuarioLoginCache.username;
             acceso.estatus = EstatusQr.Generado;
 
-            acceso =  repositorioAccesoQr.guardar(acceso);
+            repositorioAccesoQr.guardar(acceso);
         }
 
         public int guardarCodigo(long idRemision, int numeroViaje, string usuarioModificacion)

@@ -27,8 +27,8 @@ namespace Domain.Models
             }
             if (ejecutado > 0)
             {
-                AjustesAlmacenModelo adquisicionesAlmacenModelo = new AjustesAlmacenModelo();
-                adquisicionesAlmacenModelo.guardarMovimientosAdquisicion(adquisicionEmpleado);
+                AjustesAlmacenModelo ajustesAlmacenModelo = new AjustesAlmacenModelo();
+                ajustesAlmacenModelo.guardarMovimientosAdquisicion(adquisicionEmpleado);
 
             }
 

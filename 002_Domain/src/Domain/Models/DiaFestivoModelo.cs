@@ -30,8 +30,8 @@ namespace Domain.Models
             if (ejecutado > 0)
             {
                 diaFestivo.movimientoSucursal.idEntidad=diaFestivo.idDiaFestivo;
-                MovimientoSucursalModelo repositorioMovimientoSucursal = new MovimientoSucursalModelo();
-                repositorioMovimientoSucursal.guardar(diaFestivo.movimientoSucursal);
+                MovimientoSucursalModelo movimientoSucursalModelo = new MovimientoSucursalModelo();
+                movimientoSucursalModelo.guardar(diaFestivo.movimientoSucursal);
             }
             return ejecutado;
         }
@@ -59,7 +59,7 @@ namespace Domain.Models
             if (tipoMovimiento.Equals(TipoMovimiento.INSERT))
             {
                 //valida si existe en la bd
-                if (!validaExistente((long)diaFestivo.idDiaFestivo))
+                if (!validaExistente(diaFestivo.idDiaFestivo))
                 {
                     repositorioDiaFestivo.entityAdd(diaFestivo, this.tipoConexion);
                 }
@@ -68,9 +68,9 @@ namespace Domain.Models
             {
                 repositorioDiaFestivo.entityUpdate(diaFestivo, this.tipoConexion);
             }
-            MovimientoSucursalModelo repositorioMovimientoSucursal = new MovimientoSucursalModelo();
-            repositorioMovimientoSucursal.tipoConexion = diaFestivo.movimientoSucursal.estatus == 2 ? TipoConexion.Local : TipoConexion.Portal;
-            repositorioMovimientoSucursal.guardar(diaFestivo.movimientoSucursal);
+            MovimientoSucursalModelo movimientoSucursalModelo = new MovimientoSucursalModelo();
+            movimientoSucursalModelo.tipoConexion = diaFestivo.movimientoSucursal.estatus == (int)TipoMovimientoHistorico.MIGRADO ? TipoConexion.Local : TipoConexion.Portal;
+            movimientoSucursalModelo.guardar(diaFestivo.movimientoSucursal);
         }
 
         private bool validaExistente(long idDiaFestivo)

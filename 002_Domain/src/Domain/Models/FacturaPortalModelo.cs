@@ -77,7 +77,7 @@ namespace Domain.Models
                 {
                     productosContpaqi.Add(new ProductoContpaqi { idFacturaPortal=long.Parse(programacion.idFacturaPortal),idProducto =productoRemision.idProducto,codigoUnidadBase="",controlExistencia=1, tipoProducto = 1,codigoProducto=productoRemision.codigoInterno, codigoAlmacen="1",fechaAltaProducto=System.DateTime.Today, unidades =productoRemision.cantidad, precio=productoRemision.precio,fechaCreacion = System.DateTime.Now});
                 }
-                programacion = repositorioFacturas.procesarInformacionElemento(programacion, productosContpaqi, TipoConexion.Local);
+                repositorioFacturas.procesarInformacionElemento(programacion, productosContpaqi, TipoConexion.Local);
             }
         }
 

@@ -75,7 +75,7 @@ namespace Domain.Models
                 ejecutado= this.repositorioOrdenTaller.actualizarTallerEnTaller(ordenTallerEnTaller, this.tipoConexion);
             if (ejecutado > 0)
             {
-                int ejecutadoAjuste = ajustesTallerModelo.guardarMovimientosEnTaller(ordenTallerEnTaller, ordenTaller);
+                ajustesTallerModelo.guardarMovimientosEnTaller(ordenTallerEnTaller, ordenTaller);
             }
             return ejecutado;
         }

@@ -169,7 +169,7 @@ namespace Domain.Models
                 credito.creditosProcesar = (credito.movimientos ?? Enumerable.Empty<MovimientosCredito>()).Where(x => x.idRemision == movimientosCredito.idRemision).Select(x => x.idMovimientoCredito).ToList();
             }
             credito.movimientos = new List<MovimientosCredito> { movimientosCredito };
-            long result = creditoModelo.guardar(credito, esCancelarRemision);
+            creditoModelo.guardar(credito, esCancelarRemision);
         }
 
         public Remision buscar(RemisionDTO remisionDTO)

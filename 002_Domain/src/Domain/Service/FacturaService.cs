@@ -1277,11 +1277,11 @@ namespace Domain.Service
                 {
                     if (configuracion != null)
                     {
-                        string nombreEjecutable = Path.GetFileName(controlFactura.configuracion.SdkRutaReporte) ?? "";
-                        string rrr = (Path.GetDirectoryName(configuracion.SdkRutaReporte) + "\\") ?? "";
+                        string nombreReporte = Path.GetFileName(controlFactura.configuracion.SdkRutaReporte) ?? "";
+                        string directorioReporte = (Path.GetDirectoryName(configuracion.SdkRutaReporte) + "\\") ?? "";
                         controlFactura.configuracion.SdkRutaComprobantes = configuracion.SdkRutaComprobantes;
                         controlFactura.configuracion.SdkRutaEjecutables = configuracion.SdkRutaEjecutables;
-                        controlFactura.configuracion.SdkRutaReporte = rrr + nombreEjecutable;
+                        controlFactura.configuracion.SdkRutaReporte = directorioReporte + nombreReporte;
                     }
                     configuracion = controlFactura.configuracion;
                 }
@@ -1746,11 +1746,11 @@ namespace Domain.Service
             {
                 if (configuracion != null) 
                 {
-                    string nombreEjecutable = Path.GetFileName(controlFactura.configuracion.SdkRutaReporte) ?? "";
-                    string rrr = (Path.GetDirectoryName(configuracion.SdkRutaReporte) + "\\") ?? "";
+                    string nombreReporte = Path.GetFileName(controlFactura.configuracion.SdkRutaReporte) ?? "";
+                    string directorioReporte = (Path.GetDirectoryName(configuracion.SdkRutaReporte) + "\\") ?? "";
                     controlFactura.configuracion.SdkRutaComprobantes = configuracion.SdkRutaComprobantes;
                     controlFactura.configuracion.SdkRutaEjecutables = configuracion.SdkRutaEjecutables;
-                    controlFactura.configuracion.SdkRutaReporte = rrr + nombreEjecutable;
+                    controlFactura.configuracion.SdkRutaReporte = directorioReporte + nombreReporte;
                 }
                 configuracion = controlFactura.configuracion;
                 string msj = iniciarProceso();
